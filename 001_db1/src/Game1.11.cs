@@ -571,7 +571,7 @@ namespace db1
                     m = enemy[e].y;
                     Color cc;
                     cc = Color.White;
-                    if ((t = add_button(BTN_FIGHT_ENEMY, e, 0, null, l, m, cc, enemy[e].tile, 0, 3, 1f, null, null)) >
+                    if ((t = add_button(BTN_FIGHT_ENEMY, e, 0, null, l, m, cc, enemy[e].tile, 0, 3, 1f, null, null, 0, 0)) >
                         0)
                     {
                         button[t].tile[0] = 0;
@@ -590,7 +590,7 @@ namespace db1
                             int buff_tile = effect[enemy[e].buff[i].effect].tile;
                             if ((t = add_button(BTN_FIGHT_BUFF, 0, 0, null, l, m - 18,
                                 new Color(207, 178, 145),
-                                buff_tile, 0, 1, 1f, enemy[e].buff[i].dur + " ")) > 0)
+                                buff_tile, 0, 1, 1f, enemy[e].buff[i].dur + " ", null, 0, 0)) > 0)
                             {
                                 button[t].rect.Height = 32;
                                 button[t].locked = 1;
@@ -612,7 +612,7 @@ namespace db1
                 // body and head tiles.
                 if (pc[e].stat_cur[9] < 1)
                 {
-                    if ((t = add_button(60, e, 0, null, l, m, Color.White, 1684, 0, 1, 1f)) > 0)
+                    if ((t = add_button(60, e, 0, null, l, m, Color.White, 1684, 0, 1, 1f, null, null, 0, 0)) > 0)
                     {
                         fpc[e].btn = t;
                     }
@@ -621,7 +621,7 @@ namespace db1
                 {
                     if ((t = add_button(60, e, 0, null, l, m, Color.White,
                         cls[pc[e].cls].tile_body + 2 + fpc[e].action,
-                        cls[pc[e].cls].tile_head + 2 + fpc[e].action, 2, AVATAR_SCALE)) > 0)
+                        cls[pc[e].cls].tile_head + 2 + fpc[e].action, 2, AVATAR_SCALE, null, null, 0, 0)) > 0)
                     {
                         button[t].tile[0] = 0;
                         button[t].tile[1] = 0;

@@ -17,45 +17,17 @@ namespace db1
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
 
-        public const int BTN_DROP_CONFIRM = 39;
-        public const int BTN_CONTROLS = 40;
-        public const int BTN_SHOP_BUY = 41;
-
-        public const int BTN_INN_SAVE = 45;
-        public const int BTN_INN_PARTY = 46;
-        public const int BTN_INN_HOME = 47;
-
-        public const int BTN_QUEST_REWARD = 53;
-
-        public const int BTN_FIGHT_ATTACK = 61;
-        public const int BTN_FIGHT_FLEE = 65;
-        public const int BTN_FIGHT_SEL = 66;
-        public const int BTN_FIGHT_USE_EQUIP = 71;
-        public const int BTN_FIGHT_RESUME = 75;
-
-        public const int BTN_LOAD_SLOT = 78;
-        public const int BTN_SAVE_STATE = 80;
-
-        public const int BTN_CASINO = 96;
-        public const int BTN_CASINO_EXIT = 97;
-
-        public const int BTN_LINK_ITEM = 112;
-        public const int BTN_ARENA_BEGIN = 113;
-        public const int BTN_NEWS = 125;
-
-        public const int BTN_STOP_FIGHT = 126;
-
-        public const int BTN_ITEM_PREVIEW = 136;
-        public const int BTN_COMBINE_CHOOSE = 139;
 
 
-        public pc_struct[] pc;
 
-        public zone_struct zone;
-        public zone_struct[] zoneinfo;
-        public int hold_zone;
-        public int hold_zone_x;
-        public int hold_zone_y;
+
+
+
+
+
+
+
+
         /// <summary>
         /// Picks the respawn zone and its safe tile coordinates from where the leading party member
         /// died, storing them in hold_zone, hold_zone_x and hold_zone_y.

@@ -5,18 +5,6 @@ namespace db1
 {
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
-        private Microsoft.Xna.Framework.Audio.SoundEffect music;
-        public tile_struct[] tile;
-        public cls_struct[] cls;
-        public zone_struct zone;
-        public zone_struct[] zoneinfo;
-        public item_struct[] item;
-        public effect_struct[] effect;
-        public mob_struct[] mob;
-        public mobgroup_struct[] mobgroup;
-        public npc_struct[] npc;
-        public int dynamic_content, low_mem, admin, zone_items;
-        public string dynamic_content_data;
         public void load_dynamic_content()
         {
 

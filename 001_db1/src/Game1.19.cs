@@ -13,43 +13,19 @@ namespace db1
 {
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
-        public const int BTN_INN_HOME =	47;
-        public const int BTN_FIGHT_USE_INV = 70;
-        public const int BTN_FIGHT_USE_EQUIP = 71;
-        public const int BTN_FIGHT_AUTO =	81;
-        public const int BTN_CASINO =		96;
-        public const int BTN_CASINO_EXIT =		97;
-        public const int BTN_CASINO_HOLD =		101;
-        public const int BTN_SHOWDMG = 122;
-        public const int BTN_COMBINE_CHOOSE = 139;
 
-        public int sound_off;
-        public int music_off;
-        public IsolatedStorageFile file;
-        public IsolatedStorageFileStream fstream;
 
+        /// <summary>
+        /// System.Random is not thread-safe. Use it from one thread only.
+        /// </summary>
         Random random = new Random();
 
-        public int items;
-        public tile_struct[] tile;
 
-        public party_struct party;
-        public pc_struct[] pc;
-        public cls_struct[] cls;
-        public zone_struct zone;
-        public item_struct[] item;
 
-        public effect_struct[] effect;
 
         
-        public npc_struct[] npc;
 
-        public trigger_struct trigger;
 
-        public const int MAX_FIGHT_MSG = 750;
-        public const int TS_NPC_BODY_M = 500;
-        public const int TS_NPC_HEAD_F = 700;
-        public const int TS_NPC_BODY_F = 900;
 
         /// <summary>
         /// Places a chest-like npc. Passing i == -1 takes the first free entry (zone &lt; 1) in the
@@ -674,46 +650,17 @@ namespace db1
 
         }
 
-        public int torch_dur;
-        public float[] gold_per_lv;
-        public int fight_count;
-        public int safe_steps;
-        public int sub_zone;
-        public int next_floor;
 
-        public int PLAYERS;
 
-        public int controls;
-        public int sf_version;
-        public int loaded_sf_ver;
-        public int use_3d;
-        public int allow_3d;
 
-        public int clock;
 
-        public int show_dmg;
-        public int autorefresh;
-        public int wr_gold;
-        public int wr_exp;
 
-        public string[] slot_text;
-        public int MAX_SLOTS;
 
-        public int fast_battle;
-        public int backup_save;
 
-        public string timestamp;
 
-        public int updated;
-        public int admin;
 
-        public int new_game;
 
-        public string tip_text;
 
-        public int hold_zone;
-        public int hold_zone_x;
-        public int hold_zone_y;
 
         /// <summary>
         /// Builds a fresh party. Only the first four characters are active. Classes are assigned

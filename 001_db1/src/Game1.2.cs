@@ -300,7 +300,7 @@ namespace db1
 						texture[TEXTURE_TILES],                    
 						new Rectangle(0,0,VIEW_W,VIEW_H),
 						new Rectangle(1248,1568,VIEW_W,VIEW_H), color);
-			draw_window(VIEW_W/2-160, 32, 320, 32);
+			draw_window(VIEW_W/2-160, 32, 320, 32, 0, 255);
 
 					l = 1664;
 					x = VIEW_W/2-140;
@@ -743,7 +743,7 @@ namespace db1
 				x = -40;
 				y = VIEW_H - BTN_SPELL_SWAP - BTN_SAVE_STATE;
 				
-				draw_window(x,y,192,32);
+				draw_window(x,y,192,32, 0, 255);
 
 								
 				
@@ -763,7 +763,7 @@ namespace db1
 				x = -40;
 				y = 10;
 				
-								draw_window(x,y,192,32);
+								draw_window(x,y,192,32, 0, 255);
 
 								
 				
@@ -792,13 +792,13 @@ namespace db1
 				i = 0;
 						x = card_hand[i].x - card_hand[i].spacing/2 - 13;
 						y = (card_hand[i].y) - BTN_SORT + 4;
-				draw_window(x,y,64,64);
+				draw_window(x,y,64,64, 0, 255);
 				
 				i = 1;
 						x = VIEW_W - 32 - 32 - 16 + 6;
 						y = (card_hand[i].y) - BTN_SORT + 4;
 				
-				draw_window(x,y,64,64);
+				draw_window(x,y,64,64, 0, 255);
 				}
 
 				// Darkens the table once a result exists, or after 45 frames of a win.

@@ -54,59 +54,59 @@ namespace db1 {
 
                     // Each lantern is a pair: the used index is removed and the next index, its
                     // lit form, is made idle. The pairs start at odd indices 1845 to 1855.
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 if (n == 1847) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 if (n == 1849) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 if (n == 1851) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 if (n == 1853) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 if (n == 1855) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
                 }
 
                 // The door opens only after every lantern's lit twin is idle. Testing that 1831 is
-                // not yet NPC_REMOVE makes the message show once, not on every later use.
-                if (npc[1831].state != NPC_REMOVE && npc[1846].state == NPC_IDLE && npc[1848].state == NPC_IDLE && npc[1850].state == NPC_IDLE && npc[1852].state == NPC_IDLE && npc[1852].state == NPC_IDLE && npc[1854].state == NPC_IDLE && npc[1856].state == NPC_IDLE) {
+                // not yet NPC_STATE_OFF makes the message show once, not on every later use.
+                if (npc[1831].state != NPC_STATE_OFF && npc[1846].state == NPC_STATE_START && npc[1848].state == NPC_STATE_START && npc[1850].state == NPC_STATE_START && npc[1852].state == NPC_STATE_START && npc[1852].state == NPC_STATE_START && npc[1854].state == NPC_STATE_START && npc[1856].state == NPC_STATE_START) {
 
                     dia = "With the last flame lit, the doorway to the inner sanctum begins to char and turn to ash...";
 
-                    npc[1831].state = NPC_REMOVE;
+                    npc[1831].state = NPC_STATE_OFF;
 
                 }
 
@@ -114,9 +114,9 @@ namespace db1 {
 
                 if (n == 1125) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[1126].state = NPC_IDLE;
+                    npc[1126].state = NPC_STATE_START;
 
                 }
 
@@ -124,9 +124,9 @@ namespace db1 {
 
                 if (n == 2444) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
 
 
@@ -162,11 +162,11 @@ namespace db1 {
 
 
 
-                // This switch fires only once all four of 1540 to 1543 are NPC_REMOVED. The 1544
+                // This switch fires only once all four of 1540 to 1543 are NPC_STATE_USED. The 1544
                 // state guard keeps the rumble text from repeating.
-                if (npc[1544].state != NPC_REMOVE && npc[1540].state == NPC_REMOVED && npc[1541].state == NPC_REMOVED && npc[1542].state == NPC_REMOVED && npc[1543].state == NPC_REMOVED) {
+                if (npc[1544].state != NPC_STATE_OFF && npc[1540].state == NPC_STATE_USED && npc[1541].state == NPC_STATE_USED && npc[1542].state == NPC_STATE_USED && npc[1543].state == NPC_STATE_USED) {
 
-                    npc[1544].state = NPC_REMOVE;
+                    npc[1544].state = NPC_STATE_OFF;
 
                     dia = "As the switch clicks into place, a low rumbling can be heard from the floors below.. After a few moments the sound stops.";
 
@@ -174,9 +174,9 @@ namespace db1 {
 
                 
 
-                if (npc[1832].state != NPC_REMOVE && npc[1837].state == NPC_REMOVED && npc[1838].state == NPC_REMOVED) {
+                if (npc[1832].state != NPC_STATE_OFF && npc[1837].state == NPC_STATE_USED && npc[1838].state == NPC_STATE_USED) {
 
-                    npc[1832].state = NPC_REMOVE;
+                    npc[1832].state = NPC_STATE_OFF;
 
                     dia = "With both stones in place, you hear a low rumbling and feel a hot rush of air from around the corner...";
 
@@ -186,13 +186,13 @@ namespace db1 {
 
 
 
-                if (npc[2158].state != NPC_REMOVE && npc[2157].state == NPC_REMOVED) {
+                if (npc[2158].state != NPC_STATE_OFF && npc[2157].state == NPC_STATE_USED) {
 
                     // Setting click to -1 uses up the current tap, so it does not also act on
                     // whatever lies under it once the door is gone.
                     click = -1;
 
-                    npc[2158].state = NPC_REMOVE;
+                    npc[2158].state = NPC_STATE_OFF;
 
                     dia = "The ancient plate depresses in a cloud of dust and the door crumbles away..";
 
@@ -200,11 +200,11 @@ namespace db1 {
 
 
 
-                if (npc[2394].state != NPC_REMOVE && npc[2393].state == NPC_REMOVED) {
+                if (npc[2394].state != NPC_STATE_OFF && npc[2393].state == NPC_STATE_USED) {
 
                     click = -1;
 
-                    npc[2394].state = NPC_REMOVE;
+                    npc[2394].state = NPC_STATE_OFF;
 
                     dia = "The ancient plate depresses in a cloud of dust and the door crumbles away..";
 
@@ -212,11 +212,11 @@ namespace db1 {
 
 
 
-                if (npc[2387].state != NPC_REMOVE && npc[2386].state == NPC_REMOVED) {
+                if (npc[2387].state != NPC_STATE_OFF && npc[2386].state == NPC_STATE_USED) {
 
                     click = -1;
 
-                    npc[2387].state = NPC_REMOVE;
+                    npc[2387].state = NPC_STATE_OFF;
 
                     dia = "The ancient plate depresses in a cloud of dust and the door crumbles away..";
 
@@ -249,9 +249,9 @@ namespace db1 {
 
                 if (n == 1250) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 1].state = NPC_IDLE;
+                    npc[n + 1].state = NPC_STATE_START;
 
 
 
@@ -312,13 +312,13 @@ namespace db1 {
 
                 if (n == BTN_CASINO_BID) {
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[36].state = NPC_IDLE;
+                    npc[36].state = NPC_STATE_START;
 
-                    npc[27].state = NPC_REMOVE;
+                    npc[27].state = NPC_STATE_OFF;
 
-                    npc[28].state = NPC_IDLE;
+                    npc[28].state = NPC_STATE_START;
 
                 }
 
@@ -348,9 +348,9 @@ namespace db1 {
 
                     dia = "The " + item[1428].name + " fits perfectly into the slot and begins to glow..";
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 2].state = NPC_IDLE;
+                    npc[n + 2].state = NPC_STATE_START;
 
                     play_sound(24);
 
@@ -378,9 +378,9 @@ namespace db1 {
 
                     dia = "The " + item[1429].name + " fits perfectly into the slot and begins to glow..";
 
-                    npc[n].state = NPC_REMOVE;
+                    npc[n].state = NPC_STATE_OFF;
 
-                    npc[n + 2].state = NPC_IDLE;
+                    npc[n + 2].state = NPC_STATE_START;
 
                     play_sound(24);
 
@@ -390,11 +390,11 @@ namespace db1 {
                 // portal. The "|" appends a separate dialogue segment after the orb text.
                 if (n == 195 || n == 194) {
 
-                    if (npc[197].state == NPC_IDLE && npc[196].state == NPC_IDLE) {
+                    if (npc[197].state == NPC_STATE_START && npc[196].state == NPC_STATE_START) {
 
                         dia = dia + "|With both orbs returned to the shrine, the portal activates!";
 
-                        npc[92+100].state = NPC_IDLE;
+                        npc[92+100].state = NPC_STATE_START;
 
                     }
 
@@ -422,7 +422,7 @@ namespace db1 {
 
                 if (n == 2999) {
 
-                    npc[898].state = NPC_REMOVE;
+                    npc[898].state = NPC_STATE_OFF;
 
                 }
 
@@ -482,7 +482,7 @@ namespace db1 {
 
                 if (n == 22) {
 
-                    npc[989].state = NPC_REMOVE;
+                    npc[989].state = NPC_STATE_OFF;
 
                     safe_steps = 5;
 
@@ -496,7 +496,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[98].state = NPC_REMOVE;
+                    npc[98].state = NPC_STATE_OFF;
 
                     safe_steps = 15;
 
@@ -510,7 +510,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[283].state = NPC_REMOVE;
+                    npc[283].state = NPC_STATE_OFF;
 
                     safe_steps = 15;
 
@@ -524,7 +524,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[308].state = NPC_REMOVE;
+                    npc[308].state = NPC_STATE_OFF;
 
                     safe_steps = 15;
 
@@ -538,11 +538,11 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[355].state = NPC_REMOVE;
+                    npc[355].state = NPC_STATE_OFF;
 
-                    npc[356].state = NPC_REMOVE;
+                    npc[356].state = NPC_STATE_OFF;
 
-                    npc[357].state = NPC_REMOVE;
+                    npc[357].state = NPC_STATE_OFF;
 
                     dia = "With their leader defeated, the remaining bandits scatter and flee the camp. Hopefully that's the last of them..";
 
@@ -554,7 +554,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[762].state = NPC_REMOVE;
+                    npc[762].state = NPC_STATE_OFF;
 
                     dia = "The strange creature falls to the ground and writhes in pain for just a moment before turning to ash..";
 
@@ -566,7 +566,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[1545].state = NPC_REMOVE;
+                    npc[1545].state = NPC_STATE_OFF;
 
                     dia = "(the dragon's broken body crumples to the ground)|You... mortals.. how did you..? No... my... my offspring... |Others will come... through the portal... you.. will not.. stop them...|(with its last breath, the dragon closes its eyes and begins to fade from this world...)";
 
@@ -580,7 +580,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    if(npc[1834].state != NPC_REMOVE)
+                    if(npc[1834].state != NPC_STATE_OFF)
 
                         dia = "The dragon's scales begin to flake off and lose their luster as the very earth seems to be reaching up, grasping hold of the dragon's body..|"+
 
@@ -590,15 +590,15 @@ namespace db1 {
 
                               ".....(the dragon's body crumbles to dust)";
 
-                    npc[1834].state = NPC_REMOVE;
+                    npc[1834].state = NPC_STATE_OFF;
 
-                    npc[1834+119].state = NPC_IDLE;
+                    npc[1834+119].state = NPC_STATE_START;
 
-                    npc[1834+120].state = NPC_IDLE;
+                    npc[1834+120].state = NPC_STATE_START;
 
-                    npc[1834+168].state = NPC_IDLE;
+                    npc[1834+168].state = NPC_STATE_START;
 
-                    npc[1834+170].state = NPC_IDLE;
+                    npc[1834+170].state = NPC_STATE_START;
 
                 }
 
@@ -608,13 +608,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1835].state != NPC_REMOVE) {
+                    if (npc[1835].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1835].state = NPC_REMOVE;
+                    npc[1835].state = NPC_STATE_OFF;
 
                 }
 
@@ -624,13 +624,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1836].state != NPC_REMOVE) {
+                    if (npc[1836].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1836].state = NPC_REMOVE;
+                    npc[1836].state = NPC_STATE_OFF;
 
                 }
 
@@ -640,13 +640,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1839].state != NPC_REMOVE) {
+                    if (npc[1839].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1839].state = NPC_REMOVE;
+                    npc[1839].state = NPC_STATE_OFF;
 
                 }
 
@@ -656,13 +656,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1840].state != NPC_REMOVE) {
+                    if (npc[1840].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1840].state = NPC_REMOVE;
+                    npc[1840].state = NPC_STATE_OFF;
 
                 }
 
@@ -672,13 +672,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1841].state != NPC_REMOVE) {
+                    if (npc[1841].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1841].state = NPC_REMOVE;
+                    npc[1841].state = NPC_STATE_OFF;
 
                 }
 
@@ -688,13 +688,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1842].state != NPC_REMOVE) {
+                    if (npc[1842].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1842].state = NPC_REMOVE;
+                    npc[1842].state = NPC_STATE_OFF;
 
                 }
 
@@ -704,13 +704,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1843].state != NPC_REMOVE) {
+                    if (npc[1843].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1843].state = NPC_REMOVE;
+                    npc[1843].state = NPC_STATE_OFF;
 
                 }
 
@@ -720,13 +720,13 @@ namespace db1 {
 
                     loop = 1;
 
-                    if (npc[1844].state != NPC_REMOVE) {
+                    if (npc[1844].state != NPC_STATE_OFF) {
 
                         dia = "The demon wails in agony as they are pulled back through the rift..";
 
                     }
 
-                    npc[1844].state = NPC_REMOVE;
+                    npc[1844].state = NPC_STATE_OFF;
 
                 }
 
@@ -736,11 +736,11 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2397].state = NPC_REMOVE;
+                    npc[2397].state = NPC_STATE_OFF;
 
-                    npc[2398].state = NPC_REMOVE;
+                    npc[2398].state = NPC_STATE_OFF;
 
-                    npc[2399].state = NPC_REMOVE;
+                    npc[2399].state = NPC_STATE_OFF;
 
                     dia = "As Zeffrin's lifeless body crumples to the ground, you can't help but notice the treasure stockpiled behind him...";
 
@@ -752,7 +752,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2442].state = NPC_REMOVE;
+                    npc[2442].state = NPC_STATE_OFF;
 
                     dia = "The angry writhing spirit is pulled back into the shadows...";
 
@@ -762,7 +762,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2443].state = NPC_REMOVE;
+                    npc[2443].state = NPC_STATE_OFF;
 
                     dia = "A low moan is heard throughout the caverns as the spirit begins to disappear, a fleeting look of hapiness flashing across his face for a moment...|"+
 
@@ -778,7 +778,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2446].state = NPC_IDLE; // forge piece
+                    npc[2446].state = NPC_STATE_START; // forge piece
 
                     dia = "The demon howls as it is pulled into the nether, never to return again... Perhaps the dwarves can truly rest in peace now...|"+
 
@@ -792,7 +792,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2712].state = NPC_REMOVE;
+                    npc[2712].state = NPC_STATE_OFF;
 
                     dia = "The wisp vanishes along with horrible images of Larkwood.. A calm washes over you.";
 
@@ -804,7 +804,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2635].state = NPC_REMOVE;
+                    npc[2635].state = NPC_STATE_OFF;
 
                     dia = "The air implodes around the evil wizard, pulling it's body inward into an abyss.";
 
@@ -816,7 +816,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2660].state = NPC_REMOVE;
+                    npc[2660].state = NPC_STATE_OFF;
 
                     dia = "Pieces of the seer begin to crack and fall apart, as if it was glass. Soon nothing remains but a few specks on the gorund.";
 
@@ -828,7 +828,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2683].state = NPC_REMOVE;
+                    npc[2683].state = NPC_STATE_OFF;
 
                     dia = "The ogre dissolves into thin air as it's memory begins to disppear from your mind.";
 
@@ -840,7 +840,7 @@ namespace db1 {
 
                     loop = 1;
 
-                    npc[2741].state = NPC_REMOVE;
+                    npc[2741].state = NPC_STATE_OFF;
 
                     if (zone.id == BTN_MAP) {// you are in the maze
 
@@ -927,9 +927,9 @@ namespace db1 {
 
 
 
-            // A lock applies only while the object is not NPC_REMOVED. The key must be in the
+            // A lock applies only while the object is not NPC_STATE_USED. The key must be in the
             // inventory with a count above zero, and it is not used up here.
-            if (npc[i].locked > 0 && npc[i].state != NPC_REMOVED) {
+            if (npc[i].locked > 0 && npc[i].state != NPC_STATE_USED) {
 
                 //if we are trying to open the locked object, check inventory for key//locked chest
 
@@ -995,7 +995,7 @@ namespace db1 {
 
             // Already-used objects, or ones just opened with a key, show dialogue_used instead,
             // but only when it is longer than one character.
-            if (npc[i].state == NPC_REMOVED || open == 1) {
+            if (npc[i].state == NPC_STATE_USED || open == 1) {
 
                 if (npc[i].dialogue_used != null) {
 
@@ -1023,19 +1023,19 @@ namespace db1 {
 
             //opening a scarecrow lantern (texture minimap 2504)
 
-            if (npc[i].type != NPC_MONSTER) {
+            if (npc[i].type != NPC_NPC) {
 
                 if (npc[i].type == 5) {
 
-                    // Lighting a lantern marks it NPC_REMOVED and hands its index to check_trigger
+                    // Lighting a lantern marks it NPC_STATE_USED and hands its index to check_trigger
                     // through npc_used. Using an already lit lantern shows no window.
                     if (npc[i].t1 == 4634) {//scarecrow lanterns
 
-                        if (npc[i].state != NPC_REMOVED) {
+                        if (npc[i].state != NPC_STATE_USED) {
 
                             play_sound(24);
 
-                            npc[i].state = NPC_REMOVED;
+                            npc[i].state = NPC_STATE_USED;
 
                             trigger.npc_used = i;
 
@@ -1047,7 +1047,7 @@ namespace db1 {
 
                     }
 
-                    if (npc[i].state == NPC_REMOVED) {
+                    if (npc[i].state == NPC_STATE_USED) {
 
                         win = 0;//dont show npc's with these items in them...
 
@@ -1059,7 +1059,7 @@ namespace db1 {
 
                 else if (npc[i].type == 4) {
 
-                    if (npc[i].state == NPC_REMOVED) {
+                    if (npc[i].state == NPC_STATE_USED) {
 
                         win = 0;//dont show npc's with these items in them...
 
@@ -1071,7 +1071,7 @@ namespace db1 {
 
                 else if (npc[i].type == 2) {
 
-                    if (npc[i].state == NPC_REMOVED) {
+                    if (npc[i].state == NPC_STATE_USED) {
 
                         win = 0;//dont show npc's with these items in them...
 
@@ -1081,7 +1081,7 @@ namespace db1 {
 
                 else if (npc[i].type == 3) {
 
-                    if (npc[i].state == NPC_REMOVED) {
+                    if (npc[i].state == NPC_STATE_USED) {
 
                         str = str + "It's empty..";
 
@@ -1107,7 +1107,7 @@ namespace db1 {
 
 
 
-                if ((loop = add_window(NPC_WINDOW, i, win, 0, null, MENU_W / 2 - w / 2, 8, w, h, str, null, 0, 0.65f)) > 0) {
+                if ((loop = add_window(WT_NPC, i, win, 0, null, MENU_W / 2 - w / 2, 8, w, h, str, null, 0, 0.65f)) > 0) {
 
                     window[loop].focus = 1;
 
@@ -1123,7 +1123,7 @@ namespace db1 {
 
 
 
-                        add_button(BUTTON_TEXT, -1, 0, null, 
+                        add_button(BTN_OK, -1, 0, null, 
 
                             window[loop].w - 124 - 124, window[loop].h - 60, 
 
@@ -1265,11 +1265,11 @@ namespace db1 {
 
 
 
-                // Repeatable quests keep their NPC. Other quests mark it NPC_REMOVED and pass it
+                // Repeatable quests keep their NPC. Other quests mark it NPC_STATE_USED and pass it
                 // to check_trigger through npc_used.
                 if (quest[q].repeat != 1) {
 
-                    npc[n].state = NPC_REMOVED;
+                    npc[n].state = NPC_STATE_USED;
 
                     trigger.npc_used = n;//check for extra things to do
 
@@ -1395,7 +1395,7 @@ namespace db1 {
 
                             //only let player level up if cap wasnt reached, remove exp needed for next level up
 
-                            if (pc[loop].stat_base[STAT_LEVEL] >= level_cap) {
+                            if (pc[loop].stat_base[STAT_LV] >= level_cap) {
 
                                 // At the level cap, exp is held one below the threshold so the
                                 // loop ends and the bar stays just short of full.
@@ -1407,17 +1407,17 @@ namespace db1 {
 
                             // lvCheck keeps the highest new level reached by anyone in the party,
                             // and only that one is reported.
-                            if (pc[loop].stat_base[STAT_LEVEL]+1 > lvCheck) {
+                            if (pc[loop].stat_base[STAT_LV]+1 > lvCheck) {
 
-                                lvCheck = pc[loop].stat_base[STAT_LEVEL]+1;
+                                lvCheck = pc[loop].stat_base[STAT_LV]+1;
 
                             }
 
               
 
-                            str = pc[loop].name + " LEVEL UP! (" + (pc[loop].stat_base[STAT_LEVEL] + 1) + ")";
+                            str = pc[loop].name + " LEVEL UP! (" + (pc[loop].stat_base[STAT_LV] + 1) + ")";
 
-                            levelup(loop, pc[loop].stat_base[STAT_LEVEL]+1);
+                            levelup(loop, pc[loop].stat_base[STAT_LV]+1);
 
                             float_text(VIEW_W/2,VIEW_H/2, str, Color.Yellow, y);
 
@@ -1505,7 +1505,7 @@ namespace db1 {
             // higher.
             for (loop = 0; loop < 4; loop++) {
 
-                if (pc[loop].stat_base[STAT_LEVEL] > pc[p].stat_base[STAT_LEVEL]) { low = loop; }
+                if (pc[loop].stat_base[STAT_LV] > pc[p].stat_base[STAT_LV]) { low = loop; }
 
             }
 
@@ -1513,7 +1513,7 @@ namespace db1 {
 
             // The factor is 0.75 * (1 - ((L - 5) - elv) * 0.1), where L is member low's level.
             // With L 12 and elv 5, that gives 0.75 * 0.8 = 0.6, so 100 exp becomes 60.
-            take = 1.0f - ((pc[low].stat_base[STAT_LEVEL] - 5) - elv) * 0.10f;
+            take = 1.0f - ((pc[low].stat_base[STAT_LV] - 5) - elv) * 0.10f;
 
             take *= 0.75f;
 

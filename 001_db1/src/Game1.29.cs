@@ -45,7 +45,7 @@ namespace db1
                 window[a].done = 1;
 
                 e = add_button(BTN_SHOP_HOME, i, 0, null, (window[a].w - 152), c, Color.LightCoral,
-                    33, 0, 1, 1f, "Done", null, a);
+                    33, 0, 1, 1f, "Done", null, a, 0);
 
                 if ((e = add_button(0, 0, 0, null, (window[a].w - 152), c + 96,
                     Color.Orange, 0, 0, 1, 1f, "Gold: " + party.gold, null, a, 0)) > 0)
@@ -87,7 +87,7 @@ namespace db1
                     if (n > 0)
                     {
                         if ((e = add_button(BTN_SELL_INV, i, l, null, b, c, c1,
-                            36, m, 3, 1f, num , null , a)) > 0)
+                            36, m, 3, 1f, num , null , a, 0)) > 0)
                         {
                             button[e].tile[2] = n;
                             button[e].rect.Width = BTN_SELL_INV;
@@ -99,7 +99,7 @@ namespace db1
                     else
                     {
                         if ((e = add_button(BTN_SELL_INV, i, l, null, b, c, c1,
-                            36, m, 2, 1f, num, null, a)) > 0)
+                            36, m, 2, 1f, num, null, a, 0)) > 0)
                         {
                             button[e].rect.Width = BTN_SELL_INV;
                             button[e].rect.Height = BTN_SELL_INV;
@@ -162,7 +162,7 @@ namespace db1
                             w = item[party.inv_item[combine[r]]].tile;
                         }
                         n = add_button(BTN_COMBINE_ITEM, r, 0, null, g, h,
-                            new Color(231, 221, 208), 33, w, 2, 1f, num, name, e);
+                            new Color(231, 221, 208), 33, w, 2, 1f, num, name, e, 0);
                         button[n].val3 = i;
                         h += 90;
                     }
@@ -170,7 +170,7 @@ namespace db1
                     g = 400; h = 90;
 
                     n = add_button(BTN_COMBINE, -1, 0, null, g, h,
-                        Color.LimeGreen, 33, 0, 1, 1f, "Combine", null, e);
+                        Color.LimeGreen, 33, 0, 1, 1f, "Combine", null, e, 0);
                     button[n].val3 = i;
                     h += 90;
 
@@ -238,7 +238,7 @@ namespace db1
                     }
 
                     if ((n = add_button(0, 0, 0, null, g, h,
-                        col, w, 0, 1, 1f, num, name, e)) > 0)
+                        col, w, 0, 1, 1f, num, name, e, 0)) > 0)
                     {
                         // The result preview is a locked 32 by 32 button. Its tile is passed in
                         // the colour-tile position, so it is display only.
@@ -248,7 +248,7 @@ namespace db1
                     }
                     h += 90;
                     n = add_button(1, 0, 0, null, g, h,
-                        Color.LightCoral, 33, 0, 1, 1f, "Cancel", null, e);
+                        Color.LightCoral, 33, 0, 1, 1f, "Cancel", null, e, 0);
 
                 }//end
 
@@ -280,7 +280,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Wisp", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Wisp", null, e, 0);
                         h += 70;
                         // i1 marks that a fight from this first group is listed. When i1 is set,
                         // the second and third groups below are never drawn.
@@ -291,7 +291,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Lyx", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Lyx", null, e, 0);
                         h += 70;
                         s1 = 1; i1 = 1;
                     }
@@ -300,7 +300,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Zul", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Zul", null, e, 0);
                         h += 70;
                         s1 = 1; i1 = 1;
                     }
@@ -309,7 +309,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Ogrish", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Ogrish", null, e, 0);
                         h += 70;
                         s1 = 1; i1 = 1;
                     }
@@ -327,7 +327,7 @@ namespace db1
                         // name.
                         if (TEST_VERSION == 1) name = "Boss 5";
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, name, null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, name, null, e, 0);
                         h += 70;
                         s1 = 1; i1 = 1;
                     }
@@ -336,7 +336,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Kalgor", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Kalgor", null, e, 0);
                         h += 70;
                         s1 = 1; found_1 = 1;
                     }
@@ -345,7 +345,7 @@ namespace db1
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
                         n = add_button(BTN_BATTLES, BTN_OUT_MARKETPLACE, 0, null, g, h,
-                            new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e);
+                            new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e, 0);
                         h += 70;
                         s1 = 1; found_1 = 1;
                     }
@@ -362,7 +362,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Vuzu", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Vuzu", null, e, 0);
                             h += 70;
                             s1 = 1; found_1 = 1;
                         }
@@ -371,7 +371,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Kalgor", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Kalgor", null, e, 0);
                             h += 70;
                             s1 = 1; found_1 = 1;
                         }
@@ -380,7 +380,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, BTN_OUT_MARKETPLACE, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e, 0);
                             h += 70;
                             s1 = 1; found_1 = 1;
                         }
@@ -399,7 +399,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Lyris", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Lyris", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -408,7 +408,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Spinesinge", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Spinesinge", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -417,7 +417,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Stormflare", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Stormflare", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -426,7 +426,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Glimmerscale", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Glimmerscale", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -438,7 +438,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Blazzax", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Blazzax", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -447,7 +447,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Vyzyx", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Vyzyx", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -456,7 +456,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Blaze", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Blaze", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -465,7 +465,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Scorch", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Scorch", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -476,7 +476,7 @@ namespace db1
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
                             n = add_button(BTN_BATTLES, npc[r].start_fight, 0, null, g, h,
-                                new Color(231, 221, 208), 33, 0, 1, 1f, "Serevok", null, e);
+                                new Color(231, 221, 208), 33, 0, 1, 1f, "Serevok", null, e, 0);
                             h += 70;
                             s1 = 1;
                         }
@@ -494,7 +494,7 @@ namespace db1
                         h = 100;
                     }
 
-                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Done", null, e);
+                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Done", null, e, 0);
 
 
                 }//end
@@ -513,12 +513,12 @@ namespace db1
                     // The three buttons are spaced 152 pixels apart on one row.
                     g = BTN_SELL_INV; h = 64;
                     n = add_button(BTN_SHOP_BUY, i, 0, null, g, h, new Color (231, 221, 208), 
-                        33, 0, 1, 1f, "Buy", null, e);
+                        33, 0, 1, 1f, "Buy", null, e, 0);
                     g+= 152;
                     n = add_button(BTN_SHOP_SELL, i, 0, null, g, h, new Color(231, 221, 208),
-                        33, 0, 1, 1f, "Sell", null, e);
+                        33, 0, 1, 1f, "Sell", null, e, 0);
                     g += 152;
-                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e);
+                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e, 0);
                 }
             }
 
@@ -718,7 +718,7 @@ namespace db1
                     // returns.
                     if (z == 0 || max_def < 20)
                     {
-                        n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e);
+                        n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e, 0);
                         return;
                     }
 
@@ -733,7 +733,7 @@ namespace db1
 
                             if ((n = add_button(BTN_ARENA_REWARD, x, 0, null, g, h,
                                 Color.White, 36, item[x].tile, 2, 1.5f, y + "  ", nn +
-                                item[x].name +" x "+ y + "\n(click the item to view it)", e)) > 0)
+                                item[x].name +" x "+ y + "\n(click the item to view it)", e, 0)) > 0)
                             {
                                 button[n].align_label = 8;
                             }
@@ -755,7 +755,7 @@ namespace db1
                         h += 88;
                         if ((n = add_button(BTN_ARENA_BEGIN, 0, 0, null, g, h,
                             Color.LightBlue, 33, 0, 1, 1f, "Battle!", "Risk it all and try for a better prize..",
-                            e)) > 0)
+                            e, 0)) > 0)
                         {
                             g += 160;
                         }
@@ -763,13 +763,13 @@ namespace db1
                         // End carries the prize item and amount in its two values, so the prize
                         // rolled here is the prize paid.
                         n = add_button(BTN_ARENA_END, x, y, null, g, h,
-                            Color.LightCoral, 33, 0, 1, 1f, "End", "End now and take your prize..", e);
+                            Color.LightCoral, 33, 0, 1, 1f, "End", "End now and take your prize..", e, 0);
                     }
 
                     else
                     {
                         if ((n = add_button(0, 0, 0, null, g, h,
-                            Color.White, 5170,0,1,1f, null,"Entry Fee: "+item[arena_fee_item].name+" ("+arena_fee_num+")", e)) > 0)
+                            Color.White, 5170,0,1,1f, null,"Entry Fee: "+item[arena_fee_item].name+" ("+arena_fee_num+")", e, 0)) > 0)
                         {
                             button[n].locked = 1;
                         }
@@ -779,7 +779,7 @@ namespace db1
                         {
                             if ((n = add_button(BTN_ARENA_BEGIN, 0, 0, null, g, h,
                                 Color.LimeGreen, 33, 0, 1, 1f, "Begin!", "Battle these challengers for a possible reward..",
-                                e)) > 0)
+                                e, 0)) > 0)
                             {
                                 g += 160;
                             }
@@ -792,7 +792,7 @@ namespace db1
                             if ((n = add_button(BTN_ARENA_BEGIN, 0, 0, null, g, h,
                                 Color.LimeGreen, 0, 0, 1, 1f, null,
                                 "(you don't have the required entry fee)",
-                                e)) > 0)
+                                e, 0)) > 0)
                             {
                                 button[n].rect.Width = 10;
                                 button[n].rect.Height = BTN_SELL_INV;
@@ -803,7 +803,7 @@ namespace db1
 
                         g = 32; h += 88;
                         n = add_button(1, 0, 0, null, g, h,
-                            Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e);
+                            Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e, 0);
                     }
                 }
             }
@@ -825,16 +825,16 @@ namespace db1
                     g = 32; h = 175;
 
                     if ((n = add_button(BTN_CASINO, 0, 0, null, g, h,
-                        new Color(231, 221, 208), 33, 0, 1, 1f, "Slots", null, e)) > 0)
+                        new Color(231, 221, 208), 33, 0, 1, 1f, "Slots", null, e, 0)) > 0)
                     {
                         g += 160;
                     }
                     n = add_button(BTN_CASINO, 1, 0, null, g, h,
-                        new Color(231, 221, 208), 33, 0, 1, 1f, "Blackjack", null, e);
+                        new Color(231, 221, 208), 33, 0, 1, 1f, "Blackjack", null, e, 0);
                     g = 32; h += 88;
 
                     n = add_button(1, 0, 0, null, g, h,
-                        Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e);
+                        Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e, 0);
 
                 }
 
@@ -856,7 +856,7 @@ namespace db1
 
                     g = 28; h = 64;
                     n = add_button(BTN_SHOP_HOME+1, i, 0, null, g, h, new Color(231, 221, 208), 
-                        33, 0, 1, 1f, "Rest ("+npc[i].gold+"g)", null, e);
+                        33, 0, 1, 1f, "Rest ("+npc[i].gold+"g)", null, e, 0);
                     g+= 152;
                     // While save_countdown is above 0, a locked grey notice drawn one row lower
                     // replaces Save. The remaining time shown is save_countdown divided by 30; for
@@ -875,14 +875,14 @@ namespace db1
                     }
                     else
                         n = add_button(BTN_INN_SAVE, i, 0, null, g, h, new Color(231, 221, 208),
-                            33, 0, 1, 1f, "Save Game", null, e);
+                            33, 0, 1, 1f, "Save Game", null, e, 0);
                     
                     g+= 152;
                     n = add_button(BTN_INN_PARTY, i, 0, null, g, h, new Color(231, 221, 208), 
-                        33, 0, 1, 1f, "Manage Party", null, e);
+                        33, 0, 1, 1f, "Manage Party", null, e, 0);
 
                     g = 32; h += 88;
-                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e);
+                    n = add_button(1, 0, 0, null, g, h, Color.LightCoral, 33, 0, 1, 1f, "Leave", null, e, 0);
                 }
             }
            

@@ -17,6 +17,10 @@ namespace db1
     /// </summary>
     public partial class Game1 : Game
     {
+        /// <summary>
+        /// Holds one of the MODE_ values. The numbers are not contiguous (8, 9 and 12 are skipped),
+        /// so they cannot index a dense array.
+        /// </summary>
         public int mode = 1;
 
         public tile_struct[] tile = new tile_struct[1001];
@@ -26,15 +30,6 @@ namespace db1
 
         public effect_struct[] effect = new effect_struct[401];
 
-        public const int BTN_INV_PREVIEW = 38;
-        public const int BTN_SELL_INV = 48;
-        public const int BTN_FIGHT_CANCEL = 68;
-        public const int BTN_FIGHT_GET_TARGET = 73;
-        public const int BTN_SAVE_STATE = 80;
-        public const float AVATAR_SCALE = 1.25f;
-        public const int BTN_CAST_4 = 89;
-        public const int BTN_CASINO = 96;
-        public const int BTN_SPELL_SWAP = 120;
 
         /// <summary>
         /// Opens the spell panel; source 3 means a castable known spell, source 4 means an active

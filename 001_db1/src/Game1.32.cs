@@ -10,29 +10,6 @@ using Android.Graphics;
 
 namespace db1 {
 	public partial class Game1 : Game {
-		public int TEST_VERSION;
-		public const int BTN_INN_HOME=47;
-		public const int BTN_FIGHT_USE_INV=70;
-		public const int BTN_CASINO_BID=99;
-		public const int BTN_SHOWDMG=122;
-		public int hold;
-		public int mode_fade;
-		public int items;
-		public party_struct party;
-		public pc_struct[] pc;
-		public cls_struct[] cls;
-		public item_struct[] item;
-		public effect_struct[] effect;
-		public npc_struct[] npc;
-		public const int TS_NPC_BODY_M=500;
-		public int admin;
-		public int hold_zone;
-		public int hold_zone_x;
-		public int hold_zone_y;
-		public int sub_zone;
-		public int FADE_OUT;
-		public int hold_mode;
-		public int PLAYERS;
 
 		/// <summary>
 		/// Starts a test game: party of level lv, placed at zone hz, spot (hx,hy) once the fade-out

@@ -234,7 +234,7 @@ namespace db1
 
             // u is 1 while the player steers in world mode. Automatic movement of visuals then
             // pauses, and NPC duration stops advancing further down.
-            if (focused == 1 && mode == modes.WORLD) u = 1;
+            if (focused == 1 && mode == MODE_PLAY) u = 1;
 
             // Visuals update only inside a square of CLIP_BLOCKS (40) on each side of the camera
             // on X and Z. This matches the far clip plane set in LoadContent.
@@ -248,7 +248,7 @@ namespace db1
                     visuals_active++;
                     visual[i].obj.draw = 0;
                     visual[i].within_view = 0;
-                    if (visual[i].type == visual_types.NPC) h++;
+                    if (visual[i].type == VTYPE_NPC) h++;
                     // A visual with a wait count sits idle, with no expiry, movement or animation,
                     // until the count reaches 0.
                     if (visual[i].obj.wait > 0) visual[i].obj.wait--;
@@ -295,7 +295,7 @@ namespace db1
                                         // While the player is dead, the NPC that killed them still
                                         // moves vertically even though user control stops other
                                         // movement.
-                                        if (i == me.killed_npc && me.dead > 0 && mode == modes.WORLD)
+                                        if (i == me.killed_npc && me.dead > 0 && mode == MODE_PLAY)
                                         {
                                             visual[i].obj.wloc.Y += visual[i].obj.wvel.Y * f;
                                             visual[i].obj.wvel.Y += visual[i].obj.wacc.Y * f;
@@ -325,7 +325,7 @@ namespace db1
                                     // tick, is half transparent and ignores the ground.
                                     if (visual[i].obj.trail > 0 && visual[i].obj.dur % 4 == 0 && visual[i].obj.dur > 0)
                                     {
-                                        k = add_visual("Trail", 0, visual[i].obj.wloc, 0, 0, 0, 0, visual[i].obj.trail, visual[i].obj.size, visual[i].obj.scale);
+                                        k = add_visual("Trail", 0, visual[i].obj.wloc, 0, 0, 0, 0, visual[i].obj.trail, visual[i].obj.size, visual[i].obj.scale, 1, 0, 0);
                                         visual[k].obj.wvel = new Vector3(0, 0, 0);
                                         visual[k].obj.spin = random.Next(3, 10);
                                         visual[k].obj.ground_type = 0;
@@ -368,7 +368,7 @@ namespace db1
                                         else if (left > right && m >= left) { visual[i].obj.draw = 1; }
                                         visual[i].obj.draw = 1;
 
-                                        if (visual[i].type == visual_types.PC)
+                                        if (visual[i].type == VTYPE_PLAYER)
                                         {
                                             // Sinking lowers the player each frame by 0.2 *
                                             // sink/16 * 2. Sink 8 gives 0.2 per frame.
@@ -381,12 +381,12 @@ namespace db1
                                             // They cycle animation frames only while the party is
                                             // moving in world mode.
                                             p = cls[pc[0].cls].tile_body + pc[0].face;
-                                            if (tile[p].frames > 0 && mode == modes.WORLD && party.moving == 1)
+                                            if (tile[p].frames > 0 && mode == MODE_PLAY && party.moving == 1)
                                                 p = tile[p].frame[(ani_frame % tile[p].frames)];
                                             visual[i].obj.tile = p;
 
                                             p = cls[pc[0].cls].tile_head + pc[0].face;
-                                            if (tile[p].frames > 0 && mode == modes.WORLD && party.moving == 1)
+                                            if (tile[p].frames > 0 && mode == MODE_PLAY && party.moving == 1)
                                                 p = tile[p].frame[(ani_frame % tile[p].frames)];
                                             visual[i].npc_t1 = p;
 
@@ -396,7 +396,7 @@ namespace db1
                                         // The t1 layer shows while the NPC is not in the state
                                         // matching its type; the t2 layer shows while it is. A
                                         // ROAMING NPC shows both.
-                                        if (visual[i].type == visual_types.NPC)
+                                        if (visual[i].type == VTYPE_NPC)
                                         {
                                             visual[i].obj.draw = 0;
                                             k = visual[i].npc_t1;
@@ -407,21 +407,21 @@ namespace db1
 
                                                 if (npc[k].t1 > 0 || visual[i].obj.tile < 0)
                                                 {
-                                                    if (npc[k].state != state_types.DEAD)
+                                                    if (npc[k].state != NPC_STATE_OFF)
                                                     {
-                                                        if (npc[k].type == npc_types.ROAMING ||
-                                                          (npc[k].type == npc_types.AGGRO && npc[k].state != state_types.AGGRO) ||
-                                                          (npc[k].type == npc_types.MELEE && npc[k].state != state_types.MELEE) ||
-                                                          (npc[k].type == npc_types.ARMED && npc[k].state != state_types.ARMED) ||
-                                                          (npc[k].type == npc_types.AMBUSH && npc[k].state != state_types.AMBUSH)
+                                                        if (npc[k].type == NPC_NPC ||
+                                                          (npc[k].type == NPC_STEP && npc[k].state != NPC_STATE_USED) ||
+                                                          (npc[k].type == NPC_BREAKABLE && npc[k].state != NPC_STATE_USED) ||
+                                                          (npc[k].type == NPC_DOOR && npc[k].state != NPC_STATE_USED) ||
+                                                          (npc[k].type == NPC_CHEST && npc[k].state != NPC_STATE_USED)
                                                         )
                                                         {
                                                             p = npc[k].t1;
                                                             // Roaming NPCs add their facing to the tile only on
                                                             // waypoints whose r is not -1.
-                                                            if (npc[k].type == npc_types.ROAMING && npc[k].way[npc[k].cur_way].r != -1)
+                                                            if (npc[k].type == NPC_NPC && npc[k].way[npc[k].cur_way].r != -1)
                                                                 p += npc[k].face;
-                                                            if (tile[p].frames > 0 && mode == modes.WORLD)
+                                                            if (tile[p].frames > 0 && mode == MODE_PLAY)
                                                                 p = tile[p].frame[(ani_frame % tile[p].frames)];
                                                             // A negative obj.tile keeps the t1 layer from
                                                             // replacing the tile, though the NPC is still drawn.
@@ -433,17 +433,17 @@ namespace db1
                                             }
 
                                             k = visual[i].npc_t2;
-                                            if (k > 0 && npc[k].t2 > 0 && npc[k].state != state_types.DEAD)
+                                            if (k > 0 && npc[k].t2 > 0 && npc[k].state != NPC_STATE_OFF)
                                             {
-                                                if (npc[k].type == npc_types.ROAMING ||
-                                                  (npc[k].type == npc_types.AGGRO && npc[k].state == state_types.AGGRO) ||
-                                                  (npc[k].type == npc_types.MELEE && npc[k].state == state_types.MELEE) ||
-                                                  (npc[k].type == npc_types.ARMED && npc[k].state == state_types.ARMED) ||
-                                                  (npc[k].type == npc_types.AMBUSH && npc[k].state == state_types.AMBUSH)
+                                                if (npc[k].type == NPC_NPC ||
+                                                  (npc[k].type == NPC_STEP && npc[k].state == NPC_STATE_USED) ||
+                                                  (npc[k].type == NPC_BREAKABLE && npc[k].state == NPC_STATE_USED) ||
+                                                  (npc[k].type == NPC_DOOR && npc[k].state == NPC_STATE_USED) ||
+                                                  (npc[k].type == NPC_CHEST && npc[k].state == NPC_STATE_USED)
                                                 )
                                                 {
                                                     p = npc[k].t2;
-                                                    if (npc[k].type == npc_types.CAST)
+                                                    if (npc[k].type == NPC_BREAKABLE)
                                                     {
                                                         // Cast animation advances one frame every 4 ticks of
                                                         // state duration. For example state_dur 10 gives
@@ -451,15 +451,15 @@ namespace db1
                                                         // 0.
                                                         q = (npc[k].state_dur / 4);
                                                         if (q >= tile[p].frames) p = 0;
-                                                        else if (tile[p].frames > 0 && mode == modes.WORLD)
+                                                        else if (tile[p].frames > 0 && mode == MODE_PLAY)
                                                             p = tile[p].frame[q];
 
                                                     }
                                                     else
                                                     {
-                                                        if (npc[k].type == npc_types.ROAMING && npc[k].way[npc[k].cur_way].r != -1)
+                                                        if (npc[k].type == NPC_NPC && npc[k].way[npc[k].cur_way].r != -1)
                                                             p += npc[k].face;
-                                                        if (tile[p].frames > 0 && mode == modes.WORLD)
+                                                        if (tile[p].frames > 0 && mode == MODE_PLAY)
                                                             p = tile[p].frame[(ani_frame % tile[p].frames)];
                                                     }
 
@@ -475,7 +475,7 @@ namespace db1
 
                                         visual[i].within_view = visual[i].obj.draw;
 
-                                        if (visual[i].type == visual_types.NPC || visual[i].type == visual_types.PC)
+                                        if (visual[i].type == VTYPE_NPC || visual[i].type == VTYPE_PLAYER)
                                         {
 
                                             // Screen position is projected only for NPCs and the
@@ -506,7 +506,7 @@ namespace db1
                             {
                                 // Clouds that drift out of camera range are made to expire on the
                                 // next check, because their dur is already past 1.
-                                if (visual[i].type == visual_types.CLOUD)
+                                if (visual[i].type == VTYPE_OBJECT)
                                 {
                                     visual[i].obj.expires = 1;
                                 }
@@ -518,7 +518,7 @@ namespace db1
 
                     // Duration advances for non-NPC visuals only while the player is alive, and
                     // for NPCs only when user movement is not active.
-                    if ((me.dead == 0 && visual[i].type != visual_types.NPC) || (visual[i].type == visual_types.NPC && u == 0))
+                    if ((me.dead == 0 && visual[i].type != VTYPE_NPC) || (visual[i].type == VTYPE_NPC && u == 0))
                     {
                         visual[i].obj.dur++;
                     }
@@ -829,7 +829,7 @@ namespace db1
             // enters the loading mode.
             init_data();
 
-            change_mode(modes.LOADING);
+            change_mode(MODE_STARTUP);
         }
 
         /// <summary>

@@ -353,11 +353,6 @@ namespace db1
 
 
         public const int dur_intro = 150;
-        /// <summary>
-        /// Holds one of the MODE_ values. The numbers are not contiguous (8, 9 and 12 are skipped),
-        /// so they cannot index a dense array. An unset int starts as MODE_NONE.
-        /// </summary>
-        public int mode;
         public int return_mode;
         public int hold;
         public int mode_frame;
@@ -407,10 +402,6 @@ namespace db1
 
         public IsolatedStorageFile file;
         public IsolatedStorageFileStream fstream;
-        /// <summary>
-        /// System.Random is not thread-safe. Use it from one thread only.
-        /// </summary>
-        Random random;
 
         SpriteFont font;
 
@@ -456,6 +447,9 @@ namespace db1
         public const int WT_NEWS = 20;
         public const int WT_ONLINE_PLAYER = 22;
         public const int WT_SD = 23;
+        // The view in 32-pixel window units: VIEW_W / 32 and VIEW_H / 32.
+        public const int MENU_W = 25;
+        public const int MENU_H = 15;
 
         public const int UI_NONE = 0;
         public const int UI_CHAR = 1;
@@ -653,23 +647,22 @@ namespace db1
 
 #region block struct
 
-        public tile_struct[] tile;
         public block_struct[] block;
-        public button_struct[] button;
         public disp_struct[] disp;
-        public window_struct[] window;
         public party_struct party;
 
 
-        public pc_struct[] pc;
 
         public cls_struct[] cls;
+        /// <summary>
+        /// The classes the spell books belong to, numbered as load_misc numbers the classes.
+        /// </summary>
+        public enum Classes { CLASS_PALADIN = 1, CLASS_PRIEST = 4, CLASS_CASTER = 5 }
         public zone_struct zone;
         public zone_struct[] zoneinfo;
         public camera_struct camera;
         public item_struct[] item;
         public stat_info_struct[] stat_info;
-        public effect_struct[] effect;
 
         public enemy_struct[] enemy;
         public mob_struct[] mob;

@@ -37,7 +37,7 @@ namespace db1
 			string text2 = "";
 			// A finished advertisement closes its window the same way a normal close does, after
 			// the boost is granted.
-			if (btn_type == BTN_WIN_CLOSE || btn_type == BTN_AD_INT_DONE)
+			if (btn_type == BTN_OK || btn_type == BTN_AD_INT_DONE)
 			{
 				if (btn_type == BTN_AD_INT_DONE)
 				{
@@ -96,7 +96,7 @@ namespace db1
 					click = -1;
 
 				//BTN_COMBINE_CHOOSE
-			} // BTN_WIN_CLOSE
+			} // BTN_OK
 			else if (btn_type == BTN_COMBINE_CHOOSE)
 			{
 				close_window(win_parent);
@@ -546,10 +546,10 @@ namespace db1
 
 				//BTN_CASINO_CARDS_ACTION
 			} // BTN_CASINO_CARDS_START
-			else if (btn_type == BTN_CASINO_HIT || btn_type == BTN_CASINO_STAND || btn_type == BTN_CASINO_DOUBLE_DOWN)
+			else if (btn_type == BTN_CASINO_DEAL || btn_type == BTN_CASINO_STAND || btn_type == BTN_CASINO_DOUBLE_DOWN)
 			{
 				// Every action button is disabled until the next deal; only Exit stays enabled.
-				button[find_button(BTN_CASINO_HIT, 0)].disabled = 1;
+				button[find_button(BTN_CASINO_DEAL, 0)].disabled = 1;
 				button[find_button(BTN_CASINO_STAND, 0)].disabled = 1;
 				button[find_button(BTN_CASINO_SURRENDER, 0)].disabled = 1;
 				button[find_button(BTN_CASINO_DOUBLE_DOWN, 0)].disabled = 1;
@@ -601,7 +601,7 @@ namespace db1
 					bj_standing = 1;
 				}
 				// Hit and double down each deal one card to the player.
-				if (btn_type == BTN_CASINO_HIT || btn_type == BTN_CASINO_DOUBLE_DOWN)
+				if (btn_type == BTN_CASINO_DEAL || btn_type == BTN_CASINO_DOUBLE_DOWN)
 				{
 					deal_card(0, 0);
 				}
@@ -736,9 +736,9 @@ namespace db1
 			{
 				open_fight_spell();
 
-				//BTN_FIGHT_PREV_PARTY
+				//BTN_FIGHT_BACK
 			} // BTN_FIGHT_SPELL
-			else if (btn_type == BTN_FIGHT_PREV_PARTY)
+			else if (btn_type == BTN_FIGHT_BACK)
 			{
 				// change_pc returns the next turn index, and 1 is subtracted so the fight loop can
 				// advance back onto it.
@@ -746,7 +746,7 @@ namespace db1
 				fight_mode = 22;
 
 				//BTN_FIGHT_DEFEND
-			} // BTN_FIGHT_PREV_PARTY
+			} // BTN_FIGHT_BACK
 			else if (btn_type == BTN_FIGHT_DEFEND)
 			{
 				fight_action[pc_turn + 8] = 28;
@@ -1094,9 +1094,9 @@ namespace db1
 			else if (btn_type == BTN_QUEST)
 			{
 				open_quest(btn_val, btn_val2);
-				//BTN_REST
+				//BTN_INN_REST
 			} // BTN_QUEST
-			else if (btn_type == BTN_REST)
+			else if (btn_type == BTN_INN_REST)
 			{
 				if (party.gold < npc[btn_val].gold)
 				{
@@ -1110,7 +1110,7 @@ namespace db1
 					hold_mode = 0;
 				}
 				//BTN_PARTY_DELETE
-			} // BTN_REST
+			} // BTN_INN_REST
 			else if (btn_type == BTN_PARTY_DELETE)
 			{
 				reset_char(btn_val2, 1);
@@ -1243,9 +1243,9 @@ namespace db1
 				{
 					set_ui(1, -1);
 				}
-				//BTN_UI_ITEM
+				//BTN_PC
 			} // BTN_UI_EXIT
-			else if (btn_type == BTN_UI_ITEM)
+			else if (btn_type == BTN_PC)
 			{
 				// The inventory item view is available only in mode 1 and while not flying.
 				if (mode == 1 && flying < 1)
@@ -1280,9 +1280,9 @@ namespace db1
 						}
 					}
 				}
-				//BTN_WHO_CAST
-			} // BTN_UI_ITEM
-			else if (btn_type == BTN_WHO_CAST)
+				//BTN_GET_TARGET_CAST
+			} // BTN_PC
+			else if (btn_type == BTN_GET_TARGET_CAST)
 			{
 				effect_id = pc[btn_val].spell[btn_val2];
 				str = "";
@@ -1302,7 +1302,7 @@ namespace db1
 						i = cls[pc[n].cls].tile_body + 3;
 						// Each target button carries the caster in val and the spell slot in val2.
 						// val3 holds the party target as 8 + member index.
-						if ((h = add_button(BTN_CAST_1, btn_val, btn_val2, null, x, y, new Color(231, 221, 208), 33, i, 4, 1.0f, pc[n].name, null, t, 0)) > 0)
+						if ((h = add_button(BTN_CAST, btn_val, btn_val2, null, x, y, new Color(231, 221, 208), 33, i, 4, 1.0f, pc[n].name, null, t, 0)) > 0)
 						{
 							button[h].tile[2] = cls[pc[n].cls].tile_head + 3;
 							if (pc[n].stat_cur[9] < 1)
@@ -1320,9 +1320,9 @@ namespace db1
 					y += 88;
 					h = add_button(BTN_FIGHT_CANCEL, 0, 0, null, x, y, Color.LightCoral, 33, 0, 1, 1.0f, "Cancel", null, t, 0);
 				}
-				//BTN_CAST_1 | BTN_CAST_4
-			} // BTN_WHO_CAST
-			else if (btn_type == BTN_CAST_1 || btn_type == BTN_CAST_4)
+				//BTN_CAST | BTN_CAST_4
+			} // BTN_GET_TARGET_CAST
+			else if (btn_type == BTN_CAST || btn_type == BTN_CAST_4)
 			{
 				effect_id = pc[btn_val].spell[btn_val2];
 				str = "";
@@ -1377,9 +1377,9 @@ namespace db1
 					}
 					set_ui(ui_type, ui_val);
 				}
-				//BTN_EQUIP_CAST
-			} // BTN_CAST_1 | BTN_CAST_4
-			else if (btn_type == BTN_EQUIP_CAST)
+				//BTN_EQUIP_USE
+			} // BTN_CAST | BTN_CAST_4
+			else if (btn_type == BTN_EQUIP_USE)
 			{
 				effect_id = pc[btn_val].equip[btn_val2];
 				str = "";
@@ -1407,7 +1407,7 @@ namespace db1
 					set_ui(ui_type, ui_val);
 				}
 				//BTN_FIGHT_GET_TARGET | BTN_FIGHT_ATTACK
-			} // BTN_EQUIP_CAST
+			} // BTN_EQUIP_USE
 			else if (btn_type == BTN_FIGHT_GET_TARGET || btn_type == BTN_FIGHT_ATTACK)
 			{
 				fight_mode = 2;
@@ -1455,9 +1455,9 @@ namespace db1
 					if ((h = add_button(BTN_FIGHT_CANCEL, pc_turn, 0, null, x, y, Color.LightCoral, 33, 0, 0, 1.0f, "Cancel", null, t, 0)) > 0)
 					{ }
 				}
-				//BTN_WHO_USE
+				//BTN_INV_USE
 			} // BTN_FIGHT_GET_TARGET
-			else if (btn_type == BTN_WHO_USE)
+			else if (btn_type == BTN_INV_USE)
 			{
 				item_id = party.inv_item[btn_val2];
 				str = "";
@@ -1572,7 +1572,7 @@ namespace db1
 					set_ui(ui_type, ui_val);
 				}
 				//BTN_STOP_FIGHT
-			} // BTN_WHO_USE
+			} // BTN_INV_USE
 			else if (btn_type == BTN_STOP_FIGHT)
 			{
 				// Ending the fight this way is not allowed in the arena.
@@ -1583,11 +1583,11 @@ namespace db1
 					float_text(VIEW_W / 2, VIEW_H / 2, "TEST MODE: Ending fight...", Color.Yellow, 0);
 				}
 
-				//BTN_WHO_USE_EQUIP
+				//BTN_GET_TARGET_USE
 			} // BTN_STOP_FIGHT
-			else if (btn_type == BTN_WHO_USE_EQUIP)
+			else if (btn_type == BTN_GET_TARGET_USE)
 			{
-				// Target picker for an inventory item: each member button sends BTN_WHO_USE with
+				// Target picker for an inventory item: each member button sends BTN_INV_USE with
 				// its target in val3.
 				int epp = party.inv_item[btn_val2];
 				effect_id = item[epp].effect;
@@ -1606,7 +1606,7 @@ namespace db1
 					{
 						n = b;
 						i = cls[pc[n].cls].tile_body + 3;
-						if ((h = add_button(BTN_WHO_USE, btn_val, btn_val2, null, x, y, new Color(231, 221, 208), 33, i, 4, 1.0f, pc[n].name, null, t, 0)) > 0)
+						if ((h = add_button(BTN_INV_USE, btn_val, btn_val2, null, x, y, new Color(231, 221, 208), 33, i, 4, 1.0f, pc[n].name, null, t, 0)) > 0)
 						{
 							button[h].tile[2] = cls[pc[n].cls].tile_head + 3;
 							button[h].val3 = 8 + b;
@@ -1630,12 +1630,12 @@ namespace db1
 					}
 					else
 					{
-						h = add_button(BTN_WIN_CLOSE, 0, 0, null, x, y, Color.LightCoral, 33, 0, 1, 1.0f, "Cancel", null, t, 0);
+						h = add_button(BTN_OK, 0, 0, null, x, y, Color.LightCoral, 33, 0, 1, 1.0f, "Cancel", null, t, 0);
 					}
 				}
 
 				//BTN_SPELL_SWAP
-			} // BTN_WHO_USE_EQUIP
+			} // BTN_GET_TARGET_USE
 			else if (btn_type == BTN_SPELL_SWAP)
 			{
 				t = pc[btn_val].spell[btn_val3];
@@ -1643,9 +1643,9 @@ namespace db1
 				pc[btn_val].spell[btn_val2] = t;
 				float_text(VIEW_W / 2, VIEW_H / 2, "Spell Swapped with Slot " + (btn_val3 + 1), Color.Yellow, 0);
 				set_ui(ui_type, ui_val);
-				//BTN_DEL_SPELL
+				//BTN_FORGET
 			} // BTN_SPELL_SWAP
-			else if (btn_type == BTN_DEL_SPELL)
+			else if (btn_type == BTN_FORGET)
 			{
 				t = pc[btn_val].spell[btn_val2];
 				// Deleting the spell used by auto play clears the remembered auto action.
@@ -1686,9 +1686,9 @@ namespace db1
 					text2 = effect[t].name + " has been removed from your spellbook.";
 				}
 				set_ui(ui_type, ui_val);
-				//BTN_UNEQUIP
-			} // BTN_DEL_SPELL
-			else if (btn_type == BTN_UNEQUIP)
+				//BTN_REMOVE
+			} // BTN_FORGET
+			else if (btn_type == BTN_REMOVE)
 			{
 				// Gear is unequipped only when the inventory has room for it.
 				if (add_inv(pc[btn_val].equip[btn_val2], 1) >= 0)
@@ -1698,9 +1698,9 @@ namespace db1
 					pc[btn_val].equip[btn_val2] = 0;
 				}
 				set_ui(ui_type, ui_val);
-				//BTN_NEXT_SORT
-			} // BTN_UNEQUIP
-			else if (btn_type == BTN_NEXT_SORT)
+				//BTN_NEXT_INV
+			} // BTN_REMOVE
+			else if (btn_type == BTN_NEXT_INV)
 			{
 				// Cycles between the two inventory pages, 0 and 1.
 				inv_page++;
@@ -1710,9 +1710,9 @@ namespace db1
 				}
 				cur_inv = -1;
 				set_ui(ui_type, ui_val);
-				//BTN_WHO_EQUIP
-			} // BTN_NEXT_SORT
-			else if (btn_type == BTN_WHO_EQUIP)
+				//BTN_INV_EQUIP
+			} // BTN_NEXT_INV
+			else if (btn_type == BTN_INV_EQUIP)
 			{
 				t = party.inv_item[btn_val2];
 				if (item[t].cls[pc[btn_val].cls] == 1)
@@ -1736,7 +1736,7 @@ namespace db1
 				}
 				set_ui(ui_type, ui_val);
 				//BTN_DROP_CONFIRM
-			} // BTN_WHO_EQUIP
+			} // BTN_INV_EQUIP
 			else if (btn_type == BTN_DROP_CONFIRM)
 			{
 				w = 15;
@@ -1748,14 +1748,14 @@ namespace db1
 					window[t].done = 1;
 					x = 64;
 					y = BTN_FIGHT_SPELL_CAST;
-					h = add_button(BTN_DROP_1, btn_val, btn_val2, null, x, y, Color.LightGreen, 33, 0, 0, 1.0f, "Yes, Drop", null, t, 0);
+					h = add_button(BTN_DROP, btn_val, btn_val2, null, x, y, Color.LightGreen, 33, 0, 0, 1.0f, "Yes, Drop", null, t, 0);
 					x += 232;
-					if ((h = add_button(BTN_WIN_CLOSE, 0, 0, null, x, y, Color.LightCoral, 33, 0, 0, 1.0f, "Cancel", null, t, 0)) > 0)
+					if ((h = add_button(BTN_OK, 0, 0, null, x, y, Color.LightCoral, 33, 0, 0, 1.0f, "Cancel", null, t, 0)) > 0)
 					{ }
 				}
-				//BTN_DROP_1
+				//BTN_DROP
 			} // BTN_DROP_CONFIRM
-			else if (btn_type == BTN_DROP_1)
+			else if (btn_type == BTN_DROP)
 			{
 				// The whole stack in the slot is dropped.
 				if (party.inv_num[btn_val2] > 1)
@@ -1768,42 +1768,42 @@ namespace db1
 				}
 				party.inv_item[btn_val2] = party.inv_num[btn_val2] = 0;
 				set_ui(ui_type, ui_val);
-				//BTN_BUFF_DELETE
-			} // BTN_DROP_1
-			else if (btn_type == BTN_BUFF_DELETE)
+				//BTN_BUFF_REMOVE
+			} // BTN_DROP
+			else if (btn_type == BTN_BUFF_REMOVE)
 			{
 				// Setting duration to zero ends the buff.
 				pc[btn_val].buff[btn_val2].dur = 0;
 				set_ui(ui_type, ui_val);
-				//BTN_UI_UNEQUIPPED
-			} // BTN_BUFF_DELETE
-			else if (btn_type == BTN_UI_UNEQUIPPED)
+				//BTN_EQUIP
+			} // BTN_BUFF_REMOVE
+			else if (btn_type == BTN_EQUIP)
 			{
 				if (pc[btn_val].equip[btn_val2] > 0)
 				{
 
 					open_item(pc[btn_val].equip[btn_val2], btn_val, 2, btn_val2, 0);
 				}
-				//BTN_UI_INV
-			} // BTN_UI_UNEQUIPPED
-			else if (btn_type == BTN_UI_INV)
+				//BTN_INV
+			} // BTN_EQUIP
+			else if (btn_type == BTN_INV)
 			{
 				set_ui(3, btn_val);
 				if (party.inv_item[btn_val2] > 0 && party.inv_num[btn_val2] > 0)
 				{
 					open_item(party.inv_item[btn_val2], btn_val, 1, btn_val2, 0);
 				}
-				//BTN_UI_INV_SELECTED
-			} // BTN_UI_INV
-			else if (btn_type == BTN_UI_INV_SELECTED)
+				//BTN_CHAR_INV_ITEM
+			} // BTN_INV
+			else if (btn_type == BTN_CHAR_INV_ITEM)
 			{
 				if (party.inv_item[btn_val2] > 0 && party.inv_num[btn_val2] > 0)
 				{
 					open_item(party.inv_item[btn_val2], btn_val, 1, btn_val2, 0);
 				}
-				//BTN_UI_SPELL
-			} // BTN_UI_INV_SELECTED
-			else if (btn_type == BTN_UI_SPELL)
+				//BTN_SPELL
+			} // BTN_CHAR_INV_ITEM
+			else if (btn_type == BTN_SPELL)
 			{
 				t = btn_val;
 				if (pc[t].spell[btn_val2] > 0)
@@ -1841,18 +1841,18 @@ namespace db1
 					}
 					open_spell(pc[t].spell[btn_val2], t, 3, btn_val2, 0);
 				}
-				//BTN_UI_EFFECTS
-			} // BTN_UI_SPELL
-			else if (btn_type == BTN_UI_EFFECTS)
+				//BTN_BUFF
+			} // BTN_SPELL
+			else if (btn_type == BTN_BUFF)
 			{
 				t = btn_val;
 				if (pc[t].buff[btn_val2].effect > 0)
 				{
 					open_spell(pc[t].buff[btn_val2].effect, t, 4, btn_val2, 0);
 				}
-				//BTN_NEW_GAME
-			} // BTN_UI_EFFECTS
-			else if (btn_type == BTN_NEW_GAME)
+				//BTN_BEGIN
+			} // BTN_BUFF
+			else if (btn_type == BTN_BEGIN)
 			{
 				Com.Valnolor.Events.Events.Instance.SendEvent("New Game", "");
                 new_game = 1;
@@ -1861,15 +1861,15 @@ namespace db1
 				hold = 30;
 				hold_mode = 1;
 				mode_fade = FADE_OUT;
-				//BTN_CLASSES
-			} // BTN_NEW_GAME
-			else if (btn_type == BTN_CLASSES)
+				//BTN_CLASS_HELP
+			} // BTN_BEGIN
+			else if (btn_type == BTN_CLASS_HELP)
 			{
 				w = 25;
 				h = 15;
 				if ((b = add_window(8, btn_val, 0, 0, "Class Descriptions", 12 - w / 2, 7 - h / 2, w, h, null, null, 0, 0.65f)) > 0)
 				{
-					add_button(BTN_WIN_CLOSE, 0, 0, null, 32, VIEW_H - BTN_SHOP_SELL, Color.Green, 31, 0, 1, 1.0f, "OK", null, b, 2);
+					add_button(BTN_OK, 0, 0, null, 32, VIEW_H - BTN_SHOP_SELL, Color.Green, 31, 0, 1, 1.0f, "OK", null, b, 2);
 					window[b].focus = 1;
 					n = p = 0;
 					p = 32;
@@ -1878,7 +1878,7 @@ namespace db1
 						text = cls[c].name.ToUpper() + ": " + cls[c].description;
 						n = 32;
 						i = cls[c].tile_body + 3;
-						if ((j = add_button(BTN_EMPTY, 0, 0, null, n, p, Color.White, 0, i, 3, 1.0f, null, text, b, 2)) > 0)
+						if ((j = add_button(BTN_NONE, 0, 0, null, n, p, Color.White, 0, i, 3, 1.0f, null, text, b, 2)) > 0)
 						{
 							// Class icons are resized to a square.
 							button[j].rect.Width = button[j].rect.Height = BTN_SELL_INV;
@@ -1888,9 +1888,9 @@ namespace db1
 						p += 60;
 					}
 				}
-				//BTN_RENAME
-			} // BTN_CLASSES
-			else if (btn_type == BTN_RENAME)
+				//BTN_PARTY_RENAME
+			} // BTN_CLASS_HELP
+			else if (btn_type == BTN_PARTY_RENAME)
 			{
 				w = 18;
 				h = 13;
@@ -1903,7 +1903,7 @@ namespace db1
 					create_keyboard(b);
                 }
 				//BTN_PARTY_FINISH
-			} // BTN_RENAME
+			} // BTN_PARTY_RENAME
 			else if (btn_type == BTN_PARTY_FINISH)
 			{
 				pc[btn_val2].active = 1;
@@ -1912,15 +1912,15 @@ namespace db1
 				set_ui(1, -1);
 				open_shop(btn_val);
 				open_party(btn_val);
-				//BTN_CHOOSE_CLASS
+				//BTN_PARTY_CLASS
 			} // BTN_PARTY_FINISH
-			else if (btn_type == BTN_CHOOSE_CLASS)
+			else if (btn_type == BTN_PARTY_CLASS)
 			{
 				for (b = 0; b < buttons; b++)
 				{
 					// Selecting a class resets the chosen character, marks only the pressed button
 					// as selected, and refreshes that character's preview.
-					if (button[b].active == 1 && button[b].type == BTN_CHOOSE_CLASS && button[b].val == btn_val && button[b].win_parent == win_parent)
+					if (button[b].active == 1 && button[b].type == BTN_PARTY_CLASS && button[b].val == btn_val && button[b].win_parent == win_parent)
 					{
 						if (button[b].val2 == btn_val2)
 						{
@@ -1929,7 +1929,7 @@ namespace db1
 							button[b].selected = 1;
 							for (c = 0; c < buttons; c++)
 							{
-								if (button[c].active == 1 && button[c].type == BTN_SHOW_CLASS && button[c].val == btn_val && button[c].win_parent == win_parent)
+								if (button[c].active == 1 && button[c].type == BTN_PARTY_MEMBER && button[c].val == btn_val && button[c].win_parent == win_parent)
 								{
 									i = cls[pc[button[c].val].cls].tile_body + 3;
 									button[c].tile[1] = i;
@@ -1946,9 +1946,9 @@ namespace db1
 						}
 					}
 				}
-				//BTN_FAST_SWITCH
-			} // BTN_CHOOSE_CLASS
-			else if (btn_type == BTN_FAST_SWITCH)
+				//BTN_FAST
+			} // BTN_PARTY_CLASS
+			else if (btn_type == BTN_FAST)
 			{
 				// Each settings toggle flips its flag, updates the matching button in this window,
 				// and saves the settings right away.
@@ -1962,7 +1962,7 @@ namespace db1
 				}
 				for (b = 0; b < buttons; b++)
 				{
-					if (button[b].active == 1 && button[b].type == BTN_FAST_SWITCH && button[b].win_parent == win_parent)
+					if (button[b].active == 1 && button[b].type == BTN_FAST && button[b].win_parent == win_parent)
 					{
 						if (fast_battle == 0)
 						{
@@ -1976,7 +1976,7 @@ namespace db1
 				}
 				save_settings();
 				//BTN_CONTROLS
-			} // BTN_FAST_SWITCH
+			} // BTN_FAST
 			else if (btn_type == BTN_CONTROLS)
 			{
 				if (controls == 1)
@@ -2033,9 +2033,9 @@ namespace db1
 					}
 				}
 				save_settings();
-				//BTN_SOUND_SWITCH
+				//BTN_SOUND
 			} // BTN_SHOWDMG
-			else if (btn_type == BTN_SOUND_SWITCH)
+			else if (btn_type == BTN_SOUND)
 			{
 				if (sound_off == 1)
 				{
@@ -2047,7 +2047,7 @@ namespace db1
 				}
 				for (b = 0; b < buttons; b++)
 				{
-					if (button[b].active == 1 && button[b].type == BTN_SOUND_SWITCH && button[b].win_parent == win_parent)
+					if (button[b].active == 1 && button[b].type == BTN_SOUND && button[b].win_parent == win_parent)
 					{
 						if (sound_off == 0)
 						{
@@ -2062,9 +2062,9 @@ namespace db1
 					}
 				}
 				save_settings();
-				//BTN_MUSIC_SWITCH
-			} // BTN_SOUND_SWITCH
-			else if (btn_type == BTN_MUSIC_SWITCH)
+				//BTN_MUSIC
+			} // BTN_SOUND
+			else if (btn_type == BTN_MUSIC)
 			{
 				if (music_off == 1)
 				{
@@ -2078,7 +2078,7 @@ namespace db1
 				}
 				for (b = 0; b < buttons; b++)
 				{
-					if (button[b].active == 1 && button[b].type == BTN_MUSIC_SWITCH && button[b].win_parent == win_parent)
+					if (button[b].active == 1 && button[b].type == BTN_MUSIC && button[b].win_parent == win_parent)
 					{
 						if (music_off == 0)
 						{
@@ -2093,9 +2093,9 @@ namespace db1
 					}
 				}
 				save_settings();
-				//BTN_3D_SWITCH
-			} // BTN_MUSIC_SWITCH
-			else if (btn_type == BTN_3D_SWITCH)
+				//BTN_3D
+			} // BTN_MUSIC
+			else if (btn_type == BTN_3D)
 			{
 				if (allow_3d == 1)
 				{
@@ -2107,7 +2107,7 @@ namespace db1
 				}
 				for (b = 0; b < buttons; b++)
 				{
-					if (button[b].active == 1 && button[b].type == BTN_3D_SWITCH && button[b].win_parent == win_parent)
+					if (button[b].active == 1 && button[b].type == BTN_3D && button[b].win_parent == win_parent)
 					{
 						if (allow_3d == 1)
 						{
@@ -2123,7 +2123,7 @@ namespace db1
 				}
 				save_settings();
 				//BTN_AUTOREFRESH
-			} // BTN_3D_SWITCH
+			} // BTN_3D
 			else if (btn_type == BTN_AUTOREFRESH)
 			{
 				if (autorefresh == 1)
@@ -2151,9 +2151,9 @@ namespace db1
 					}
 				}
 				save_settings();
-				//BTN_EXIT_GAME
+				//BTN_MAIN
 			}// BTN_AUTOREFRESH
-			else if (btn_type == BTN_EXIT_GAME)
+			else if (btn_type == BTN_MAIN)
 			{
 				// On exit, the game saves to the suspend slot only when no save countdown is
 				// running, the zone allows saving, and the game is in neither mode 11 nor mode 7.
@@ -2165,7 +2165,7 @@ namespace db1
 				hold_mode = 3;
 				mode_fade = FADE_OUT;
 				//BTN_SETTINGS
-			}// BTN_EXIT_GAME
+			}// BTN_MAIN
 			else if (btn_type == BTN_SETTINGS)
 			{
 				w = 25;
@@ -2180,20 +2180,20 @@ namespace db1
 					y = BTN_SHOP_SELL;
 					if (sound_off == 0)
 					{
-						add_button(BTN_SOUND_SWITCH, 0, 0, null, h, y, Color.Green, 31, 0, 1, AVATAR_SCALE, "Sound", "Sound is ON", b, 2);
+						add_button(BTN_SOUND, 0, 0, null, h, y, Color.Green, 31, 0, 1, AVATAR_SCALE, "Sound", "Sound is ON", b, 2);
 					}
 					else
 					{
-						add_button(BTN_SOUND_SWITCH, 0, 0, null, h, y, Color.Red, 31, 0, 1, AVATAR_SCALE, "Sound", "Sound is OFF", b, 2);
+						add_button(BTN_SOUND, 0, 0, null, h, y, Color.Red, 31, 0, 1, AVATAR_SCALE, "Sound", "Sound is OFF", b, 2);
 					}
 					y += x;
 					if (music_off == 0)
 					{
-						add_button(BTN_MUSIC_SWITCH, 0, 0, null, h, y, Color.Green, 31, 0, 1, AVATAR_SCALE, "Music", "Music is ON", b, 2);
+						add_button(BTN_MUSIC, 0, 0, null, h, y, Color.Green, 31, 0, 1, AVATAR_SCALE, "Music", "Music is ON", b, 2);
 					}
 					else
 					{
-						add_button(BTN_MUSIC_SWITCH, 0, 0, null, h, y, Color.Red, 31, 0, 1, AVATAR_SCALE, "Music", "Music is OFF", b, 2);
+						add_button(BTN_MUSIC, 0, 0, null, h, y, Color.Red, 31, 0, 1, AVATAR_SCALE, "Music", "Music is OFF", b, 2);
 					}
 					y += x;
 					if (controls == 0)
@@ -2207,11 +2207,11 @@ namespace db1
 					y += x;
 					if (fast_battle == 1)
 					{
-						add_button(BTN_FAST_SWITCH, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "Speed", "Battle Speed is FAST", b, 2);
+						add_button(BTN_FAST, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "Speed", "Battle Speed is FAST", b, 2);
 					}
 					else
 					{
-						add_button(BTN_FAST_SWITCH, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "Speed", "Battle Speed is NORMAL", b, 2);
+						add_button(BTN_FAST, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "Speed", "Battle Speed is NORMAL", b, 2);
 					}
 					y += x;
 					if (autorefresh == 1)
@@ -2234,30 +2234,30 @@ namespace db1
 					y += x;
 					if (allow_3d == 1)
 					{
-						add_button(BTN_3D_SWITCH, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "3D", "Showing 3D Overworld and Caves", b, 2);
+						add_button(BTN_3D, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "3D", "Showing 3D Overworld and Caves", b, 2);
 					}
 					else
 					{
-						add_button(BTN_3D_SWITCH, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "3D", "Not using 3D", b, 2);
+						add_button(BTN_3D, 0, 0, null, h, y, Color.Blue, 31, 0, 1, AVATAR_SCALE, "3D", "Not using 3D", b, 2);
 					}
-					add_button(BTN_WIN_CLOSE, 0, 0, null, VIEW_W - 130, y, Color.LightCoral, 31, 0, 1, 1.5f, "Done", null, b, 2);
+					add_button(BTN_OK, 0, 0, null, VIEW_W - 130, y, Color.LightCoral, 31, 0, 1, 1.5f, "Done", null, b, 2);
 				}
-				//BTN_SHOW_CLASSES
+				//BTN_HELP
 			} // BTN_SETTINGS
-			else if (btn_type == BTN_SHOW_CLASSES)
+			else if (btn_type == BTN_HELP)
 			{
 				open_help(btn_val);
-				//BTN_START_GAME
+				//BTN_NEW
 			}
-			else if (btn_type == BTN_START_GAME)
+			else if (btn_type == BTN_NEW)
 			{
 				hold = 15;
 				hold_mode = 10;
 				mode_fade = FADE_OUT;
 
-				//BTN_KEYBOARD
-			} // BTN_START_GAME 
-			else if (btn_type == BTN_KEYBOARD)
+				//BTN_INPUT
+			} // BTN_NEW 
+			else if (btn_type == BTN_INPUT)
 			{
 				// Keyboard keys: 1 deletes the last character, 2 switches the letter case of the
 				// keys, and any other value appends that key's text.
@@ -2272,7 +2272,7 @@ namespace db1
 				{
 					for (b = 0; b < buttons; b++)
 					{
-						if (button[b].active == 1 && button[b].type == BTN_KEYBOARD && button[b].win_parent == win_parent && button[b].sval != null)
+						if (button[b].active == 1 && button[b].type == BTN_INPUT && button[b].win_parent == win_parent && button[b].sval != null)
 						{
 							if (button[b].sval.ToUpper() != button[b].sval)
 							{
@@ -2321,7 +2321,7 @@ namespace db1
 							{ }
 							x = 16;
 							y = 16;
-							if ((h = add_button(BTN_EMPTY, 0, 0, null, x, y, Color.White, 0, 0, 1, AVATAR_SCALE, "", "Advertisement", t, 2)) > 0)
+							if ((h = add_button(BTN_NONE, 0, 0, null, x, y, Color.White, 0, 0, 1, AVATAR_SCALE, "", "Advertisement", t, 2)) > 0)
 							{
 							}
 						}
@@ -2349,7 +2349,7 @@ namespace db1
 
 						x = 16;
 						y = 16;
-						if ((h = add_button(BTN_EMPTY, 0, 0, null, x, y, Color.White, 0, 0, 1, AVATAR_SCALE, "", "Advertisement", t, 2)) > 0)
+						if ((h = add_button(BTN_NONE, 0, 0, null, x, y, Color.White, 0, 0, 1, AVATAR_SCALE, "", "Advertisement", t, 2)) > 0)
 						{
 						}
 					}
