@@ -16,14 +16,15 @@ public class casino_tests
     [Fact]
     public void blackjack_count_takes_aces_high_only_while_the_hand_stays_at_21()
     {
-        using (var g = new Game1(null))
-        {
-            g.create_deck();
-            Assert.Equal(21, blackjack_total(g, 12, 11));
-            Assert.Equal(21, blackjack_total(g, 12, 25, 7));
-            Assert.Equal(16, blackjack_total(g, 12, 3, 11));
-            Assert.Equal(14, blackjack_total(g, 12, 25, 38, 51, 8));
-            Assert.Equal(24, blackjack_total(g, 8, 7, 3 + 13));
-        }
+        using (var s = game_session.start(false))
+            s.run(g =>
+            {
+                g.create_deck();
+                Assert.Equal(21, blackjack_total(g, 12, 11));
+                Assert.Equal(21, blackjack_total(g, 12, 25, 7));
+                Assert.Equal(16, blackjack_total(g, 12, 3, 11));
+                Assert.Equal(14, blackjack_total(g, 12, 25, 38, 51, 8));
+                Assert.Equal(24, blackjack_total(g, 8, 7, 3 + 13));
+            });
     }
 }

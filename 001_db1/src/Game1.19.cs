@@ -755,10 +755,9 @@ namespace db1
 
             timestamp = "";
             
-            // OpenFile with FileMode.Open throws when the file is missing, so the null check
-            // inside does not catch an absent slot. Each open also replaces the shared fstream
-            // field.
-            using (var reader = fstream = file.OpenFile("timestamp_" + slot + ".dat", FileMode.Open))
+            // OpenOrCreate opens a missing file as an empty one, so an absent slot reads nothing
+            // and is rejected below. Each open also replaces the shared fstream field.
+            using (var reader = fstream = file.OpenFile("timestamp_" + slot + ".dat", FileMode.OpenOrCreate))
             {
                 if (fstream != null)
                 {
@@ -784,7 +783,7 @@ namespace db1
 
             // settings
 
-            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_settings.dat", FileMode.Open))
+            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_settings.dat", FileMode.OpenOrCreate))
             {
                 if (fstream != null)
                 {
@@ -808,7 +807,7 @@ namespace db1
             }
 
 
-            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_npc.dat", FileMode.Open))
+            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_npc.dat", FileMode.OpenOrCreate))
             {
                 if (fstream != null)
                 {
@@ -847,7 +846,7 @@ namespace db1
 
             hashable = "";
             int me = -1;
-            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_party.dat", FileMode.Open))
+            using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_party.dat", FileMode.OpenOrCreate))
             {
                 if (fstream != null)
                 {
@@ -940,7 +939,7 @@ namespace db1
 
             for (j = 0; j < PLAYERS; j++)
             {
-                using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_pc_" + j + ".dat", FileMode.Open))
+                using (var reader = fstream = file.OpenFile("test_slot_" + slot + "_pc_" + j + ".dat", FileMode.OpenOrCreate))
                 {
                     // Every character starts with a 4-byte active flag. If that flag is missing,
                     // the slot is rejected. Missing later fields keep whatever values they held in
@@ -1128,7 +1127,7 @@ namespace db1
             readValue = new byte[4];
             updated = 0;
 
-            using (var reader = fstream = file.OpenFile("update.dat", FileMode.Open))
+            using (var reader = fstream = file.OpenFile("update.dat", FileMode.OpenOrCreate))
             {
                 if (fstream != null && fstream.Read(readValue, 0, 4) > 0)
                 {
@@ -1137,7 +1136,7 @@ namespace db1
                 }
 
             }
-            using (var reader = fstream = file.OpenFile("settings.dat", FileMode.Open))
+            using (var reader = fstream = file.OpenFile("settings.dat", FileMode.OpenOrCreate))
             {
 
                 if (fstream != null)

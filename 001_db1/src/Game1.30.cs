@@ -23,12 +23,7 @@ namespace db1
         /// </summary>
         public int mode = 1;
 
-        public tile_struct[] tile = new tile_struct[1001];
-        public button_struct[] button = new button_struct[501];
-        public window_struct[] window = new window_struct[101];
-        public pc_struct[] pc = new pc_struct[11];
 
-        public effect_struct[] effect = new effect_struct[401];
 
 
         /// <summary>

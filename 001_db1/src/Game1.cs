@@ -647,11 +647,15 @@ namespace db1
 
 #region block struct
 
+        public tile_struct[] tile;
         public block_struct[] block;
+        public button_struct[] button;
         public disp_struct[] disp;
+        public window_struct[] window;
         public party_struct party;
 
 
+        public pc_struct[] pc;
 
         public cls_struct[] cls;
         /// <summary>
@@ -663,6 +667,7 @@ namespace db1
         public camera_struct camera;
         public item_struct[] item;
         public stat_info_struct[] stat_info;
+        public effect_struct[] effect;
 
         public enemy_struct[] enemy;
         public mob_struct[] mob;
