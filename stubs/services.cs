@@ -1,6 +1,6 @@
 // Stand-ins for the outside services the game calls: Firebase's push service (a token made
-// once per install) and the Kochava-style tracker that the token is handed to (it records
-// the push tokens it holds and writes each call to the program's output).
+// once per install) and the tracker that the token is handed to (it records each call and
+// writes it to the program's output).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,18 +32,16 @@ namespace Com.Valnolor.Tracker
     public class Tracker
     {
         public static Tracker Instance = new Tracker();
-        public List<string> push_tokens = new List<string>();
+        public List<string> calls = new List<string>();
 
-        public void AddPushToken(string token)
-        {
-            lock (push_tokens) push_tokens.Add(token);
-            Console.WriteLine("tracker: AddPushToken " + token);
-        }
+        public void AddPushToken(string token) { record("AddPushToken " + token); }
 
-        public void RemovePushToken(string token)
+        public void RemovePushToken(string token) { record("RemovePushToken " + token); }
+
+        void record(string call)
         {
-            lock (push_tokens) push_tokens.Remove(token);
-            Console.WriteLine("tracker: RemovePushToken " + token);
+            lock (calls) calls.Add(call);
+            Console.WriteLine("tracker: " + call);
         }
     }
 }

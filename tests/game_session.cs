@@ -5,6 +5,7 @@ using System.Threading;
 using db1;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
+using Xunit;
 
 /// <summary>
 /// The game as Android starts it: Activity1 on a thread of its own, with the stand-in phone
@@ -107,6 +108,16 @@ public sealed class game_session : IDisposable
         until(g => g.hold < 1 && (b = find(g, text)) > 0, 300, "button " + text);
         Rectangle r = call(g => new Rectangle(g.window[g.button[b].win_parent].x + g.button[b].rect.X, g.window[g.button[b].win_parent].y + g.button[b].rect.Y, g.button[b].rect.Width, g.button[b].rect.Height));
         tap(r.Center.X, r.Center.Y);
+    }
+
+    public static bool open(Game1 g, int type) { return g.win_ref[type] > 0 && g.window[g.win_ref[type]].active == 1; }
+
+    /// <summary>Waits for the window of the given type, then taps OK until it has closed, page by page.</summary>
+    public void close(int type)
+    {
+        until(g => open(g, type), 300, "window " + type);
+        for (int i = 0; i < 20 && call(g => open(g, type)); i++) press("OK");
+        Assert.False(call(g => open(g, type)), "window " + type + " closes");
     }
 
     /// <summary>The phone's Back key, pressed once.</summary>
