@@ -1660,7 +1660,7 @@ namespace db1
 				// caster's class. Item 0 is never matched as a book.
 				for (x = 0; x < items; x++)
 				{
-					if ((item[x].name == "Writ: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_CASTER)) || (item[x].name == "Tome: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_PRIEST)) || (item[x].name == "Creed: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_PALADIN)))
+					if ((item[x].name == "Tome: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_CASTER)) || (item[x].name == "Writ: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_PRIEST)) || (item[x].name == "Creed: " + effect[t].name && pc[btn_val].cls == ((int)Classes.CLASS_PALADIN)))
 					{
 						b = x;
 						break;
