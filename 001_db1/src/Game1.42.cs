@@ -424,7 +424,7 @@ namespace db1
 							b = party.inv_item[a];
 							if(item[b].temporary == 1)
 							{
-								party.inv_item[a] = party.inv_item[a] = 0;
+								party.inv_item[a] = party.inv_num[a] = 0;
 								if(c == 0)
 								{
 									zone_in_dialogue = "One or more items have been removed from your inventory because they were unique to a dynamic instance: ";

@@ -91,7 +91,7 @@ for(c=0;c < 32;c++) {
 // Pure yellow, red and green pixels mark tower placement spots 1, 2 and 3 and are written as
 // BTN_FIGHT_FLEE cells; other opaque, non-white pixels map to the first block whose colour lies
 // within 12 on every channel.
-b=k * 64 + e * 32 + 512 * ((g + h * 32)) + c;n=c + e * 32;p=g + h * 32;s=w[e,h];if(s.A == 255 && s.R == 255 && s.G == 255 && s.B == 0) {
+b=k * 64 + e * 32 + 512 * ((g + h * 32)) + c;n=c + e * 32;p=g + h * 32;s=w[b % 512,b / 512];if(s.A == 255 && s.R == 255 && s.G == 255 && s.B == 0) {
 tower_place[n,p]=1;grid[n,p]=BTN_FIGHT_FLEE;
 }
 else if(s.A == 255 && s.R == 255 && s.G == 0 && s.B == 0) {
