@@ -74,7 +74,9 @@ namespace Microsoft.Xna.Framework
                 if (escape && !last_escape) back();
                 last_escape = escape;
             }
-            for (Action a; posted.TryDequeue(out a); ) a();
+            // Only the calls posted before this frame: one posted while they run waits a frame.
+            Action a;
+            for (int n = posted.Count; n > 0 && posted.TryDequeue(out a); n--) a();
             frames++;
         }
 

@@ -17,6 +17,7 @@ public sealed class game_session : IDisposable
     // game of the test run runs on this one.
     static BlockingCollection<Action> ui = new BlockingCollection<Action>();
     static Thread ui_thread = start_ui();
+    static System.Collections.Generic.List<Game> ended_games = new System.Collections.Generic.List<Game>();
     public Activity1 activity = new Activity1();
     public Game1 game;
     ManualResetEventSlim over = new ManualResetEventSlim();
@@ -47,6 +48,14 @@ public sealed class game_session : IDisposable
         {
             try { Android.App.Activity.start(s.activity); }
             catch (Exception e) { s.failed = e; }
+            // An ended game is kept, its content unloaded: disposing it would shut the sound
+            // system for the next one, and a finalizer would tear down its window while the
+            // next one runs.
+            if (s.activity.game != null)
+            {
+                s.activity.game.Content.Unload();
+                ended_games.Add(s.activity.game);
+            }
             s.over.Set();
         });
         while (s.activity.device == null && !s.over.IsSet) Thread.Sleep(10);
@@ -78,7 +87,8 @@ public sealed class game_session : IDisposable
         throw new Exception("timed out waiting for " + (what ?? "a condition"));
     }
 
-    /// <summary>A finger held on a point of the 800x480 view for a few frames, then lifted.</summary>
+    /// <summary>A finger on a point of the 800x480 view for two frames, then lifted; a button
+    /// fires up to five frames after it is hit.</summary>
     public void tap(int x, int y)
     {
         Vector2 at = call(g =>
@@ -87,10 +97,9 @@ public sealed class game_session : IDisposable
             float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
             return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
         });
-        run(g => activity.device.touch(TouchLocationState.Pressed, at));
-        frames(3);
-        run(g => activity.device.touch(TouchLocationState.Released, at));
-        frames(3);
+        var d = activity.device;
+        run(g => { d.touch(TouchLocationState.Pressed, at); d.post(() => d.post(() => d.touch(TouchLocationState.Released, at))); });
+        frames(8);
     }
 
     /// <summary>Index of an active, enabled button labelled text, 0 if there is none.</summary>
@@ -101,13 +110,36 @@ public sealed class game_session : IDisposable
         return 0;
     }
 
+    /// <summary>Index of an active, enabled button of the given type and val, 0 if there is none.</summary>
+    public static int find(Game1 g, int type, int val)
+    {
+        for (int b = g.buttons - 1; b > 0; b--)
+            if (g.button[b].active == 1 && g.button[b].disabled != 1 && g.button[b].type == type && g.button[b].val == val) return b;
+        return 0;
+    }
+
     /// <summary>Taps the middle of the button labelled text, in its window, once it can be tapped.</summary>
     public void press(string text)
     {
         int b = 0;
         until(g => g.hold < 1 && (b = find(g, text)) > 0, 300, "button " + text);
+        press(b);
+    }
+
+    /// <summary>Taps the middle of button b, in its window.</summary>
+    public void press(int b)
+    {
         Rectangle r = call(g => new Rectangle(g.window[g.button[b].win_parent].x + g.button[b].rect.X, g.window[g.button[b].win_parent].y + g.button[b].rect.Y, g.button[b].rect.Width, g.button[b].rect.Height));
         tap(r.Center.X, r.Center.Y);
+    }
+
+    /// <summary>Clears the on-screen keyboard's field, types text key by key, and taps Done.</summary>
+    public void type(string text)
+    {
+        int chars = call(g => g.window[g.button[find(g, "Del")].win_parent].input.Length);
+        for (int i = 0; i < chars; i++) press("Del");
+        foreach (char c in text) press(c.ToString());
+        press("Done");
     }
 
     public static bool open(Game1 g, int type) { return g.win_ref[type] > 0 && g.window[g.win_ref[type]].active == 1; }

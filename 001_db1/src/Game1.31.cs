@@ -444,17 +444,17 @@ namespace db1
 				
 				// Class names are laid out in columns of two. On every second entry the row is
 				// moved back up and q moves one column to the right.
-				for(i=0;i<7;i++)
+				for(int k=0;k<7;k++)
 				{
-					if(item[item_id].cls[i] > 0)
+					if(item[item_id].cls[k] > 0)
 					{
-						s1 = cls[i].name;
+						s1 = cls[k].name;
 
 						Color c = Color.LightBlue;
 						
 						if(source != 5 && source != 6)
 						{
-							if(i == pc[p_id].cls)
+							if(k == pc[p_id].cls)
 							{
 								if(x != -1)
 								{
