@@ -60,6 +60,8 @@ public sealed class game_session : IDisposable
         });
         while (s.activity.device == null && !s.over.IsSet) Thread.Sleep(10);
         s.game = (Game1)s.activity.game;
+        // The game counts frames, not seconds: the tests run them as fast as the machine can.
+        s.run(g => g.IsFixedTimeStep = false);
         return s;
     }
 
