@@ -1350,7 +1350,7 @@ namespace db1
 								text2 += " (not enough mana to cast again)";
 								break;
 							}
-							result_struct test = cast_spell(b + 8, effect_id, spell_power(btn_val3, btn_val));
+							result_struct test = cast_spell(b + 8, effect_id, spell_power(effect_id, btn_val));
 							text2 += test.text;
 							if (test.val == 1)
 							{
@@ -1364,7 +1364,7 @@ namespace db1
 					}
 					else
 					{
-						result_struct test = cast_spell(btn_val3, effect_id, spell_power(btn_val3, btn_val));
+						result_struct test = cast_spell(btn_val3, effect_id, spell_power(effect_id, btn_val));
 						text2 = test.text;
 						if (test.val == 1)
 						{
