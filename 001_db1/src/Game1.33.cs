@@ -1005,6 +1005,16 @@ namespace db1
 			t = 4784;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (288, 0, 32, 32);
+			// The face-card art of the blackjack cards (card_value tile2) has no known place in the
+			// sheets; an empty rectangle draws nothing.
+			t = 4822;
+			tile [t].texture = TEXTURE_TILES;
+			t = 4851;
+			tile [t].texture = TEXTURE_TILES;
+			t = 4866;
+			tile [t].texture = TEXTURE_TILES;
+			t = 4875;
+			tile [t].texture = TEXTURE_TILES;
 			t = 4890;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (64, 604, 64, 64);

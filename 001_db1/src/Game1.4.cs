@@ -693,8 +693,8 @@ namespace db1
                     casino_hold = 0;
                     casino_winning = 0;
 
-                    casino_bid = 0;
                     if (card_fold == 1) party.gold += (casino_bid / 2); // return 1/2 wager to king
+                    casino_bid = 0;
                     for (int i = 0; i < casino_chips; i++)
                     {
                         // Only chips the party can afford are turned back on.
