@@ -174,6 +174,8 @@ namespace db1
                     npc[n].day_on = 1;
                     npc[n].night_on = 1;
                     if (npc[n].dir == 0) npc[n].dir = 15;
+                    // An unset type is a person, as the npc file reader makes it.
+                    if (npc[n].type == 0) npc[n].type = 1;
                     set_npc(n, npc[n].way[0].x, npc[n].way[0].y);
                 }
             }
