@@ -1,59 +1,14 @@
 using System;
 using System.Reflection;
 using db1;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 public class boost_tests
 {
-    static int events(string name)
-    {
-        var r = Com.Valnolor.Events.events_library.instance.received;
-        lock (r) return r.FindAll(e => e == name).Count;
-    }
-
     /// <summary>Frames of boost left (the HUD shows them as "Boost Active (seconds)").</summary>
     static int boost(Game1 g)
     {
         return (int)typeof(Game1).GetField("boost_ad_watched", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
-    }
-
-    static Vector2 screen(Game1 g, int x, int y)
-    {
-        Rectangle w = g.Window.ClientBounds;
-        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-    }
-
-    /// <summary>Holds the pad's left arrow until the screen fades into the overworld.</summary>
-    static void to_overworld(game_session s)
-    {
-        var d = s.activity.device;
-        Vector2 at = s.call(g =>
-        {
-            int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
-            int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
-            return screen(g, w / 2 - w / 3, g.VIEW_H - h / 2 + ad);
-        });
-        s.run(g => d.touch(TouchLocationState.Pressed, at));
-        try { s.until(g => g.hold > 0, 600, "the way out"); }
-        finally { s.run(g => d.touch(TouchLocationState.Released, at)); }
-        s.until(g => g.zone.id == 1 && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "the overworld");
-    }
-
-    /// <summary>Taps OK until the message window with text on its page has gone.</summary>
-    static void dismiss(game_session s, string text)
-    {
-        Func<Game1, bool> shown = g =>
-        {
-            for (int w = 1; w < g.windows; w++)
-                if (g.window[w].active == 1 && g.window[w].infos > 0 && (g.window[w].info[g.window[w].cur_info] ?? "").Contains(text)) return true;
-            return false;
-        };
-        s.until(shown, 300, "the message " + text);
-        for (int i = 0; i < 10 && s.call(shown); i++) s.press("OK");
-        Assert.False(s.call(shown), "the message " + text + " closes");
     }
 
     /// <summary>A new game whose leader has reached level lv (the play that earns it
@@ -63,7 +18,7 @@ public class boost_tests
         new_game_tests.new_game(s);
         Assert.Equal(0, s.call(g => game_session.find(g, Game1.BTN_AD_INT, 0)));
         s.run(g => g.levelup(0, lv));
-        to_overworld(s);
+        s.enter(-1, 0, 1);
         s.until(g => game_session.find(g, "Boost") > 0, 60, "the Boost button");
     }
 
@@ -79,15 +34,15 @@ public class boost_tests
         using (var s = game_session.start(true))
         {
             at_level(s, 2);
-            int watch = events("Watch Ad - Custom"), click = events("Watch Ad - Custom Click");
+            int watch = game_session.events("Watch Ad - Custom"), click = game_session.events("Watch Ad - Custom Click");
             s.press("Boost");
-            dismiss(s, "By viewing a brief advertisement you will gain a temporary boost to luck");
-            Assert.Equal(watch, events("Watch Ad - Custom"));
+            s.dismiss("By viewing a brief advertisement you will gain a temporary boost to luck");
+            Assert.Equal(watch, game_session.events("Watch Ad - Custom"));
             Assert.Equal(0, s.call(ad_window));
 
             s.press("Boost");
             s.until(g => ad_window(g) > 0, 30, "the ad");
-            Assert.Equal(watch + 1, events("Watch Ad - Custom"));
+            Assert.Equal(watch + 1, game_session.events("Watch Ad - Custom"));
             int image = s.call(g => game_session.find(g, Game1.BTN_AD_INT_CUSTOM, 0));
             Assert.True(image > 0);
             // The image is the ad sheet's tile, 450 wide, centred on the view.
@@ -103,7 +58,7 @@ public class boost_tests
             int started;
             lock (Android.Content.Context.started) started = Android.Content.Context.started.Count;
             s.press(image);
-            Assert.Equal(click + 1, events("Watch Ad - Custom Click"));
+            Assert.Equal(click + 1, game_session.events("Watch Ad - Custom Click"));
             lock (Android.Content.Context.started)
             {
                 Assert.Equal(started + 1, Android.Content.Context.started.Count);
@@ -129,10 +84,10 @@ public class boost_tests
         using (var s = game_session.start(true))
         {
             at_level(s, 10);
-            int watch = events("Watch Ad - Custom");
+            int watch = game_session.events("Watch Ad - Custom");
             s.press("Boost");
             s.until(g => ad_window(g) > 0, 30, "the ad");
-            Assert.Equal(watch + 1, events("Watch Ad - Custom"));
+            Assert.Equal(watch + 1, game_session.events("Watch Ad - Custom"));
             s.press("X");
             s.until(g => ad_window(g) == 0, 30, "the ad closed");
             Assert.InRange(s.call(boost), 1700, 1800);

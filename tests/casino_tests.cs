@@ -31,88 +31,23 @@ public class casino_tests
             });
     }
 
-    // The on-screen pad (controls on) is the bottom-left square of tile 1662's size, the action
-    // button the bottom-right one; both move up 80 while the ad banner shows (level above 1).
-    static int[] pad(Game1 g, int dx, int dy, int right)
-    {
-        int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
-        int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
-        return new[] { (right == 1 ? g.VIEW_W - w / 2 : w / 2) + dx * w / 3, g.VIEW_H - h / 2 + ad + dy * h / 3 };
-    }
-
-    static Vector2 screen(Game1 g, int x, int y)
-    {
-        Rectangle w = g.Window.ClientBounds;
-        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-    }
-
-    /// <summary>Holds a finger on the pad towards dx,dy until cond holds, then lifts it.</summary>
-    static void hold_pad(game_session s, int dx, int dy, Func<Game1, bool> cond, string what)
-    {
-        var d = s.activity.device;
-        Vector2 at = s.call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
-        int[] before = s.call(g => new[] { g.pc[0].dest.x, g.pc[0].dest.y, g.pc[0].face });
-        Func<Game1, bool> taken = g => cond(g) || g.pc[0].dest.x != before[0] || g.pc[0].dest.y != before[1] || g.pc[0].face != before[2];
-        for (int i = 0; i < 2; i++)
-        {
-            s.run(g => d.touch(TouchLocationState.Pressed, at));
-            bool ok = false;
-            for (int f = 0; f < 5 && !ok; f++) ok = s.call(taken);
-            if (ok) break;
-            s.run(g => d.touch(TouchLocationState.Released, at));
-        }
-        try { s.until(cond, 600, what); }
-        finally { s.run(g => d.touch(TouchLocationState.Released, at)); }
-        s.until(g => g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 100, "the step");
-    }
-
-    static void walk(game_session s, int dx, int dy, int steps)
-    {
-        int[] to = s.call(g => new[] { g.pc[0].dest.x / 32 + dx * steps, g.pc[0].dest.y / 32 + dy * steps });
-        hold_pad(s, dx, dy, g => g.pc[0].dest.x / 32 == to[0] && g.pc[0].dest.y / 32 == to[1], "the party at " + to[0] + "," + to[1]);
-    }
-
-    static void enter(game_session s, int dx, int dy, int zone)
-    {
-        hold_pad(s, dx, dy, g => g.hold > 0, "the way out");
-        s.until(g => g.zone.id == zone && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "zone " + zone);
-    }
-
-    static int[] where(Game1 g) { return new[] { g.zone.id, g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }; }
-
-    static bool shown(Game1 g, string text)
-    {
-        for (int w = 1; w < g.windows; w++)
-            if (g.window[w].active == 1 && ((g.window[w].title ?? "").Contains(text) || (g.window[w].infos > 0 && (g.window[w].info[g.window[w].cur_info] ?? "").Contains(text)))) return true;
-        return false;
-    }
-
-    /// <summary>Taps OK until the message window with text in its title or page has gone.</summary>
-    static void dismiss(game_session s, string text)
-    {
-        s.until(g => shown(g, text), 300, "the message " + text);
-        for (int i = 0; i < 10 && s.call(g => shown(g, text)); i++) s.press("OK");
-        Assert.False(s.call(g => shown(g, text)), "the message " + text + " closes");
-    }
-
     /// <summary>A new game, through Larkwood's portal to Dragonreach (101), down its portal
     /// to Thundraka (47), and along to the casino host, facing him.</summary>
     static void walk_to_host(game_session s)
     {
         new_game_tests.new_game(s);
-        enter(s, -1, 0, 1);
-        walk(s, 1, 0, 1);
-        enter(s, 0, -1, 2);
-        walk(s, 1, 0, 7);
-        walk(s, 0, -1, 17);
-        enter(s, -1, 0, 101);
-        Assert.Equal(new[] { 101, 24, 23 }, s.call(where));
-        dismiss(s, "Game Updated Recently");
-        enter(s, 0, 1, 47);
-        Assert.Equal(new[] { 47, 6, 28 }, s.call(where));
-        walk(s, 0, -1, 1);
-        walk(s, 1, 0, 9);
+        s.enter(-1, 0, 1);
+        s.walk(1, 0, 1);
+        s.enter(0, -1, 2);
+        s.walk(1, 0, 7);
+        s.walk(0, -1, 17);
+        s.enter(-1, 0, 101);
+        Assert.Equal(new[] { 101, 24, 23 }, s.call(game_session.where));
+        s.dismiss("Game Updated Recently");
+        s.enter(0, 1, 47);
+        Assert.Equal(new[] { 47, 6, 28 }, s.call(game_session.where));
+        s.walk(0, -1, 1);
+        s.walk(1, 0, 9);
     }
 
     /// <summary>A new game saved by the game's own save code as a party with gold on
@@ -137,22 +72,19 @@ public class casino_tests
         s.press("Load Game");
         s.press("Slot 1");
         s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
-        Assert.Equal(new[] { 47, 14, 27 }, s.call(where));
-        dismiss(s, "Game Updated Recently");
-        walk(s, 1, 0, 1);
+        Assert.Equal(new[] { 47, 14, 27 }, s.call(game_session.where));
+        s.dismiss("Game Updated Recently");
+        s.walk(1, 0, 1);
     }
 
     /// <summary>Taps the action button towards the host and picks a game from his window.</summary>
     static void play(game_session s, string game)
     {
-        int[] at = s.call(g => pad(g, 0, 0, 1));
-        s.tap(at[0], at[1]);
+        s.action();
         s.close(Game1.WT_NPC);
-        s.until(g => shown(g, "What would you like to play?"), 60, "the host's window");
+        s.until(g => game_session.shown(g, "What would you like to play?"), 60, "the host's window");
         s.press(game);
-        // The table's window takes no tap while it opens.
-        int exit = 0;
-        s.until(g => g.mode == Game1.MODE_CASINO && g.hold < 1 && (exit = game_session.find(g, "Exit")) > 0 && g.window[g.button[exit].win_parent].opening < 1, 300, "the casino");
+        s.until(g => g.mode == Game1.MODE_CASINO && g.hold < 1 && game_session.find(g, "Exit") > 0, 300, "the casino");
     }
 
     /// <summary>Taps the button that button finds and, on the first frame after the game took
@@ -164,7 +96,7 @@ public class casino_tests
         Vector2 at = s.call(g =>
         {
             Rectangle r = g.button[b].rect;
-            return screen(g, g.window[g.button[b].win_parent].x + r.Center.X, g.window[g.button[b].win_parent].y + r.Center.Y);
+            return game_session.screen(g, g.window[g.button[b].win_parent].x + r.Center.X, g.window[g.button[b].win_parent].y + r.Center.Y);
         });
         var d = s.activity.device;
         s.run(g => { d.touch(TouchLocationState.Pressed, at); d.post(() => d.post(() => d.touch(TouchLocationState.Released, at))); });
@@ -220,7 +152,7 @@ public class casino_tests
 
             s.press("Exit");
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the world");
-            Assert.Equal(new[] { 47, 15, 27 }, s.call(where));
+            Assert.Equal(new[] { 47, 15, 27 }, s.call(game_session.where));
             Assert.Equal(1450, s.call(g => g.party.gold));
         }
     }
@@ -245,7 +177,7 @@ public class casino_tests
 
             s.press("Bet 250g");
             s.press("Spin");
-            dismiss(s, "You don't have enough gold to place that bet.");
+            s.dismiss("You don't have enough gold to place that bet.");
             Assert.Equal(gold, s.call(g => g.party.gold));
             Assert.Equal(0, s.call(g => g.casino_slot_speed[0]));
         }
@@ -279,10 +211,10 @@ public class casino_tests
     /// note of a lucky item won on the way.</summary>
     static void settle(game_session s)
     {
-        s.until(g => g.card_round == -1 && g.casino_winning == 0 && g.casino_bid == 0 || shown(g, "Lucky Win"), 600, "the round settled");
-        if (s.call(g => shown(g, "Lucky Win")))
+        s.until(g => g.card_round == -1 && g.casino_winning == 0 && g.casino_bid == 0 || game_session.shown(g, "Lucky Win"), 600, "the round settled");
+        if (s.call(g => game_session.shown(g, "Lucky Win")))
         {
-            dismiss(s, "Lucky Win");
+            s.dismiss("Lucky Win");
             s.until(g => g.casino_winning == 0 && g.casino_bid == 0, 600, "the round settled");
         }
     }
@@ -318,7 +250,7 @@ public class casino_tests
 
             s.press("Exit");
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the world");
-            Assert.Equal(new[] { 47, 15, 27 }, s.call(where));
+            Assert.Equal(new[] { 47, 15, 27 }, s.call(game_session.where));
             Assert.Equal(550, s.call(g => g.party.gold));
         }
     }

@@ -1,56 +1,17 @@
 using System;
 using System.Linq;
 using db1;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 public class fight_tests
 {
-    // The on-screen pad (controls on) is the bottom-left square of tile 1662's size, the action
-    // button the bottom-right one; both move up 80 while the ad banner shows (level above 1).
-    static int[] pad(Game1 g, int dx, int dy, int right)
-    {
-        int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
-        int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
-        return new[] { (right == 1 ? g.VIEW_W - w / 2 : w / 2) + dx * w / 3, g.VIEW_H - h / 2 + ad + dy * h / 3 };
-    }
-
-    static Vector2 screen(Game1 g, int x, int y)
-    {
-        Rectangle w = g.Window.ClientBounds;
-        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-    }
-
-    /// <summary>Holds a finger on the pad towards dx,dy until cond holds, then lifts it.</summary>
-    static void hold_pad(game_session s, int dx, int dy, Func<Game1, bool> cond, string what)
-    {
-        var d = s.activity.device;
-        Vector2 at = s.call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
-        s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1 && g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 300, "the party standing");
-        s.run(g => d.touch(TouchLocationState.Pressed, at));
-        try { s.until(cond, 600, what); }
-        finally { s.run(g => d.touch(TouchLocationState.Released, at)); }
-    }
-
-    /// <summary>Walks steps tiles towards dx,dy on the pad.</summary>
-    static void walk(game_session s, int dx, int dy, int steps)
-    {
-        int[] to = s.call(g => new[] { g.pc[0].dest.x / 32 + dx * steps, g.pc[0].dest.y / 32 + dy * steps });
-        hold_pad(s, dx, dy, g => g.pc[0].dest.x / 32 == to[0] && g.pc[0].dest.y / 32 == to[1], "the party at " + to[0] + "," + to[1]);
-        s.until(g => g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 100, "the step");
-    }
-
-    static int[] at(Game1 g) { return new[] { g.zone.id, g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }; }
-
     /// <summary>From a new game off the start zone's west edge onto the overworld at 53,53.</summary>
     static void to_overworld(game_session s)
     {
         new_game_tests.new_game(s);
-        hold_pad(s, -1, 0, g => g.hold > 0, "the way out");
+        s.hold_pad(-1, 0, g => g.hold > 0, "the way out");
         s.until(g => g.zone.id == 1 && g.hold < 1 && g.mode == Game1.MODE_PLAY && g.pc[0].loc.x == g.pc[0].dest.x, 300, "the overworld");
-        Assert.Equal(new[] { 1, 53, 53 }, s.call(at));
+        Assert.Equal(new[] { 1, 53, 53 }, s.call(game_session.where));
     }
 
     /// <summary>A step south on the overworld that meets monsters. The walk until the dice
@@ -60,7 +21,7 @@ public class fight_tests
     {
         s.run(g => { g.safe_steps = 0; g.block[g.grid[g.pc[0].dest.x / 32, g.pc[0].dest.y / 32 + 1]].enemy_chance = 100; });
         int y = s.call(g => g.pc[0].dest.y);
-        hold_pad(s, 0, 1, g => g.pc[0].dest.y != y, "the step");
+        s.hold_pad(0, 1, g => g.pc[0].dest.y != y, "the step");
         return opening(s);
     }
 
@@ -71,41 +32,14 @@ public class fight_tests
     static string opening(game_session s)
     {
         int w = 0;
-        s.until(g => g.mode == Game1.MODE_FIGHT && g.fight_mode == 13 && (w = text_window(g)) > 0, 600, "the fight's opening");
+        s.until(g => g.mode == Game1.MODE_FIGHT && g.fight_mode == 13 && (w = game_session.text_window(g)) > 0, 600, "the fight's opening");
         return s.call(g => g.window[w].info[0]);
-    }
-
-    static int text_window(Game1 g)
-    {
-        for (int w = g.windows - 1; w > 0; w--)
-            if (g.window[w].active == 1 && g.window[w].focus == 1 && g.window[w].info != null) return w;
-        return 0;
-    }
-
-    /// <summary>Pages the next text window with OK until it has gone and returns its pages.</summary>
-    static string read(game_session s)
-    {
-        int w = 0;
-        s.until(g => g.mode == Game1.MODE_PLAY && (w = text_window(g)) > 0, 300, "a text window");
-        string first = s.call(g => g.window[w].info[0]);
-        string text = s.call(g => string.Join("|", g.window[w].info.Take(g.window[w].infos)));
-        Func<Game1, bool> shown = g => g.window[w].active == 1 && g.window[w].info[0] == first;
-        for (int i = 0; i < 20 && s.call(shown); i++) s.press("OK");
-        Assert.False(s.call(shown), "the text window closes");
-        return text;
     }
 
     static int find_type(Game1 g, int type)
     {
         for (int b = g.buttons - 1; b > 0; b--)
             if (g.button[b].active == 1 && g.button[b].disabled != 1 && g.button[b].type == type) return b;
-        return 0;
-    }
-
-    static int find2(Game1 g, int type, int val2)
-    {
-        for (int b = g.buttons - 1; b > 0; b--)
-            if (g.button[b].active == 1 && g.button[b].type == type && g.button[b].val2 == val2) return b;
         return 0;
     }
 
@@ -210,7 +144,7 @@ public class fight_tests
             // Use: the leader drinks a potion.
             Assert.Equal(0, turn(s));
             tap(s, Game1.BTN_FIGHT_USE);
-            s.press(s.call(g => find2(g, Game1.BTN_FIGHT_USE_INV, Array.IndexOf(g.party.inv_item, 273))));
+            s.press(s.call(g => game_session.find2(g, Game1.BTN_FIGHT_USE_INV, Array.IndexOf(g.party.inv_item, 273))));
             s.press("Use");
             s.press("Player 1");
             // Attack with a target: the thief picks the last monster and confirms.
@@ -229,7 +163,7 @@ public class fight_tests
             // Spell: the cleric heals the thief.
             Assert.Equal(2, turn(s));
             tap(s, Game1.BTN_FIGHT_SPELL);
-            s.press(s.call(g => find2(g, 23, 0)));
+            s.press(s.call(g => game_session.find2(g, 23, 0)));
             s.press("Cast Single");
             s.press("Player 2");
             // Defend: the sorcerer holds.
@@ -314,7 +248,7 @@ public class fight_tests
             s.frames(30);
             Assert.Equal(shown, s.call(g => g.fight_cur_msg));
             finish(s);
-            Assert.Equal(new[] { 1, 53, 54 }, s.call(at));
+            Assert.Equal(new[] { 1, 53, 54 }, s.call(game_session.where));
         }
     }
 
@@ -333,11 +267,10 @@ public class fight_tests
                 g.hold = 30; g.hold_mode = 1; g.mode_fade = g.FADE_OUT; g.click = -1;
             });
             s.until(g => g.zone.id == 102 && g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "zone 102");
-            walk(s, 0, -1, 1);
-            Assert.Equal(new[] { 102, 17, 71 }, s.call(at));
-            int[] act = s.call(g => pad(g, 0, 0, 1));
-            s.tap(act[0], act[1]);
-            Assert.Contains("The wisp lingers towards you", read(s));
+            s.walk(0, -1, 1);
+            Assert.Equal(new[] { 102, 17, 71 }, s.call(game_session.where));
+            s.action();
+            Assert.Contains("The wisp lingers towards you", s.read());
 
             string line = opening(s);
             Assert.Equal("Wisp of Larkwood appears!", line);
@@ -382,10 +315,10 @@ public class fight_tests
             Assert.Contains("You gain 98 gold..", won);
             Assert.Equal(gold + 98 + stolen(log), s.call(g => g.party.gold));
             finish(s);
-            Assert.Equal(new[] { 102, 17, 71 }, s.call(at));
+            Assert.Equal(new[] { 102, 17, 71 }, s.call(game_session.where));
             // The first zone load past the start zone also shows the note of the game's update.
-            string text = read(s);
-            if (text.Contains("Version")) text = read(s);
+            string text = s.read();
+            if (text.Contains("Version")) text = s.read();
             Assert.Contains("The wisp vanishes", text);
             Assert.Equal(Game1.NPC_STATE_OFF, s.call(g => g.npc[2712].state));
         }
@@ -415,8 +348,8 @@ public class fight_tests
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the map");
             Assert.Equal(100, s.call(g => g.party.gold));
             Assert.Equal(new[] { 0, 0, 0, 0 }, s.call(g => g.pc.Take(4).Select(p => p.stat_cur[8]).ToArray()));
-            Assert.Equal(new[] { 1, 53, 54 }, s.call(at));
-            Assert.Contains("Version", read(s));
+            Assert.Equal(new[] { 1, 53, 54 }, s.call(game_session.where));
+            Assert.Contains("Version", s.read());
 
             // The next fight is lost: three members are down and the leader has 1 hp; he
             // defends until a blow fells him.
@@ -435,8 +368,8 @@ public class fight_tests
             Assert.Contains("Player 1 has fallen..", s.call(lines));
             Assert.Contains("Your party has been defeated..", s.call(lines));
             finish(s);
-            Assert.Equal(new[] { 2, 24, 43 }, s.call(at));
-            Assert.Contains("You awaken in Larkwood", read(s));
+            Assert.Equal(new[] { 2, 24, 43 }, s.call(game_session.where));
+            Assert.Contains("You awaken in Larkwood", s.read());
             Assert.Equal(50, s.call(g => g.party.gold));
             Assert.Equal(new[] { 1, 0, 0, 0 }, s.call(g => g.pc.Take(4).Select(p => p.stat_cur[9]).ToArray()));
         }

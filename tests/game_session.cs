@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO.IsolatedStorage;
+using System.Linq;
 using System.Threading;
 using db1;
 using Microsoft.Xna.Framework;
@@ -93,15 +94,18 @@ public sealed class game_session : IDisposable
     /// fires up to five frames after it is hit.</summary>
     public void tap(int x, int y)
     {
-        Vector2 at = call(g =>
-        {
-            Rectangle w = g.Window.ClientBounds;
-            float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-            return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-        });
+        Vector2 at = call(g => screen(g, x, y));
         var d = activity.device;
         run(g => { d.touch(TouchLocationState.Pressed, at); d.post(() => d.post(() => d.touch(TouchLocationState.Released, at))); });
         frames(8);
+    }
+
+    /// <summary>The point of the window for a point of the 800x480 view.</summary>
+    public static Vector2 screen(Game1 g, int x, int y)
+    {
+        Rectangle w = g.Window.ClientBounds;
+        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
+        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
     }
 
     /// <summary>Index of an active, enabled button labelled text, 0 if there is none.</summary>
@@ -120,6 +124,30 @@ public sealed class game_session : IDisposable
         return 0;
     }
 
+    /// <summary>Index of an active, enabled button of the given type, val and val2, 0 if there is none.</summary>
+    public static int find(Game1 g, int type, int val, int val2)
+    {
+        for (int b = g.buttons - 1; b > 0; b--)
+            if (g.button[b].active == 1 && g.button[b].disabled != 1 && g.button[b].type == type && g.button[b].val == val && g.button[b].val2 == val2) return b;
+        return 0;
+    }
+
+    /// <summary>Index of an active button, enabled or not, of the given type and val2, 0 if there is none.</summary>
+    public static int find2(Game1 g, int type, int val2)
+    {
+        for (int b = g.buttons - 1; b > 0; b--)
+            if (g.button[b].active == 1 && g.button[b].type == type && g.button[b].val2 == val2) return b;
+        return 0;
+    }
+
+    /// <summary>Index of an active button, enabled or not, of the given type, val and val2, 0 if there is none.</summary>
+    public static int find3(Game1 g, int type, int val, int val2)
+    {
+        for (int b = g.buttons - 1; b > 0; b--)
+            if (g.button[b].active == 1 && g.button[b].type == type && g.button[b].val == val && g.button[b].val2 == val2) return b;
+        return 0;
+    }
+
     /// <summary>Taps the middle of the button labelled text, in its window, once it can be tapped.</summary>
     public void press(string text)
     {
@@ -128,9 +156,11 @@ public sealed class game_session : IDisposable
         press(b);
     }
 
-    /// <summary>Taps the middle of button b, in its window.</summary>
+    /// <summary>Taps the middle of button b, in its window, once the window is open (a window
+    /// takes no tap while it opens).</summary>
     public void press(int b)
     {
+        until(g => g.window[g.button[b].win_parent].opening < 1, 300, "the window of button " + b);
         Rectangle r = call(g => new Rectangle(g.window[g.button[b].win_parent].x + g.button[b].rect.X, g.window[g.button[b].win_parent].y + g.button[b].rect.Y, g.button[b].rect.Width, g.button[b].rect.Height));
         tap(r.Center.X, r.Center.Y);
     }
@@ -159,6 +189,108 @@ public sealed class game_session : IDisposable
     {
         run(g => activity.device.back());
         frames(2);
+    }
+
+    /// <summary>Zone and tile of the leader.</summary>
+    public static int[] where(Game1 g) { return new[] { g.zone.id, g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }; }
+
+    // The on-screen pad (controls on) is the bottom-left square of tile 1662's size, the action
+    // button the bottom-right one; both move up 80 while the ad banner shows (level above 1).
+    public static int[] pad(Game1 g, int dx, int dy, int right)
+    {
+        int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
+        int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
+        return new[] { (right == 1 ? g.VIEW_W - w / 2 : w / 2) + dx * w / 3, g.VIEW_H - h / 2 + ad + dy * h / 3 };
+    }
+
+    /// <summary>Once the party stands in play, holds a finger on the pad towards dx,dy until
+    /// cond holds, lifts it and waits for the step to end. A touch the game lets pass (it still
+    /// waits for the lift of the tap that closed a talk) is lifted and made again, as a player
+    /// would.</summary>
+    public void hold_pad(int dx, int dy, Func<Game1, bool> cond, string what)
+    {
+        var d = activity.device;
+        Vector2 at = call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
+        until(g => g.mode == Game1.MODE_PLAY && g.hold < 1 && g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 300, "the party standing");
+        int[] before = call(g => new[] { g.pc[0].dest.x, g.pc[0].dest.y, g.pc[0].face });
+        Func<Game1, bool> taken = g => cond(g) || g.pc[0].dest.x != before[0] || g.pc[0].dest.y != before[1] || g.pc[0].face != before[2];
+        for (int i = 0; i < 2; i++)
+        {
+            run(g => d.touch(TouchLocationState.Pressed, at));
+            bool ok = false;
+            for (int f = 0; f < 5 && !ok; f++) ok = call(taken);
+            if (ok) break;
+            run(g => d.touch(TouchLocationState.Released, at));
+        }
+        try { until(cond, 600, what); }
+        finally { run(g => d.touch(TouchLocationState.Released, at)); }
+        until(g => g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 100, "the step");
+    }
+
+    /// <summary>Walks steps tiles towards dx,dy on the pad.</summary>
+    public void walk(int dx, int dy, int steps)
+    {
+        int[] to = call(g => new[] { g.pc[0].dest.x / 32 + dx * steps, g.pc[0].dest.y / 32 + dy * steps });
+        hold_pad(dx, dy, g => g.pc[0].dest.x / 32 == to[0] && g.pc[0].dest.y / 32 == to[1], "the party at " + to[0] + "," + to[1]);
+    }
+
+    /// <summary>Walks towards dx,dy until the screen fades, and waits for play in the zone.</summary>
+    public void enter(int dx, int dy, int zone)
+    {
+        hold_pad(dx, dy, g => g.hold > 0, "the way out");
+        until(g => g.zone.id == zone && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "zone " + zone);
+    }
+
+    /// <summary>Taps the pad's action button: the leader uses what it faces.</summary>
+    public void action()
+    {
+        int[] at = call(g => pad(g, 0, 0, 1));
+        tap(at[0], at[1]);
+    }
+
+    /// <summary>Whether an active window shows text in its title or on its page.</summary>
+    public static bool shown(Game1 g, string text)
+    {
+        for (int w = 1; w < g.windows; w++)
+            if (g.window[w].active == 1 && ((g.window[w].title ?? "").Contains(text) || (g.window[w].infos > 0 && (g.window[w].info[g.window[w].cur_info] ?? "").Contains(text)))) return true;
+        return false;
+    }
+
+    /// <summary>Taps OK until the message window with text in its title or page has gone.</summary>
+    public void dismiss(string text)
+    {
+        until(g => shown(g, text), 300, "the message " + text);
+        for (int i = 0; i < 10 && call(g => shown(g, text)); i++) press("OK");
+        Assert.False(call(g => shown(g, text)), "the message " + text + " closes");
+    }
+
+    /// <summary>The top focused window with text, 0 if there is none.</summary>
+    public static int text_window(Game1 g)
+    {
+        for (int w = g.windows - 1; w > 0; w--)
+            if (g.window[w].active == 1 && g.window[w].focus == 1 && g.window[w].info != null) return w;
+        return 0;
+    }
+
+    /// <summary>Waits for a text window, returns its pages, and pages it with OK until it has
+    /// closed (the next window may take its slot at once).</summary>
+    public string read()
+    {
+        int w = 0;
+        until(g => (w = text_window(g)) > 0, 300, "a text window");
+        string first = call(g => g.window[w].info[0]);
+        string text = call(g => string.Join("|", g.window[w].info.Take(g.window[w].infos)));
+        Func<Game1, bool> still = g => g.window[w].active == 1 && g.window[w].info[0] == first;
+        for (int i = 0; i < 20 && call(still); i++) press("OK");
+        Assert.False(call(still), "the text window closes");
+        return text;
+    }
+
+    /// <summary>How many times the game has logged the event name.</summary>
+    public static int events(string name)
+    {
+        var r = Com.Valnolor.Events.events_library.instance.received;
+        lock (r) return r.FindAll(e => e == name).Count;
     }
 
     public bool ended(int ms) { return over.Wait(ms); }

@@ -5,19 +5,11 @@ using Xunit;
 
 public class party_tests
 {
-    /// <summary>Index of an active, enabled button of the given type, val and val2, 0 if there is none.</summary>
-    static int find(Game1 g, int type, int val, int val2)
-    {
-        for (int b = g.buttons - 1; b > 0; b--)
-            if (g.button[b].active == 1 && g.button[b].disabled != 1 && g.button[b].type == type && g.button[b].val == val && g.button[b].val2 == val2) return b;
-        return 0;
-    }
-
     /// <summary>Taps the button of the given type, val and val2 once it can be tapped.</summary>
     static void tap(game_session s, int type, int val, int val2)
     {
         int b = 0;
-        s.until(g => g.hold < 1 && (b = find(g, type, val, val2)) > 0, 300, "button " + type + " " + val + " " + val2);
+        s.until(g => g.hold < 1 && (b = game_session.find(g, type, val, val2)) > 0, 300, "button " + type + " " + val + " " + val2);
         s.press(b);
     }
 
@@ -42,26 +34,6 @@ public class party_tests
     }
 
     static bool label(Game1 g, string text) { return game_session.find(g, text) > 0; }
-
-    static int text_window(Game1 g)
-    {
-        for (int w = g.windows - 1; w > 0; w--)
-            if (g.window[w].active == 1 && g.window[w].focus == 1 && g.window[w].info != null) return w;
-        return 0;
-    }
-
-    /// <summary>Waits for a text window, returns its pages, and pages it with OK until it has closed.</summary>
-    static string read(game_session s)
-    {
-        int w = 0;
-        s.until(g => (w = text_window(g)) > 0, 300, "a text window");
-        string first = s.call(g => g.window[w].info[0]);
-        string text = s.call(g => string.Join("|", g.window[w].info.Take(g.window[w].infos)));
-        System.Func<Game1, bool> shown = g => g.window[w].active == 1 && g.window[w].info[0] == first;
-        for (int i = 0; i < 20 && s.call(shown); i++) s.press("OK");
-        Assert.False(s.call(shown), "the text window closes");
-        return text;
-    }
 
     static int hp(game_session s, int p) { return s.call(g => g.pc[p].stat_cur[9]); }
 
@@ -97,7 +69,7 @@ public class party_tests
             card(s, 0, Game1.UI_INV);
             item(s, 0, 5298);
             s.press("Use on Party");
-            Assert.Contains("Player 4 feels the Invisibility effects", read(s));
+            Assert.Contains("Player 4 feels the Invisibility effects", s.read());
             Assert.All(new[] { 0, 1, 2, 3 }, p => Assert.Equal(222, s.call(g => g.pc[p].buff[0].dur > 0 ? g.pc[p].buff[0].effect : 0)));
             card(s, 0, Game1.UI_CHAR);
             Assert.True(s.call(g => label(g, "Active Effects:")));
@@ -107,8 +79,8 @@ public class party_tests
             Assert.Equal(0, s.call(g => g.pc[0].buff[0].dur));
             Assert.False(s.call(g => label(g, "Active Effects:")));
             // The others keep theirs, shown on their cards.
-            Assert.Equal(0, s.call(g => find(g, Game1.BTN_PC_BUFF, 0, 0)));
-            Assert.All(new[] { 1, 2, 3 }, p => Assert.True(s.call(g => find(g, Game1.BTN_PC_BUFF, p, 0) > 0)));
+            Assert.Equal(0, s.call(g => game_session.find(g, Game1.BTN_PC_BUFF, 0, 0)));
+            Assert.All(new[] { 1, 2, 3 }, p => Assert.True(s.call(g => game_session.find(g, Game1.BTN_PC_BUFF, p, 0) > 0)));
 
             s.press("Exit");
             s.until(g => g.ui_val == -1, 60, "the map");
@@ -142,7 +114,7 @@ public class party_tests
             item(s, 0, 273);
             s.press("Use");
             s.press("Player 2");
-            string text = read(s);
+            string text = s.read();
             int healed = int.Parse(Regex.Match(text, @"(\d+) hit points restored to Player 2").Groups[1].Value);
             Assert.InRange(healed, 27, 68);
             Assert.Equal(System.Math.Min(1 + healed, s.call(g => g.pc[1].stat_max[9])), hp(s, 1));
@@ -156,7 +128,7 @@ public class party_tests
             card(s, 2, Game1.UI_INV);
             item(s, 2, 500);
             s.press("Learn");
-            Assert.Contains("Player 3 learns Heal!", read(s));
+            Assert.Contains("Player 3 learns Heal!", s.read());
             Assert.Equal(new[] { 500, 500 }, s.call(g => new[] { g.pc[2].spell[0], g.pc[2].spell_book[0] }));
             Assert.Equal(0, s.call(g => g.check_inv(500)));
 
@@ -172,7 +144,7 @@ public class party_tests
             item(s, 0, 45);
             s.press("Drop");
             s.press("Yes, Drop");
-            Assert.Contains("You dropped: Sharpened Stick.", read(s));
+            Assert.Contains("You dropped: Sharpened Stick.", s.read());
             Assert.Equal(0, s.call(g => g.check_inv(45)));
 
             s.press("Next Page");
@@ -214,7 +186,7 @@ public class party_tests
             s.press("Cast Single");
             s.press("Player 1");
             // Heal restores 10 at the cleric's level (20 on a lucky roll).
-            string text = read(s);
+            string text = s.read();
             Assert.Matches(@"^(10|20) hit points restored to Player 1\.", text);
             Assert.True(hp(s, 0) == 11 || hp(s, 0) == 20, "hp " + hp(s, 0));
             Assert.Equal(new[] { 1, 1, 1 }, s.call(g => new[] { g.pc[1].stat_cur[9], g.pc[2].stat_cur[9], g.pc[3].stat_cur[9] }));
@@ -223,14 +195,14 @@ public class party_tests
             int[] before = s.call(g => g.pc.Take(4).Select(p => p.stat_cur[9]).ToArray());
             tap(s, Game1.BTN_SPELL, 2, 1);
             s.press("Cast on Party");
-            Assert.Equal(4, Regex.Matches(read(s), "hit points restored").Count);
+            Assert.Equal(4, Regex.Matches(s.read(), "hit points restored").Count);
             Assert.All(new[] { 0, 1, 2, 3 }, p => Assert.True(hp(s, p) > before[p] || hp(s, p) == s.call(g => g.pc[p].stat_max[9]), "member " + p));
             Assert.Equal(12, mp(s, 2));
 
             s.run(g => { for (int p = 0; p < 4; p++) g.pc[p].stat_cur[9] = 1; });
             tap(s, Game1.BTN_SPELL, 2, 0);
             s.press("Cast 4 Times");
-            text = read(s);
+            text = s.read();
             Assert.Equal(4, Regex.Matches(text, @"(10|20) hit points restored").Count);
             Assert.All(new[] { 0, 1, 2, 3 }, p => Assert.True(hp(s, p) > 1, "member " + p));
             Assert.Equal(4, mp(s, 2));
@@ -242,14 +214,14 @@ public class party_tests
             // Forget gives the book back: a cleric's Writ, a sorcerer's Tome.
             tap(s, Game1.BTN_SPELL, 2, 1);
             s.press("Forget");
-            Assert.Contains("Heal has been removed from your spellbook, returning Writ: Heal", read(s));
+            Assert.Contains("Heal has been removed from your spellbook, returning Writ: Heal", s.read());
             Assert.Equal(new[] { 503, 0 }, s.call(g => g.pc[2].spell.Take(2).ToArray()));
             Assert.Equal(1, s.call(g => g.check_inv(500)));
 
             card(s, 3, Game1.UI_CHAR);
             tap(s, Game1.BTN_SPELL, 3, 0);
             s.press("Forget");
-            Assert.Contains("returning Tome: Firebolt", read(s));
+            Assert.Contains("returning Tome: Firebolt", s.read());
             Assert.Equal(0, s.call(g => g.pc[3].spell[0]));
             Assert.Equal(1, s.call(g => g.check_inv(700)));
         }

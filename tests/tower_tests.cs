@@ -12,81 +12,16 @@ public class tower_tests
     const int ENTRANCE = 2839, STAIRS = 2841, GUARD_CHEST = 2842, KEY_CHEST = 2843, DOOR = 2846, GUARD = 2847;
     const int TOWER_KEY = 5878, TRANSPORTER = 3103;
 
-    // The on-screen pad (controls on) is the bottom-left square of tile 1662's size, the action
-    // button the bottom-right one; both move up 80 while the ad banner shows (level above 1).
-    static int[] pad(Game1 g, int dx, int dy, int right)
-    {
-        int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
-        int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
-        return new[] { (right == 1 ? g.VIEW_W - w / 2 : w / 2) + dx * w / 3, g.VIEW_H - h / 2 + ad + dy * h / 3 };
-    }
-
-    static Vector2 screen(Game1 g, int x, int y)
-    {
-        Rectangle w = g.Window.ClientBounds;
-        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-    }
-
-    /// <summary>Holds a finger on the pad towards dx,dy until cond holds, then lifts it.</summary>
-    static void hold_pad(game_session s, int dx, int dy, Func<Game1, bool> cond, string what)
-    {
-        var d = s.activity.device;
-        Vector2 at = s.call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
-        int[] before = s.call(g => new[] { g.pc[0].dest.x, g.pc[0].dest.y, g.pc[0].face });
-        Func<Game1, bool> taken = g => cond(g) || g.pc[0].dest.x != before[0] || g.pc[0].dest.y != before[1] || g.pc[0].face != before[2];
-        for (int i = 0; i < 2; i++)
-        {
-            s.run(g => d.touch(TouchLocationState.Pressed, at));
-            bool ok = false;
-            for (int f = 0; f < 5 && !ok; f++) ok = s.call(taken);
-            if (ok) break;
-            s.run(g => d.touch(TouchLocationState.Released, at));
-        }
-        try { s.until(cond, 600, what); }
-        finally { s.run(g => d.touch(TouchLocationState.Released, at)); }
-        s.until(g => g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 100, "the step");
-    }
-
-    static void walk(game_session s, int dx, int dy, int steps)
-    {
-        int[] to = s.call(g => new[] { g.pc[0].dest.x / 32 + dx * steps, g.pc[0].dest.y / 32 + dy * steps });
-        hold_pad(s, dx, dy, g => g.pc[0].dest.x / 32 == to[0] && g.pc[0].dest.y / 32 == to[1], "the party at " + to[0] + "," + to[1]);
-    }
-
     /// <summary>Holds the pad towards dx,dy for the time of two steps.</summary>
     static void push(game_session s, int dx, int dy)
     {
         var d = s.activity.device;
-        Vector2 at = s.call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
+        Vector2 at = s.call(g => { int[] p = game_session.pad(g, dx, dy, 0); return game_session.screen(g, p[0], p[1]); });
         s.run(g => d.touch(TouchLocationState.Pressed, at));
         s.frames(20);
         s.run(g => d.touch(TouchLocationState.Released, at));
         s.frames(2);
     }
-
-    /// <summary>Walks towards dx,dy until the screen fades, and waits for play in the zone.</summary>
-    static void enter(game_session s, int dx, int dy, int zone)
-    {
-        hold_pad(s, dx, dy, g => g.hold > 0, "the way out");
-        s.until(g => g.zone.id == zone && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "zone " + zone);
-    }
-
-    /// <summary>Taps OK until the message window with text on its page has gone.</summary>
-    static void dismiss(game_session s, string text)
-    {
-        Func<Game1, bool> shown = g =>
-        {
-            for (int w = 1; w < g.windows; w++)
-                if (g.window[w].active == 1 && g.window[w].infos > 0 && (g.window[w].info[g.window[w].cur_info] ?? "").Contains(text)) return true;
-            return false;
-        };
-        s.until(shown, 300, "the message " + text);
-        for (int i = 0; i < 10 && s.call(shown); i++) s.press("OK");
-        Assert.False(s.call(shown), "the message " + text + " closes");
-    }
-
-    static int[] where(Game1 g) { return new[] { g.zone.id, g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }; }
 
     static int[] at(Game1 g, int n) { return new[] { g.npc[n].loc.x / 32, g.npc[n].loc.y / 32 }; }
 
@@ -95,9 +30,8 @@ public class tower_tests
     static void use_from_below(game_session s, int n)
     {
         s.run(g => g.set_party(g.npc[n].loc.x / 32, g.npc[n].loc.y / 32 + 2));
-        walk(s, 0, -1, 1);
-        int[] a = s.call(g => pad(g, 0, 0, 1));
-        s.tap(a[0], a[1]);
+        s.walk(0, -1, 1);
+        s.action();
     }
 
     /// <summary>A new game into the overworld; a save beside the tower entrance, written by the
@@ -106,19 +40,19 @@ public class tower_tests
     static void into_the_tower(game_session s)
     {
         new_game_tests.new_game(s);
-        enter(s, -1, 0, 1);
+        s.enter(-1, 0, 1);
         s.run(g => { g.set_party(12, 85); g.save_game(0); });
         s.back();
         s.press("Main Menu");
         s.press("Load Game");
         s.press("Slot 1");
         s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
-        Assert.Equal(new[] { 1, 12, 85 }, s.call(where));
+        Assert.Equal(new[] { 1, 12, 85 }, s.call(game_session.where));
         Assert.Equal(new[] { 11, 85 }, s.call(g => at(g, ENTRANCE)));
         // A fresh install's first zone away from the start shows the note of the game's update.
-        dismiss(s, "Version");
-        enter(s, -1, 0, 107);
-        dismiss(s, "This is a dynamic instance");
+        s.dismiss("Version");
+        s.enter(-1, 0, 107);
+        s.dismiss("This is a dynamic instance");
         // The tower's random fights (group 84) are long play that isn't the job.
         s.run(g => g.safe_steps = 100000);
     }
@@ -174,20 +108,20 @@ public class tower_tests
             Assert.Equal(1, s.call(g => g.sub_zone));
             laid_out(s);
             use_from_below(s, DOOR);
-            dismiss(s, "It's locked and you don't have the key...");
+            s.dismiss("It's locked and you don't have the key...");
             push(s, 0, -1);
             Assert.Equal(s.call(g => at(g, DOOR)[1] + 1), s.call(g => g.pc[0].loc.y / 32));
 
             use_from_below(s, KEY_CHEST);
-            dismiss(s, "You receive Tower Key!");
+            s.dismiss("You receive Tower Key!");
             Assert.Equal(1, s.call(g => g.check_inv(TOWER_KEY)));
 
             use_from_below(s, DOOR);
-            dismiss(s, "You use your Tower Key...");
+            s.dismiss("You use your Tower Key...");
             Assert.Equal(0, s.call(g => g.check_inv(TOWER_KEY)));
-            walk(s, 0, -1, 3);
+            s.walk(0, -1, 3);
             Assert.Equal(s.call(g => new[] { at(g, STAIRS)[0], at(g, STAIRS)[1] + 1 }), s.call(g => new[] { g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }));
-            hold_pad(s, 0, -1, g => g.hold > 0, "the stairs");
+            s.hold_pad(0, -1, g => g.hold > 0, "the stairs");
             s.until(g => g.sub_zone == 2 && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "floor 2");
             Assert.Equal(107, s.call(g => g.zone.id));
             // The next floor is set up afresh: its door locked again, its chest holding a key.
@@ -204,11 +138,11 @@ public class tower_tests
             into_the_tower(s);
             int gift = s.call(g => g.npc[GUARD_CHEST].inv_item[0]);
             use_from_below(s, GUARD_CHEST);
-            dismiss(s, "You receive " + s.call(g => g.item[gift].name) + "!");
+            s.dismiss("You receive " + s.call(g => g.item[gift].name) + "!");
             Assert.Equal(1, s.call(g => g.check_inv(gift)));
 
             use_from_below(s, GUARD);
-            dismiss(s, "How naive!");
+            s.dismiss("How naive!");
             s.until(g => g.mode == Game1.MODE_FIGHT && g.hold < 1, 300, "the fight");
             // Floor 1's boss (group 166) is of level BTN_ARENA_BEGIN, the guard leaves the floor.
             Assert.Equal(s.call(g => g.mobgroup[166].mob_active[1]), s.call(g => g.npc[GUARD].tile_monster));
@@ -225,7 +159,7 @@ public class tower_tests
         {
             into_the_tower(s);
             use_from_below(s, KEY_CHEST);
-            dismiss(s, "You receive Tower Key!");
+            s.dismiss("You receive Tower Key!");
             int slot = s.call(g => Array.IndexOf(g.party.inv_item, TOWER_KEY));
             Assert.Equal(1, s.call(g => g.party.inv_num[slot]));
 
@@ -246,9 +180,9 @@ public class tower_tests
                 return 0;
             }));
             s.press("Use");
-            dismiss(s, "You are teleported to Larkwood!");
+            s.dismiss("You are teleported to Larkwood!");
             s.until(g => g.zone.id == 2 && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "Larkwood");
-            dismiss(s, "removed from your inventory because they were unique to a dynamic instance: Tower Key");
+            s.dismiss("removed from your inventory because they were unique to a dynamic instance: Tower Key");
             Assert.Equal(new[] { 0, 0 }, s.call(g => new[] { g.party.inv_item[slot], g.party.inv_num[slot] }));
             Assert.Equal(0, s.call(g => g.check_inv(TOWER_KEY)));
             Assert.Equal(1, s.call(g => g.check_inv(TRANSPORTER)));

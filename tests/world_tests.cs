@@ -1,4 +1,3 @@
-using System.Linq;
 using db1;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -21,12 +20,7 @@ public class world_tests
     static void hold(game_session s, int x, int y, int dx, int dy, int n)
     {
         var d = s.activity.device;
-        Vector2 point = s.call(g =>
-        {
-            Rectangle w = g.Window.ClientBounds;
-            float scale = System.Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-            return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-        });
+        Vector2 point = s.call(g => game_session.screen(g, x, y));
         s.until(standing, 300, "the party standing");
         int[] to = s.call(g => new[] { g.pc[0].loc.x + dx * n * 32, g.pc[0].loc.y + dy * n * 32 });
         s.run(g => d.touch(TouchLocationState.Pressed, point));
@@ -88,27 +82,6 @@ public class world_tests
         in_zone(s, 2, 24, 43);
     }
 
-    static int text_window(Game1 g)
-    {
-        for (int w = g.windows - 1; w > 0; w--)
-            if (g.window[w].active == 1 && g.window[w].focus == 1 && g.window[w].info != null) return w;
-        return 0;
-    }
-
-    /// <summary>Waits for a text window, returns its pages, and pages it with OK until it has
-    /// closed (the next window may take its slot at once).</summary>
-    static string read(game_session s)
-    {
-        int w = 0;
-        s.until(g => (w = text_window(g)) > 0, 300, "a text window");
-        string first = s.call(g => g.window[w].info[0]);
-        string text = s.call(g => string.Join("|", g.window[w].info.Take(g.window[w].infos)));
-        System.Func<Game1, bool> shown = g => g.window[w].active == 1 && g.window[w].info[0] == first;
-        for (int i = 0; i < 20 && s.call(shown); i++) s.press("OK");
-        Assert.False(s.call(shown), "the text window closes");
-        return text;
-    }
-
     [Fact]
     public void the_party_walks_by_pad_by_tapping_the_map_and_in_3d_and_leaves_zones_by_the_edge_and_a_portal()
     {
@@ -154,7 +127,7 @@ public class world_tests
             face(s, UP);
             Assert.Equal(new[] { 24, 31 }, s.call(at));
             act(s);
-            Assert.Contains("locked", read(s));
+            Assert.Contains("locked", s.read());
             face(s, UP);
             Assert.Equal(new[] { 24, 31 }, s.call(at));
 
@@ -163,8 +136,8 @@ public class world_tests
             pad(s, LEFT);
             face(s, UP);
             act(s);
-            Assert.Contains("cellar key", read(s));
-            Assert.Contains("You receive", read(s));
+            Assert.Contains("cellar key", s.read());
+            Assert.Contains("You receive", s.read());
             Assert.Equal(1, s.call(g => g.check_inv(31)));
 
             pad(s, RIGHT);
@@ -172,14 +145,14 @@ public class world_tests
             pad(s, RIGHT);
             face(s, UP);
             act(s);
-            Assert.Contains("You use your", read(s));
+            Assert.Contains("You use your", s.read());
             Assert.Equal(0, s.call(g => g.check_inv(31)));
             pad(s, UP);
             Assert.Equal(new[] { 24, 30 }, s.call(at));
             pad(s, UP);
             in_zone(s, 3, 24, 25);
             // The first zone past the start and Larkwood shows the note of the game's update once.
-            Assert.Contains("Version", read(s));
+            Assert.Contains("Version", s.read());
             pad(s, UP);
             in_zone(s, 2, 25, 29);
         }
@@ -197,18 +170,18 @@ public class world_tests
             pad(s, UP, 12);
             Assert.Equal(new[] { 30, 31 }, s.call(at));
             act(s);
-            Assert.Contains("50 gold", read(s));
+            Assert.Contains("50 gold", s.read());
             Assert.Equal(gold + 50, s.call(g => g.party.gold));
             Assert.Equal(gems + 5, s.call(g => g.check_inv(4099)));
             act(s);
-            Assert.Contains("empty", read(s));
+            Assert.Contains("empty", s.read());
             Assert.Equal(gold + 50, s.call(g => g.party.gold));
             Assert.Equal(gems + 5, s.call(g => g.check_inv(4099)));
 
             pad(s, LEFT, 12);
             face(s, UP);
             act(s);
-            Assert.Contains("You receive", read(s));
+            Assert.Contains("You receive", s.read());
             Assert.Equal(crate + 2, s.call(g => g.check_inv(27)));
             pad(s, UP);
             Assert.Equal(new[] { 18, 30 }, s.call(at));
