@@ -2,76 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using db1;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 public class arena_tests
 {
-    // The on-screen pad (controls on) is the bottom-left square of tile 1662's size, the action
-    // button the bottom-right one; both move up 80 while the ad banner shows (level above 1).
-    static int[] pad(Game1 g, int dx, int dy, int right)
-    {
-        int w = g.tile[1662].rect.Width, h = g.tile[1662].rect.Height;
-        int ad = g.PAID_VERSION == 0 && g.pc[0].stat_cur[7] > 1 ? -80 : 0;
-        return new[] { (right == 1 ? g.VIEW_W - w / 2 : w / 2) + dx * w / 3, g.VIEW_H - h / 2 + ad + dy * h / 3 };
-    }
-
-    static Vector2 screen(Game1 g, int x, int y)
-    {
-        Rectangle w = g.Window.ClientBounds;
-        float scale = Math.Min(w.Width / (float)g.VIEW_W, w.Height / (float)g.VIEW_H);
-        return new Vector2((w.Width - g.VIEW_W * scale) / 2 + x * scale, (w.Height - g.VIEW_H * scale) / 2 + y * scale);
-    }
-
-    /// <summary>Holds a finger on the pad towards dx,dy until cond holds, then lifts it; a touch
-    /// the game lets pass is lifted and made again.</summary>
-    static void hold_pad(game_session s, int dx, int dy, Func<Game1, bool> cond, string what)
-    {
-        var d = s.activity.device;
-        Vector2 at = s.call(g => { int[] p = pad(g, dx, dy, 0); return screen(g, p[0], p[1]); });
-        int[] before = s.call(g => new[] { g.pc[0].dest.x, g.pc[0].dest.y, g.pc[0].face });
-        Func<Game1, bool> taken = g => cond(g) || g.pc[0].dest.x != before[0] || g.pc[0].dest.y != before[1] || g.pc[0].face != before[2];
-        for (int i = 0; i < 2; i++)
-        {
-            s.run(g => d.touch(TouchLocationState.Pressed, at));
-            bool ok = false;
-            for (int f = 0; f < 5 && !ok; f++) ok = s.call(taken);
-            if (ok) break;
-            s.run(g => d.touch(TouchLocationState.Released, at));
-        }
-        try { s.until(cond, 600, what); }
-        finally { s.run(g => d.touch(TouchLocationState.Released, at)); }
-        s.until(g => g.pc[0].loc.x == g.pc[0].dest.x && g.pc[0].loc.y == g.pc[0].dest.y, 100, "the step");
-    }
-
-    static void walk(game_session s, int dx, int dy, int steps)
-    {
-        int[] to = s.call(g => new[] { g.pc[0].dest.x / 32 + dx * steps, g.pc[0].dest.y / 32 + dy * steps });
-        hold_pad(s, dx, dy, g => g.pc[0].dest.x / 32 == to[0] && g.pc[0].dest.y / 32 == to[1], "the party at " + to[0] + "," + to[1]);
-    }
-
-    static void enter(game_session s, int dx, int dy, int zone)
-    {
-        hold_pad(s, dx, dy, g => g.hold > 0, "the way out");
-        s.until(g => g.zone.id == zone && g.hold < 1 && g.mode == Game1.MODE_PLAY, 300, "zone " + zone);
-    }
-
-    /// <summary>Turns the leader towards the npc next to it and taps the action button.</summary>
-    static void talk(game_session s, int dx, int dy)
-    {
-        int face = dx < 0 ? 0 : dx > 0 ? 2 : dy < 0 ? 1 : 3;
-        hold_pad(s, dx, dy, g => g.pc[0].face == face, "the turn");
-        act(s);
-    }
-
-    /// <summary>Taps the action button: the leader uses what it faces.</summary>
-    static void act(game_session s)
-    {
-        int[] at = s.call(g => pad(g, 0, 0, 1));
-        s.tap(at[0], at[1]);
-    }
-
     /// <summary>The active window with text in its title, prompt or current page, 0 if none.</summary>
     static int shown(Game1 g, string text)
     {
@@ -95,8 +29,6 @@ public class arena_tests
         Assert.False(s.call(open), "the message " + text + " closes");
     }
 
-    static int[] where(Game1 g) { return new[] { g.zone.id, g.pc[0].loc.x / 32, g.pc[0].loc.y / 32 }; }
-
     static int typed(Game1 g, int type)
     {
         for (int b = g.buttons - 1; b > 0; b--)
@@ -110,10 +42,10 @@ public class arena_tests
     {
         fast_battles(s);
         new_game_tests.new_game(s);
-        enter(s, -1, 0, 1);
-        walk(s, 1, 0, 1);
-        enter(s, 0, -1, 2);
-        Assert.Equal(new[] { 2, 24, 43 }, s.call(where));
+        s.enter(-1, 0, 1);
+        s.walk(1, 0, 1);
+        s.enter(0, -1, 2);
+        Assert.Equal(new[] { 2, 24, 43 }, s.call(game_session.where));
     }
 
     static void fast_battles(game_session s)
@@ -164,9 +96,9 @@ public class arena_tests
         using (var s = game_session.start(true))
         {
             to_larkwood(s);
-            walk(s, 0, -1, 8);
-            walk(s, -1, 0, 4);
-            talk(s, 0, -1);
+            s.walk(0, -1, 8);
+            s.walk(-1, 0, 4);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.until(g => shows(g, "at least one member of your party must be Lv. 20"), 30, "the level rule");
             Assert.Equal(0, s.call(g => game_session.find(g, "Begin!")));
@@ -174,7 +106,7 @@ public class arena_tests
 
             s.run(g => strong(g, 20));
             Assert.Equal(0, s.call(g => g.check_inv(4099)));
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.until(g => typed(g, Game1.BTN_ARENA_BEGIN) > 0, 30, "the arena window");
             Assert.Equal("(you don't have the required entry fee)", s.call(g => g.button[typed(g, Game1.BTN_ARENA_BEGIN)].text_tile));
@@ -182,7 +114,7 @@ public class arena_tests
             s.press("Leave");
 
             s.run(g => g.add_inv(4099, 1));
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.press("Begin!");
             Assert.Equal(0, s.call(g => g.check_inv(4099)));
@@ -216,16 +148,16 @@ public class arena_tests
         using (var s = game_session.start(true))
         {
             to_larkwood(s);
-            walk(s, 0, -1, 8);
-            walk(s, 1, 0, 4);
-            talk(s, 0, -1);
+            s.walk(0, -1, 8);
+            s.walk(1, 0, 4);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.until(g => shows(g, "You have no otherworld memories to relive."), 30, "the empty list");
             s.press("Done");
 
             // The wisp of the first dream has been beaten, and the party grown strong.
             s.run(g => { g.npc[2712].state = -2; strong(g, 100); });
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.until(g => shows(g, "Choose a battle to relive.."), 30, "the list");
             Assert.Equal(new[] { 0, 0, 0, 0 }, s.call(g => new[] { "Lyx", "Zul", "Ogrish", "Bazul" }.Select(b => game_session.find(g, b)).ToArray()));
@@ -233,7 +165,7 @@ public class arena_tests
             Assert.Contains(247, fight(s));
             dismiss(s, "The wisp vanishes");
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "play");
-            Assert.Equal(new[] { 2, 28, 35 }, s.call(where));
+            Assert.Equal(new[] { 2, 28, 35 }, s.call(game_session.where));
             Assert.Equal(-2, s.call(g => g.npc[2712].state));
         }
     }
@@ -263,20 +195,16 @@ public class arena_tests
             s.press("Load Game");
             s.press("Slot 1");
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
-            Assert.Equal(new[] { 106, 150, 32 }, s.call(where));
+            Assert.Equal(new[] { 106, 150, 32 }, s.call(game_session.where));
             dismiss(s, "Game Updated Recently");
 
-            walk(s, 0, -1, 6);
-            talk(s, 0, -1);
+            s.walk(0, -1, 6);
+            s.talk(0, -1);
             dismiss(s, "You use your Prismatic Gem of the Dragon");
-            // The first npc a game uses also shows the lanterns' message (npcs 1831 and
-            // 1845-1856 are missing from load_npcs); a portal's zone change hides it elsewhere.
-            s.frames(5);
-            if (s.call(g => shows(g, "With the last flame lit"))) dismiss(s, "With the last flame lit");
             Assert.Equal(0, s.call(g => g.check_inv(5624)));
             // The boss stands on the tile before the party, which faces it.
-            walk(s, 0, -1, 12);
-            act(s);
+            s.walk(0, -1, 12);
+            s.action();
             s.close(Game1.WT_NPC);
             Assert.Contains(251, fight(s));
             Assert.Equal(-2, s.call(g => g.npc[2741].state));
@@ -285,7 +213,7 @@ public class arena_tests
             Assert.Equal(106, s.call(g => g.zone.id));
             s.back();
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 600, "the waking");
-            Assert.Equal(new[] { 101, 24, 24 }, s.call(where));
+            Assert.Equal(new[] { 101, 24, 24 }, s.call(game_session.where));
             dismiss(s, "With the dragon menace at at end");
         }
     }

@@ -248,6 +248,15 @@ public sealed class game_session : IDisposable
         tap(at[0], at[1]);
     }
 
+    /// <summary>Turns the leader towards the npc next to it (a solid npc stops the step) and
+    /// taps the action button.</summary>
+    public void talk(int dx, int dy)
+    {
+        int face = dx < 0 ? 0 : dx > 0 ? 2 : dy < 0 ? 1 : 3;
+        hold_pad(dx, dy, g => g.pc[0].face == face, "the turn");
+        action();
+    }
+
     /// <summary>Whether an active window shows text in its title or on its page.</summary>
     public static bool shown(Game1 g, string text)
     {

@@ -5,14 +5,6 @@ using Xunit;
 
 public class town_tests
 {
-    /// <summary>Turns the leader towards the npc next to it (a solid npc stops the step), taps
-    /// the action button and pages through what it says.</summary>
-    static void talk(game_session s, int dx, int dy)
-    {
-        int face = dx < 0 ? 0 : dx > 0 ? 2 : dy < 0 ? 1 : 3;
-        s.hold_pad(dx, dy, g => g.pc[0].face == face, "the turn");
-        s.action();
-    }
 
     static int count(Game1 g, int item) { return g.check_inv(item); }
 
@@ -106,7 +98,7 @@ public class town_tests
 
             s.walk(0, -1, 4);
             s.walk(-1, 0, 2);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.press("Buy");
             Assert.Equal(bought + 1, game_session.events("Shop - Buy"));
@@ -134,7 +126,7 @@ public class town_tests
             // The gem merchant prices the Potion of Ethereal Healing at 4 green gems and takes
             // it back for half of that.
             s.walk(1, 0, 6);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.press("Buy");
             s.press(s.call(g => game_session.find2(g, Game1.BTN_BUY_INV, 0)));
@@ -161,7 +153,7 @@ public class town_tests
             s.run(g => { for (int k = 0; k < 4; k++) g.pc[k].stat_cur[9] = 1; });
             s.walk(0, -1, 4);
             s.walk(-1, 0, 4);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
 
             s.press("Rest (10g)");
@@ -207,7 +199,7 @@ public class town_tests
             to_larkwood(s);
             s.walk(0, -1, 4);
             s.walk(-1, 0, 4);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.press("Save Game");
             foreach (string slot in new[] { "Save Slot 1", "Save Slot 2", "Save Slot 3" }) Assert.Equal("(empty)", s.call(g => caption(g, slot)));
@@ -258,7 +250,7 @@ public class town_tests
             to_larkwood(s);
             int completed = game_session.events("Quest Completed");
             s.walk(0, -1, 8);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.frames(10);
             // Without the bracelet the Elder only tells of it.
@@ -266,13 +258,13 @@ public class town_tests
 
             // His wife hands over the key to the cellar door.
             s.walk(-1, 0, 2);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             s.dismiss("You receive Elder's Cellar Key!");
             s.walk(1, 0, 1);
             s.walk(0, -1, 4);
             s.walk(1, 0, 1);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.close(Game1.WT_NPC);
             Assert.Equal(0, s.call(g => count(g, 31)));
             s.walk(0, -1, 1);
@@ -283,7 +275,7 @@ public class town_tests
             s.walk(1, 0, 1);
             s.walk(0, -1, 4);
             s.walk(-1, 0, 1);
-            talk(s, 0, -1);
+            s.talk(0, -1);
             s.dismiss("You receive Old Bracelet!");
             s.walk(1, 0, 1);
             s.walk(0, 1, 3);
@@ -291,7 +283,7 @@ public class town_tests
             Assert.Equal(new[] { 2, 25, 29 }, s.call(game_session.where));
 
             s.walk(0, 1, 5);
-            talk(s, -1, 0);
+            s.talk(-1, 0);
             s.close(Game1.WT_NPC);
             s.dismiss("My bracelet! Thank you, friends.");
             s.press("Select");
@@ -302,7 +294,7 @@ public class town_tests
             Assert.Equal(2, s.call(g => g.pc[0].stat_cur[7]));
 
             // Thanked once, he has nothing more to hand out.
-            talk(s, -1, 0);
+            s.talk(-1, 0);
             s.dismiss("Thank you again for finding my bracelet!");
             s.frames(10);
             Assert.Equal(0, s.call(g => game_session.find(g, "Select")));

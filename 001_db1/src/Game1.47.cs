@@ -179,6 +179,8 @@ namespace db1
                     set_npc(n, npc[n].way[0].x, npc[n].way[0].y);
                 }
             }
+            // The lit twins of the scarecrow lanterns show only once check_trigger lights them.
+            for (n = 1846; n <= 1856; n += 2) npc[n].state = NPC_STATE_OFF;
         }
 
         /// <summary>
