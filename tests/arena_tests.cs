@@ -41,11 +41,7 @@ public class arena_tests
     static void to_larkwood(game_session s)
     {
         fast_battles(s);
-        new_game_tests.new_game(s);
-        s.enter(-1, 0, 1);
-        s.walk(1, 0, 1);
-        s.enter(0, -1, 2);
-        Assert.Equal(new[] { 2, 24, 43 }, s.call(game_session.where));
+        town_tests.to_larkwood(s);
     }
 
     static void fast_battles(game_session s)

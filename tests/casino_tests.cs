@@ -35,15 +35,7 @@ public class casino_tests
     /// to Thundraka (47), and along to the casino host, facing him.</summary>
     static void walk_to_host(game_session s)
     {
-        new_game_tests.new_game(s);
-        s.enter(-1, 0, 1);
-        s.walk(1, 0, 1);
-        s.enter(0, -1, 2);
-        s.walk(1, 0, 7);
-        s.walk(0, -1, 17);
-        s.enter(-1, 0, 101);
-        Assert.Equal(new[] { 101, 24, 23 }, s.call(game_session.where));
-        s.dismiss("Game Updated Recently");
+        forge_tests.to_dragonreach(s);
         s.enter(0, 1, 47);
         Assert.Equal(new[] { 47, 6, 28 }, s.call(game_session.where));
         s.walk(0, -1, 1);

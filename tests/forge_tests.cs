@@ -4,19 +4,21 @@ using Xunit;
 
 public class forge_tests
 {
-    /// <summary>A new game, through Larkwood's portal to Dragonreach (101) and up to the forge,
-    /// facing it.</summary>
-    static void walk_to_forge(game_session s)
+    /// <summary>A new game, through Larkwood's portal to Dragonreach (101).</summary>
+    public static void to_dragonreach(game_session s)
     {
-        new_game_tests.new_game(s);
-        s.enter(-1, 0, 1);
-        s.walk(1, 0, 1);
-        s.enter(0, -1, 2);
+        town_tests.to_larkwood(s);
         s.walk(1, 0, 7);
         s.walk(0, -1, 17);
         s.enter(-1, 0, 101);
         Assert.Equal(new[] { 101, 24, 23 }, s.call(game_session.where));
         s.dismiss("Game Updated Recently");
+    }
+
+    /// <summary>A new game, to Dragonreach and up to the forge, facing it.</summary>
+    static void walk_to_forge(game_session s)
+    {
+        to_dragonreach(s);
         s.walk(0, -1, 5);
         s.walk(1, 0, 2);
         s.walk(0, -1, 1);

@@ -35,7 +35,7 @@ public class town_tests
     }
 
     /// <summary>A new game, out of the start zone onto the overworld and north into Larkwood.</summary>
-    static void to_larkwood(game_session s)
+    public static void to_larkwood(game_session s)
     {
         new_game_tests.new_game(s);
         s.enter(-1, 0, 1);
