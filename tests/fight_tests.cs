@@ -188,7 +188,9 @@ public class fight_tests
             for (int k = 0; k < n; k++)
             {
                 int now = s.call(g => g.enemy[k].stat_cur[9]);
-                if (k != target) Assert.Equal(enemy_hp[k], now);
+                // A class proc that hits every foe ("The attack is followed by Wild Swing!") is the
+                // one way the others lose hp.
+                if (k != target) Assert.True(now == enemy_hp[k] || hits.Contains("The attack is followed by "), "only the target is hit");
                 else Assert.True(now < enemy_hp[k] || hits.Contains(" dodges the blow!") || hits.Contains(" blocks the blow!"), "the thief hits its target");
             }
 
