@@ -186,11 +186,7 @@ public class arena_tests
             });
             s.until(g => g.zone.id == 106 && g.hold < 1, 300, "zone 106");
             s.run(g => g.save_game(0));
-            s.back();
-            s.press("Main Menu");
-            s.press("Load Game");
-            s.press("Slot 1");
-            s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
+            s.load_slot_1();
             Assert.Equal(new[] { 106, 150, 32 }, s.call(game_session.where));
             dismiss(s, "Game Updated Recently");
 

@@ -59,11 +59,7 @@ public class casino_tests
             g.pc[0].dest.x = x;
             g.pc[0].dest.y = y;
         });
-        s.back();
-        s.press("Main Menu");
-        s.press("Load Game");
-        s.press("Slot 1");
-        s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
+        s.load_slot_1();
         Assert.Equal(new[] { 47, 14, 27 }, s.call(game_session.where));
         s.dismiss("Game Updated Recently");
         s.walk(1, 0, 1);

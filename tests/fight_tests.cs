@@ -98,6 +98,19 @@ public class fight_tests
         return seen;
     }
 
+    /// <summary>Plays the round under way, then Auto for up to five more while the menu comes
+    /// back (a blow that missed leaves a monster standing); gives their lines.</summary>
+    static string play_out(game_session s)
+    {
+        string log = play(s);
+        for (int r = 0; r < 5 && s.call(menu); r++)
+        {
+            tap(s, Game1.BTN_FIGHT_AUTO);
+            log += play(s);
+        }
+        return log;
+    }
+
     /// <summary>Taps Continue on each line that waits for it until the fight is over.</summary>
     static void finish(game_session s)
     {
@@ -218,13 +231,7 @@ public class fight_tests
             string auto = s.call(lines);
             Assert.Contains("Player 3 casts Heal..", auto);
             Assert.Contains("Player 4 attacks ", auto);
-            string log = play(s);
-            for (int r = 0; r < 5 && s.call(menu); r++)
-            {
-                // A blow that missed leaves a monster standing: everyone attacks again.
-                tap(s, Game1.BTN_FIGHT_AUTO);
-                log += play(s);
-            }
+            string log = play_out(s);
             Assert.True(s.call(continue_shown), "the victory waits for Continue");
             string won = s.call(lines);
             Assert.Contains("You have defeated your enemies!", won);
@@ -305,12 +312,7 @@ public class fight_tests
             Assert.Equal(now, s.call(g => new[] { g.fight_cur_msg, g.fight_dur }));
             s.press("Resume");
             Assert.True(s.call(g => g.fight_dur) > now[1], "the fight runs again");
-            string log = play(s);
-            for (int r = 0; r < 5 && s.call(menu); r++)
-            {
-                tap(s, Game1.BTN_FIGHT_AUTO);
-                log += play(s);
-            }
+            string log = play_out(s);
             Assert.True(s.call(continue_shown), "the victory waits for Continue");
             string won = s.call(lines);
             Assert.Contains("You have defeated your enemies!", won);

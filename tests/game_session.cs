@@ -184,6 +184,17 @@ public sealed class game_session : IDisposable
         Assert.False(call(g => open(g, type)), "window " + type + " closes");
     }
 
+    /// <summary>Back to the pause menu, Main Menu, Load Game and Slot 1, until the saved party
+    /// stands in play.</summary>
+    public void load_slot_1()
+    {
+        back();
+        press("Main Menu");
+        press("Load Game");
+        press("Slot 1");
+        until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
+    }
+
     /// <summary>The phone's Back key, pressed once.</summary>
     public void back()
     {

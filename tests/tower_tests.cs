@@ -42,11 +42,7 @@ public class tower_tests
         new_game_tests.new_game(s);
         s.enter(-1, 0, 1);
         s.run(g => { g.set_party(12, 85); g.save_game(0); });
-        s.back();
-        s.press("Main Menu");
-        s.press("Load Game");
-        s.press("Slot 1");
-        s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "the loaded game");
+        s.load_slot_1();
         Assert.Equal(new[] { 1, 12, 85 }, s.call(game_session.where));
         Assert.Equal(new[] { 11, 85 }, s.call(g => at(g, ENTRANCE)));
         // A fresh install's first zone away from the start shows the note of the game's update.
