@@ -167,13 +167,13 @@ public class arena_tests
     }
 
     [Fact]
-    public void the_last_boss_falls_to_the_dragons_blade_and_the_end_cutscene_wakes_the_party_in_dragonreach()
+    public void the_last_boss_falls_to_the_dragon_item_and_the_end_cutscene_wakes_the_party_in_dragonreach()
     {
         using (var s = game_session.start(true))
         {
             fast_battles(s);
             new_game_tests.new_game(s);
-            // A party that has earned the Dragon's Blade and the key of Obsidia's gate, saved on
+            // A party that has earned dragon_item and the key of Obsidia's gate, saved on
             // the landing of Dragonreach's portal into Obsidia (106).
             s.run(g =>
             {

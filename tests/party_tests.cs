@@ -167,12 +167,29 @@ public class party_tests
     {
         using (var s = game_session.start(true))
         {
-            new_game_tests.new_game(s);
-            // The cleric knows Heal and Prayer of Healing and has a larger pool of mana; the
+            // The cleric buys Writ: Heal at Larkwood's book merchant, west of the inn, and learns
+            // it.
+            town_tests.to_larkwood(s);
+            s.run(g => g.party.gold = 200);
+            s.walk(0, -1, 4);
+            s.walk(-1, 0, 6);
+            s.talk(0, -1);
+            s.close(Game1.WT_NPC);
+            s.press("Buy");
+            s.press(s.call(g => game_session.find2(g, Game1.BTN_BUY_INV, System.Array.IndexOf(g.npc[416].inv_item, 500))));
+            s.press(s.call(g => "Buy (" + g.item[500].value + "g)"));
+            s.dismiss("You purchased Writ: Heal");
+            s.press("Done");
+            s.press("Leave");
+            card(s, 2, Game1.UI_CHAR);
+            card(s, 2, Game1.UI_INV);
+            item(s, 2, 500);
+            s.press("Learn");
+            Assert.Contains("Player 3 learns Heal!", s.read());
+            // The cleric also knows Prayer of Healing and has a larger pool of mana; the
             // sorcerer knows Firebolt; the party is hurt.
             s.run(g =>
             {
-                g.pc[2].spell[0] = 500;
                 g.pc[2].spell[1] = 503;
                 g.pc[3].spell[0] = 700;
                 g.pc[2].stat_base[10] = 16;

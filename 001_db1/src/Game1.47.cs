@@ -36,7 +36,7 @@ namespace db1
             npc[n].to_zone = BTN_INN_HOME;
             npc[n].to_zone_x = 11;
             npc[n].to_zone_y = 12;
-            // Larkwood: inn, general store, armory, gem merchant.
+            // Larkwood: inn, general store, armory, gem merchant, book merchant.
             n = 402;
             set_npc(n, 2, 20, 38, 0, "Welcome to the Larkwood Inn! Rest here, save your journey or change your party.", 1, 2, 2);
             npc[n].type = 1;
@@ -67,6 +67,11 @@ namespace db1
             npc[n].inv_num[1] = 1;
             npc[n].inv_item[2] = 295;
             npc[n].inv_num[2] = 1;
+            n = 416;
+            set_npc(n, 2, 18, 38, 0, "Tomes, creeds and writs: the spells of every calling, bound for study.", 1, 10, 5);
+            npc[n].type = 1;
+            npc[n].solid = 1;
+            npc_stock(n, 7, 1, 5);
             // The arena keeper has to be 1830: check_trigger reopens open_shop(1830) after a round.
             n = 1830;
             set_npc(n, 2, 20, 34, 0, "Welcome to the arena! Beat round after round of challengers for a prize.", 1, 6, 6);
