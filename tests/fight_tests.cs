@@ -85,11 +85,13 @@ public class fight_tests
     }
 
     /// <summary>Waits through a round until the next member's menu, a line that needs Continue,
-    /// or the end of the fight, and returns the round's lines.</summary>
+    /// or the end of the fight, and returns the round's lines (none when nobody acted: the
+    /// next round starts at once).</summary>
     static string play(game_session s)
     {
         string seen = "";
-        s.until(g => g.fight_mode == 15 || g.mode != Game1.MODE_FIGHT, 300, "the round");
+        int round = s.call(g => g.fround);
+        s.until(g => g.fight_mode == 15 || g.mode != Game1.MODE_FIGHT || g.fround != round, 300, "the round");
         s.until(g =>
         {
             if (g.mode == Game1.MODE_FIGHT && g.fight_mode == 15) seen = lines(g);
@@ -360,7 +362,9 @@ public class fight_tests
             encounter(s);
             s.run(g => { g.pc[0].stat_cur[9] = 1; for (int k = 1; k < 4; k++) g.pc[k].stat_cur[9] = 0; });
             s.press("OK");
-            s.until(menu, 300, "the fight menu");
+            // An ambush (3 in 100) takes the party's first round, which may fell him at once;
+            // monsters taken by surprise (3 in 100) let a round pass without a blow.
+            s.until(g => menu(g) || continue_shown(g), 1800, "the fight menu or the defeat");
             log = "";
             for (int r = 0; r < 20 && s.call(menu); r++)
             {
