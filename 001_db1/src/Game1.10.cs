@@ -480,11 +480,11 @@ namespace db1
 
                 c = 0;
                 // Only the exit (989) must keep five tiles from the edges. Other npcs may pick
-                // edge tiles; a chosen tile on column 0 or row 0 makes the neighbour reads go out
-                // of range.
+                // tiles near the edges, but never on the border rows and columns, so the
+                // neighbour reads stay in range.
                 if ((nx > 5 && nx < zone.w - 5 && done > 5 && done < zone.h - 5) || n != 989)
                 {
-                    if (grid[nx, done] != 0)
+                    if (nx > 0 && nx < zone.w - 1 && done > 0 && done < zone.h - 1 && grid[nx, done] != 0)
                     {
                         if (grid[nx - 1, done] != 0)
                         {
