@@ -168,7 +168,7 @@ namespace db1
 
         public float div_float(int num, int div_by)
         {
-            return num / 10f;
+            return num / (float)div_by;
         }
 
     }
