@@ -150,14 +150,14 @@ namespace db1
                                     // cannot overwrite them.
                                     mob[i].name = mob1.name;
 
-                                    gen_mob(i, level, clsx, mod, 0);
-                                    // With an hp modifier, the next mob slot (index + 1) is
-                                    // generated as scratch space. Only its stat_base[9] is copied
-                                    // back, and that neighbouring slot is left overwritten.
+                                    gen_mob(i, level, clsx, hp_mod > 0 ? hp_mod : mod, 0);
+                                    // With an hp modifier, the mob is first generated with it and
+                                    // only its stat_base[9] is kept after generating with mod.
+                                    var hp_base = mob[i].stat_base[9];
                                     if (hp_mod > 0)
                                     {
-                                        gen_mob(i + 1, level, clsx, hp_mod, 0);
-                                        mob[i].stat_base[9] = mob[i + 1].stat_base[9];
+                                        gen_mob(i, level, clsx, mod, 0);
+                                        mob[i].stat_base[9] = hp_base;
                                     }
                                     mob[i].active = 1;
                                     mob[i].width = mob1.width;
@@ -688,9 +688,9 @@ namespace db1
 
                                         if (name.Equals("value")) { item[class_index].value = Convert.ToInt32(value); }
 
-                                        if (name.Equals("gem_1")) { item[class_index].gem_cost_2 = Convert.ToInt32(value); }
+                                        if (name.Equals("gem_1")) { item[class_index].gem_cost_1 = Convert.ToInt32(value); }
 
-                                        if (name.Equals("gem_2")) { item[class_index].gem_cost_3 = Convert.ToInt32(value); }
+                                        if (name.Equals("gem_2")) { item[class_index].gem_cost_2 = Convert.ToInt32(value); }
 
                                         if (name.Equals("gem_3")) { item[class_index].gem_cost_3 = Convert.ToInt32(value); }
 
