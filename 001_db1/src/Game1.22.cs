@@ -208,18 +208,24 @@ namespace db1
                             if (party.inv_item[a]<1 & party.inv_num[a]<1) k++;
                         }
                         // The reward is given only if the free slots number at least the npc's
-                        // non-empty reward entries; add_inv's own return value is not checked
-                        // here. A stacking item that could merge into an existing stack still
-                        // counts as needing a free slot.
+                        // non-empty reward entries; an entry that add_inv cannot fit is kept on
+                        // the npc for a later try. A stacking item that could merge into an
+                        // existing stack still counts as needing a free slot.
                         if (k>=l) {
                             play_sound(12);
                             p=1;
                             for(a=0;a<88;a++) {
                                 if (npc[i].inv_item[a]>0 & npc[i].inv_num[a]>0) {
+                                    if (add_inv(npc[i].inv_item[a],npc[i].inv_num[a])<0) {
+                                        p=0;
+                                        n=1;
+                                        npc[i].state=0;
+                                        z+="There is not enough room in your inventory to receive "+item[npc[i].inv_item[a]].name+". ";
+                                        continue;
+                                    }
                                     trigger.got_item=npc[i].inv_item[a];
                                     k=bounce_tile(b+m*2,c,item[npc[i].inv_item[a]].tile,m);
                                     m+=10;
-                                    add_inv(npc[i].inv_item[a],npc[i].inv_num[a]);
                                     if (npc[i].inv_item[a]==4097) {
                                         if (mode==1) 
                                          set_ui(1,-1);
