@@ -2405,14 +2405,14 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Smoldering Leather Armor";
 		item[n].tile = 441;
 		gen_armor(n, 12, 2, 3, AVATAR_SCALE);
-		item[n].evolve = 1485;
+		item[n].evolve = 1488;
 		item[n].rarity = 3;
 
 		n = 1488;
 		item[n].name = "Solar Leather Armor";
 		item[n].tile = 442;
 		gen_armor(n, 30, 2, 3, 1.3f);
-		item[n].evolve = 1486;
+		item[n].evolve = 1489;
 		item[n].rarity = 3;
 
 		n = 1489;
@@ -2426,14 +2426,14 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Smoldering Chain Mail";
 		item[n].tile = 505;
 		gen_armor(n, 12, 2, 4, AVATAR_SCALE);
-		item[n].evolve = 1485;
+		item[n].evolve = 1491;
 		item[n].rarity = 3;
 
 		n = 1491;
 		item[n].name = "Solar Linked Armor";
 		item[n].tile = 506;
 		gen_armor(n, 30, 2, 4, 1.3f);
-		item[n].evolve = 1486;
+		item[n].evolve = 1492;
 		item[n].rarity = 3;
 
 		n = 1492;
@@ -2447,14 +2447,14 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Smoldering Robe";
 		item[n].tile = 569;
 		gen_armor(n, 12, 2, 2, AVATAR_SCALE);
-		item[n].evolve = 1485;
+		item[n].evolve = 1494;
 		item[n].rarity = 3;
 
 		n = 1494;
 		item[n].name = "Solar Silk Robe";
 		item[n].tile = 570;
 		gen_armor(n, 30, 2, 2, 1.3f);
-		item[n].evolve = 1486;
+		item[n].evolve = 1495;
 		item[n].rarity = 3;
 
 		n = 1495;
@@ -4906,7 +4906,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 			for (int i = 0;i < 9;i++)
 			{
-				if (n == 8) asp = 9.5f;
+				if (i == 8) asp = 9.5f;
 				else asp = 4.25f + i * 0.37f;
 
 				if (i == 0 || i == 3) asp -= 1;
