@@ -118,9 +118,19 @@ public class forge_tests
             s.run(g => { foreach (int k in filled) { g.party.inv_item[k] = 0; g.party.inv_num[k] = 0; } });
             Assert.Equal("(choose item)", s.call(g => material(g, 0)));
 
+            // A second stack of one material doesn't stand in for another.
+            s.run(g => { g.party.inv_item[87] = HILT; g.party.inv_num[87] = 1; });
             choose(s, 0, HILT);
-            choose(s, 1, DRACONIC);
+            s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_ITEM, 1, 0)));
+            s.until(g => game_session.shown(g, "Choose an item to combine.."), 60, "the list of the inventory");
+            s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_CHOOSE, 1, 87)));
+            s.until(g => game_session.shown(g, "Magical Forge"), 60, "the forge");
             choose(s, 2, WISP);
+            Assert.Equal("(no result)", s.call(result));
+            Assert.False(s.call(combine_on));
+
+            choose(s, 1, DRACONIC);
+            s.run(g => { g.party.inv_item[87] = 0; g.party.inv_num[87] = 0; });
             s.press("Combine");
             s.dismiss("You combine the materials and receive:\nDreamforged Blade");
             Assert.Equal(new[] { 0, 1, 0, 1, 1 }, s.call(g => new[] { g.check_inv(HILT), g.check_inv(DRACONIC), g.check_inv(WISP), g.check_inv(BLADE), g.check_inv(HERB) }));

@@ -189,6 +189,7 @@ namespace db1
                     for (r = 0; r < recipes; r++)
                     {
                         k = l = 0;
+                        int[] used = new int[combines];
                         for (s = 0; s < recipe[r].components; s++)
                         {
                             if (recipe[r].component[s] > 0)
@@ -196,11 +197,15 @@ namespace db1
                                 l++;
                                 for (t = 0; t < combines; t++)
                                 {
-                                    // k goes up once for each filled slot whose item equals this
-                                    // component. If a component is listed twice and one slot holds
-                                    // it, k still reaches l. Example: components {A, A} and slots
-                                    // {A, B} give l = 2, k = 2, m = 2.
-                                    if (combine[t] >= 0 && party.inv_item[combine[t]] == recipe[r].component[s]) k++;
+                                    // k goes up once per component, for the first filled slot not
+                                    // already taken by an earlier component whose item equals it.
+                                    // Example: components {A, A} and slots {A, B} give l = 2, k = 1.
+                                    if (combine[t] >= 0 && used[t] == 0 && party.inv_item[combine[t]] == recipe[r].component[s])
+                                    {
+                                        used[t] = 1;
+                                        k++;
+                                        break;
+                                    }
                                 }
                             }
                         }
