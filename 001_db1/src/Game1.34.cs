@@ -268,8 +268,8 @@ namespace db1
 					}
 
 					// adjust for stat changes
-					pc [p].stat_max [9] = pc [p].stat_base [9] + (int)(pc [p].stat_base [9] * (pc [p].stat_cur [4] / 50f));	// VIT
-					pc [p].stat_max [10] = pc [p].stat_base [10] + (int)(pc [p].stat_base [10] * (pc [p].stat_cur [6] / 50f));	// INT
+					pc [p].stat_max [9] += (int)(pc [p].stat_base [9] * (pc [p].stat_cur [4] / 50f));	// VIT
+					pc [p].stat_max [10] += (int)(pc [p].stat_base [10] * (pc [p].stat_cur [6] / 50f));	// INT
 
 					// check for caps
 					if (pc [p].stat_cur [9] > pc [p].stat_max [9]) {
@@ -352,7 +352,7 @@ namespace db1
 			int changed = 0;
 			// m2 counts messages inserted after the current one, so each new line queues behind
 			// those added earlier in this round.
-			int m2 = fight_cur_msg - fight_last_msg;
+			int m2 = fight_last_msg - fight_cur_msg;
 			int n;
 			var m = result = 0;
 			result=0;
