@@ -340,7 +340,7 @@ namespace db1
                   dir = 0;
                 }
 
-                grid_strip[strip].primitiveType = PrimitiveType.TriangleStrip;
+                grid_strip[strip].primitiveType = PrimitiveType.TriangleList;
 
                 // Two triangles per cell, each with three indices. 60x60 gives 7200 triangles,
                 // 21600 indices and 61x61 = 3721 vertices. The indices are short, so w and h must
