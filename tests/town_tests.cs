@@ -76,12 +76,16 @@ public class town_tests
             Assert.False(s.call(g => game_session.open(g, Game1.WT_CONFIRM)));
             Assert.Equal(Game1.MODE_PLAY, s.call(g => g.mode));
 
+            // Speed over its cap of 900: back in play, the excess goes to the class's first stat
+            // (vitality), which has room for all of it, and strength stays.
+            int[] stat = s.call(g => { g.pc[0].stat_base[3] = 940; return (int[])g.pc[0].stat_base.Clone(); });
             s.press("Main Menu");
             s.until(g => g.mode == Game1.MODE_MAIN && g.hold < 1 && game_session.find(g, "Resume Play") > 0, 300, "Resume Play");
             Assert.True(saved(9));
             s.press("Resume Play");
             s.until(g => g.mode == Game1.MODE_PLAY && g.hold < 1, 300, "play");
             Assert.Equal(new[] { 6, 7, 5 }, s.call(game_session.where));
+            Assert.Equal(new[] { 900, stat[4] + 40, stat[2] }, s.call(g => new[] { g.pc[0].stat_base[3], g.pc[0].stat_base[4], g.pc[0].stat_base[2] }));
             Assert.False(saved(9));
         }
     }

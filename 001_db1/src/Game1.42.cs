@@ -348,6 +348,7 @@ namespace db1
 						// its cap has half passed on to the secondary stat y. Anything above y's
 						// cap is dropped.
 						pc[a].stat_base[x] += w;
+						w = 0;
 						c = (int)(cls[pc[a].cls].mod[x] * (float)pc[a].stat_base[7] * 10f);
 						if(c < diminish_stats)
 						{
