@@ -47,7 +47,7 @@ namespace db1
             // cur_drain_msg counts how many result messages have been inserted after the current
             // fight message. Each insert goes at fight_cur_msg + cur_drain_msg, so the results
             // play in the order they are generated, right after the cast.
-            cur_drain_msg = fight_last_msg - fight_cur_msg;
+            cur_drain_msg = 0;
 
             // Foe targeting only happens in combat mode 11. Targets 0-7 are single enemy slots and
             // 12 means all enemies.
