@@ -343,7 +343,7 @@ namespace db1
 					{
 						// Over the first 8 frames of an attack, the weapon swings from -15 to 70
 						// degrees and is clamped to that range.
-						diff.X = -15 + 70 * ((fight_dur - fight_msg[fight_cur_msg].start) / 8.0f);
+						diff.X = -15 + 70 * ((fight_dur - fight_msg[fight_cur_msg - 1].start) / 8.0f);
 						if (diff.X < -15) { diff.X = -15; }
 						if (diff.X > 70) { diff.X = 70; }
 					}
