@@ -916,29 +916,29 @@ namespace db1
 						if (party.inv_item[b] == 5001 && party.inv_num[b] > 0)
 							gg += party.inv_num[b];
 					}
-					// Affordability passes if any priced colour is covered, but only the first
-					// priced colour is charged, so an item priced in two colours charges just one
-					// of them.
-					if ((item[item_id].gem_cost_1 > 0 && dg >= item[item_id].gem_cost_1) || (item[item_id].gem_cost_2 > 0 && db >= item[item_id].gem_cost_2) || (item[item_id].gem_cost_3 > 0 && gg >= item[item_id].gem_cost_3))
+					// Affordability is checked on the first priced colour for the whole quantity,
+					// and only that colour is charged, so an item priced in two colours charges
+					// just one of them.
+					if (item[item_id].gem_cost_1 > 0 ? dg >= item[item_id].gem_cost_1 * btn_val3 : item[item_id].gem_cost_2 > 0 ? db >= item[item_id].gem_cost_2 * btn_val3 : gg >= item[item_id].gem_cost_3 * btn_val3)
 					{
 						// Gems are charged only after add_inv succeeds.
 						if (add_inv(item_id, btn_val3) >= 0)
 						{
 							if (item[item_id].gem_cost_1 > 0)
 							{
-								fee = item[item_id].gem_cost_1;
+								fee = item[item_id].gem_cost_1 * btn_val3;
 								t = 4099;
 								str = fee + " green gems";
 							}
 							else if (item[item_id].gem_cost_2 > 0)
 							{
-								fee = item[item_id].gem_cost_2;
+								fee = item[item_id].gem_cost_2 * btn_val3;
 								t = 5000;
 								str = fee + " blue gems";
 							}
 							else
 							{
-								fee = item[item_id].gem_cost_3;
+								fee = item[item_id].gem_cost_3 * btn_val3;
 								t = 5001;
 								str = fee + " red gems";
 							}
