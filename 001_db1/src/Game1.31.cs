@@ -922,11 +922,11 @@ namespace db1
 				{
 					if(item[item_id].gem_cost_1 > 0 || item[item_id].gem_cost_2 > 0 || item[item_id].gem_cost_3 > 0)
 					{
-						// Buy is offered when any one gem cost that is set can be covered by the
-						// gems the party holds.
-						if((item[item_id].gem_cost_1 > 0 && green_count >= item[item_id].gem_cost_1) ||
-						(item[item_id].gem_cost_2 > 0 && blue_count >= item[item_id].gem_cost_2) ||
-						(item[item_id].gem_cost_3 > 0 && red_count >= item[item_id].gem_cost_3))
+						// Buy is offered when the party holds enough gems of the first priced
+						// colour, the one that the purchase charges.
+						if(item[item_id].gem_cost_1 > 0 ? green_count >= item[item_id].gem_cost_1 :
+						item[item_id].gem_cost_2 > 0 ? blue_count >= item[item_id].gem_cost_2 :
+						red_count >= item[item_id].gem_cost_3)
 						{
 							s1 = "Buy";
 							j = add_button(BTN_BUY_ITEM,val2,val,null,y,x,Color.LimeGreen,33,0,1,1f,s1,null,i,0);
