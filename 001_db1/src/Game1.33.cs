@@ -741,9 +741,9 @@ namespace db1
 			t = 4601;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1920, 288, 32, 32);
-			// Tile 319 is set in the middle of the 4600 range. Its index is also inside the span
-			// that build_avatar(300 + 10 * y) fills for y = 1 (310 to 319), and that call runs
-			// later, near the end of this method.
+			// Tile 319, the bone items' icon, is set in the middle of the 4600 range. It lies in
+			// the row of ten from 310, past the eight (310 to 317) that build_avatar fills there
+			// later, near the end of this method, so that call leaves it.
 			t = 319;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1952, 288, 32, 32);
@@ -2237,7 +2237,7 @@ namespace db1
 			build_avatar (250, 768, 672, TEXTURE_TEXTURES);
 			build_avatar (260, 768, 896, TEXTURE_TEXTURES);
 			// Nine avatar rows from index 300 in steps of ten, one sheet row every 32 pixels from
-			// y 544. These calls overwrite any earlier entry in the range, such as 319.
+			// y 544. Each fills the first eight of its ten, so 319 keeps the entry set above.
 			for (y = 0; y < 9; y++)
 				build_avatar (300 + 10 * y, 0, 544 + y * 32, TEXTURE_TEXTURES);
 			// The NPC body, head and body sets each reserve ten indices per row from their base
