@@ -240,7 +240,7 @@ namespace db1
             mob[i].buff[0] = 701; mob[i].buff_when[0] = 30;
             // Bosses. 10 is the wisp of the Cave of the Wisp, 22 the mines guardian (auto_zone
             // regenerates it for each mine), 238 Virulen, 247-251 the bosses of the dream zones
-            // (npc tile_monster 247-251; their deaths are triggers in Game1.21.cs). Only a member
+            // (npc tile_monster 247-251; their deaths are triggers in Game1_Triggers.cs). Only a member
             // wearing dragon_item can bring 251 below 1 hp.
             i = 10; mob[i].name = "Wisp"; mob[i].type_name = "Wisp"; gen_mob(i, 5, 1, 3, 0);
             add_mob_tiles(i, 1); create_mob_tile(i, 0, 6428, Color.LightBlue, new Vector2(0, 0));
