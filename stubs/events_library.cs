@@ -1,4 +1,4 @@
-// Stand-in for the Java side of the analytics library that 002_ComValnolorEvents binds
+// Stand-in for the Java side of the analytics library that ComValnolorEvents binds
 // (class com/valnolor/events/Events): getInstance hands out its one instance, and
 // sendEvent records each event it receives and writes it to the program's output.
 using System;
