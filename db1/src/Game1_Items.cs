@@ -182,7 +182,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 31;
 		item[n].name = "Elder's Cellar Key";
-		item[n].tile = BTN_OUT_MARKETPLACE;
+		item[n].tile = 134;
 		item[n].value = -1;
 
 		n = 32;
@@ -209,49 +209,49 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		// Some indices are written as named constants. They only supply the number here; the
 		// item's role comes from the fields set below.
-		n = BTN_INV_PREVIEW;
+		n = 38;
 		item[n].name = "Woodsman's Axe";
 		item[n].tile = 160;
 		gen_weapon(n, 5, 0, 0, 0, 3);
 
-		n = BTN_DROP_CONFIRM;
+		n = 39;
 		item[n].name = "Iron Lance";
 		item[n].tile = 161;
 		gen_weapon(n, 7, 0, 0, 0, 3);
 
-		n = BTN_CONTROLS;
+		n = 40;
 		item[n].name = "Battle Axe";
 		item[n].tile = 162;
 		gen_weapon(n, 9, 0, 0, 0, 3);
 
-		n = BTN_SHOP_BUY;
+		n = 41;
 		item[n].name = "Krazeiee's Lance";
 		item[n].tile = 163;
 		// A non-zero effect with factor 1 gives the weapon a built-in effect. Plain weapons pass 0
 		// and 0.
 		gen_weapon(n, 11, 0, 23, 1, 3);
 
-		n = BTN_INN_SAVE;
+		n = 45;
 		item[n].name = "Sharpened Stick";
 		item[n].tile = 128;
 		gen_weapon(n, 1, 1, 0, 0, 2);
 
-		n = BTN_INN_PARTY;
+		n = 46;
 		item[n].name = "Dagger";
 		item[n].tile = 130;
 		gen_weapon(n, 3, 1, 0, 0, 0);
 
-		n = BTN_INN_HOME;
+		n = 47;
 		item[n].name = "Short Sword";
 		item[n].tile = 131;
 		gen_weapon(n, 5, 1, 0, 0, 0);
 
-		n = BTN_SELL_INV;
+		n = 48;
 		item[n].name = "Iron Hammer";
 		item[n].tile = 129;
 		gen_weapon(n, 6, 1, 0, 0, 4);
 
-		n = BTN_BUY_INV;
+		n = 49;
 		item[n].name = "Long Sword";
 		item[n].tile = 132;
 		gen_weapon(n, 7, 1, 0, 0, 0);
@@ -261,27 +261,27 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 168;
 		gen_weapon(n, 8, 1, 0, 0, 6);
 
-		n = BTN_BUY_ITEM;
+		n = 51;
 		item[n].name = "Falchion";
 		item[n].tile = 167;
 		gen_weapon(n, 9, 1, 0, 0, 0);
 
-		n = BTN_SAVE_SLOT;
+		n = 54;
 		item[n].name = "Defender's Blade";
 		item[n].tile = 165;
 		gen_weapon(n, 11, 1, 21, 1, 4);
 
-		n = BTN_PARTY_SLOT;
+		n = 55;
 		item[n].name = "Twisted Dagger";
 		item[n].tile = 166;
 		gen_weapon(n, 11, 1, 22, 1, 6);
 
-		n = BTN_PARTY_FINISH;
+		n = 58;
 		item[n].name = "Novice's Staff";
 		item[n].tile = 170;
 		gen_weapon(n, 4, 1, 0, 0, 1);
 
-		n = BTN_FIGHT_ENEMY;
+		n = 59;
 		item[n].name = "Mystic's Staff";
 		item[n].tile = 171;
 		gen_weapon(n, 7, 1, 0, 0, 1);
@@ -289,16 +289,16 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 60;
 		item[n].name = "Sparkling Rod";
 		item[n].tile = 147;
-		gen_weapon(n, 11, 1, BTN_SHOP_SELL, 1, 7);
+		gen_weapon(n, 11, 1, 42, 1, 7);
 
-		n = BTN_FIGHT_ATTACK;
+		n = 61;
 		item[n].name = "Staff of Life";
 		item[n].tile = 164;
-		gen_weapon(n, 11, 1, BTN_CONTROLS, 1, 5);
+		gen_weapon(n, 11, 1, 40, 1, 5);
 
 		// Armor comes from gen_armor(level, slot part, class group, factor). The tunic then opens
 		// extra classes by hand and gets a fixed price after the call.
-		n = BTN_FIGHT_USE_INV;
+		n = 70;
 		item[n].name = "Cloth Tunic";
 		item[n].tile = 150;
 		gen_armor(n, 1, 2, 1, 0);
@@ -308,44 +308,44 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].cls[6] = 1;
 		item[n].value = 4;
 
-		n = BTN_FIGHT_SPELL_CAST;
+		n = 72;
 		item[n].name = "Chain Coif";
 		item[n].tile = 154;
 		gen_armor(n, 3, 3, 0, 0);
 
-		n = BTN_FIGHT_USE_EQUIP;
+		n = 71;
 		item[n].name = "Bark Shield";
-		item[n].tile = BTN_COMBINE;
+		item[n].tile = 138;
 		gen_armor(n, 2, 1, 0, 0);
 
-		n = BTN_FIGHT_GET_TARGET;
+		n = 73;
 		item[n].name = "Chain Mail";
 		item[n].tile = 152;
 		gen_armor(n, 4, 2, 0, 0);
 
-		n = BTN_FIGHT_RESUME;
+		n = 75;
 		item[n].name = "Iron Helm";
 		item[n].tile = 178;
 		gen_armor(n, 7, 3, 0, 0);
 
-		n = BTN_FIGHT_PAUSE;
+		n = 74;
 		item[n].name = "Iron Shield";
 		item[n].tile = 149;
 		gen_armor(n, 8, 1, 0, 0);
 
-		n = BTN_FIGHT_BAR;
+		n = 76;
 		item[n].name = "Iron Half Plate";
 		item[n].tile = 179;
 		gen_armor(n, 9, 2, 0, 0);
 
-		n = BTN_FIGHT_BUFF;
+		n = 77;
 		item[n].name = "Heartwood Shield";
 		item[n].tile = 157;
 		gen_armor(n, 11, 1, 0, 1);
 		// unique = 1 keeps the final pass from resetting this item's rarity.
 		item[n].unique = 1;
 
-		n = BTN_LOAD_SLOT;
+		n = 78;
 		item[n].name = "Hide Cap";
 		item[n].tile = 180;
 		gen_armor(n, 2, 3, 1, 0);
@@ -355,12 +355,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 181;
 		gen_armor(n, 3, 1, 1, 0);
 
-		n = BTN_SAVE_STATE;
+		n = 80;
 		item[n].name = "Hide Armor";
 		item[n].tile = 182;
 		gen_armor(n, 5, 2, 1, 0);
 
-		n = BTN_FIGHT_AUTO;
+		n = 81;
 		item[n].name = "Leather Cap";
 		item[n].tile = 153;
 		gen_armor(n, 6, 3, 1, 0);
@@ -370,7 +370,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 148;
 		gen_armor(n, 7, 1, 1, 0);
 
-		n = BTN_SORT;
+		n = 83;
 		item[n].name = "Leather Armor";
 		item[n].tile = 151;
 		gen_armor(n, 9, 2, 1, 0);
@@ -408,30 +408,30 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		gen_armor(n, 7, 1, 2, 0);
 		item[n].stat[6] = 2;
 
-		n = BTN_CAST_4;
+		n = 89;
 		item[n].name = "Mystic's Robe";
 		item[n].tile = 188;
 		gen_armor(n, 9, 2, 2, 0);
 		item[n].stat[6] = 2;
 		item[n].stat[5] = 2;
 
-		n = BTN_SHOWDMG;
+		n = 122;
 		item[n].name = "Symbol of Resurrection";
 		// The price is set after gen_item so the generated one is replaced. rarity 1 is fixed here
 		// because the final pass only fills in rarities still at -1.
 		gen_item(n, 11, 1, 1, 510, 1);
-		item[n].value = TS_NPC_BODY_M;
+		item[n].value = 500;
 		item[n].stack = 100;
 		item[n].tile = 189;
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 		item[n].rarity = 1;
 
-		n = BTN_NEWS;
+		n = 125;
 		item[n].name = "Silver Long Sword";
 		item[n].tile = 192;
 		gen_weapon(n, 10, 1, 0, 0, 4);
 
-		n = BTN_STOP_FIGHT;
+		n = 126;
 		item[n].name = "Golem's Hammer";
 		item[n].tile = 193;
 		gen_weapon(n, 13, 1, 200, 1, 4);
@@ -464,35 +464,35 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 132;
 		item[n].name = "Protector's Claymore";
 		item[n].tile = 199;
-		gen_weapon(n, BTN_CONTROLS, 1, 203, 1, 4);
+		gen_weapon(n, 40, 1, 203, 1, 4);
 
 		n = 133;
 		item[n].name = "Black Steel Broadsword";
 		item[n].tile = 200;
-		gen_weapon(n, BTN_INN_SAVE, 1, 0, 0, 4);
+		gen_weapon(n, 45, 1, 0, 0, 4);
 
-		n = BTN_OUT_MARKETPLACE;
+		n = 134;
 		item[n].name = "Vindication";
 		item[n].tile = 201;
 		// Factor 1.5 on a level-50 weapon gives the top piece of each line its stronger roll.
 		gen_weapon(n, 50, 1, 204, 1.5f, 4);
 
-		n = BTN_ITEM_PREVIEW;
+		n = 136;
 		item[n].name = "Silver War Axe";
 		item[n].tile = 203;
 		gen_weapon(n, 10, 0, 0, 0, 3);
 
-		n = BTN_COMBINE_ITEM;
+		n = 137;
 		item[n].name = "Fiery Crusher";
 		item[n].tile = 204;
 		gen_weapon(n, 13, 0, 206, 1, 3);
 
-		n = BTN_COMBINE;
+		n = 138;
 		item[n].name = "Steel Lance";
 		item[n].tile = 205;
 		gen_weapon(n, 15, 0, 0, 0, 3);
 
-		n = BTN_COMBINE_CHOOSE;
+		n = 139;
 		item[n].name = "Edge of Frenzy";
 		item[n].tile = 206;
 		gen_weapon(n, 20, 0, 207, AVATAR_SCALE, 3);
@@ -502,25 +502,25 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 207;
 		gen_weapon(n, 25, 0, 0, 0, 3);
 
-		n = BTN_AD_INT;
+		n = 141;
 		item[n].name = "Warhammer of Wrath";
 		item[n].tile = 208;
 		gen_weapon(n, 30, 0, 208, AVATAR_SCALE, 3);
 
-		n = BTN_AD_INT_CUSTOM;
+		n = 142;
 		item[n].name = "Dwarven Battle Axe";
 		item[n].tile = 209;
 		gen_weapon(n, 35, 0, 0, 0, 3);
 
-		n = BTN_AD_INT_DONE;
+		n = 143;
 		item[n].name = "Strength of Ice";
 		item[n].tile = 210;
-		gen_weapon(n, BTN_CONTROLS, 0, 209, 1, 3);
+		gen_weapon(n, 40, 0, 209, 1, 3);
 
 		n = 144;
 		item[n].name = "Black Steel Lance";
 		item[n].tile = 211;
-		gen_weapon(n, BTN_INN_SAVE, 0, 0, 0, 3);
+		gen_weapon(n, 45, 0, 0, 0, 3);
 
 		n = 145;
 		item[n].name = "Massacre";
@@ -565,12 +565,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 153;
 		item[n].name = "Assassin's Stiletto";
 		item[n].tile = 220;
-		gen_weapon(n, BTN_CONTROLS, 1, 214, 1, 6);
+		gen_weapon(n, 40, 1, 214, 1, 6);
 
 		n = 154;
 		item[n].name = "Black Steel Dagger";
 		item[n].tile = 221;
-		gen_weapon(n, BTN_INN_SAVE, 1, 0, 0, 6);
+		gen_weapon(n, 45, 1, 0, 0, 6);
 
 		n = 155;
 		item[n].name = "Malice";
@@ -597,7 +597,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 159;
 		item[n].name = "Heartwood Staff";
 		item[n].tile = 226;
-		gen_weapon(n, BTN_INN_SAVE, 1, 0, 0.25f, 1);
+		gen_weapon(n, 45, 1, 0, 0.25f, 1);
 
 		n = 160;
 		item[n].name = "Orb of Blue Light";
@@ -612,7 +612,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 162;
 		item[n].name = "Priest's Compendium";
 		item[n].tile = 229;
-		gen_weapon(n, BTN_INV_PREVIEW, 1, 528, AVATAR_SCALE, 5);
+		gen_weapon(n, 38, 1, 528, AVATAR_SCALE, 5);
 
 		n = 163;
 		item[n].name = "Gift of Life";
@@ -632,7 +632,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 166;
 		item[n].name = "Wizard's Lexicon";
 		item[n].tile = 233;
-		gen_weapon(n, BTN_INV_PREVIEW, 1, 723, AVATAR_SCALE, 7);
+		gen_weapon(n, 38, 1, 723, AVATAR_SCALE, 7);
 
 		n = 167;
 		item[n].name = "Firestorm";
@@ -646,13 +646,13 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		create_tomes(n, 650, 699, 1, 0);
 
 		n = 1500;
-		create_tomes(n, MAX_FIGHT_MSG, 799, 1, 1);
+		create_tomes(n, 750, 799, 1, 1);
 
 		n = 1600;
 		create_tomes(n, 1050, 1100, 1, 2);
 
-		n = TS_NPC_BODY_M;
-		create_tomes(n, TS_NPC_BODY_M, 549, 4, 0);
+		n = 500;
+		create_tomes(n, 500, 549, 4, 0);
 
 		n = 1700;
 		create_tomes(n, 1500, 1600, 4, 1);
@@ -660,8 +660,8 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1800;
 		create_tomes(n, 1600, 1699, 4, 2);
 
-		n = TS_NPC_HEAD_F;
-		create_tomes(n, TS_NPC_HEAD_F, 749, 5, 0);
+		n = 700;
+		create_tomes(n, 700, 749, 5, 0);
 
 		n = 1900;
 		create_tomes(n, 1700, 1800, 5, 1);
@@ -669,9 +669,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2000;
 		create_tomes(n, 1800, 1900, 5, 2);
 
-		// Builds one scroll per castable effect, starting at SPEC_SHIELD and moving up one slot at
+		// Builds one scroll per castable effect, starting at 1001 and moving up one slot at
 		// a time.
-		n = SPEC_SHIELD;
+		n = 1001;
 		for (int i = 0;i < effects;i++)
 		{
 			// Only effects with an MP cost become scrolls. Effects 520, 305 and 306 are skipped;
@@ -695,7 +695,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				for (int j = 0;j < 7;j++) item[n].cls[j] = 1;
 
 				// High-level spells give rare scrolls.
-				if (item[n].stat[7] >= BTN_FIGHT_USE_EQUIP) item[n].rarity = 1;
+				if (item[n].stat[7] >= 71) item[n].rarity = 1;
 
 				// Effects above level 100 copy the spell's own class limits and are marked unique,
 				// so they are not open to every class.
@@ -737,7 +737,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 					else if (effect[i].name.Contains(" II")) suffix = 1;
 
 					// A rank II spell at a high enough level is promoted to the top tome tier.
-					if (suffix == 1 && effect[i].stat[7] >= BTN_FIGHT_USE_EQUIP) suffix = 2;
+					if (suffix == 1 && effect[i].stat[7] >= 71) suffix = 2;
 
 					create_tomes(n, i, i, ccls, suffix);
 
@@ -1155,20 +1155,20 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 273;
 		item[n].name = "Potion of Light Healing";
-		// Healing potions share tile BTN_AD_INT_CUSTOM and cooldown 1; mana potions share
-		// BTN_AD_INT and cooldown 2. The cooldown value tells the two kinds apart.
-		gen_item(n, 5, 0.3f, 1f, BTN_SAVE_STATE, 1);
+		// Healing potions share tile 142 and cooldown 1; mana potions share
+		// tile 141 and cooldown 2. The cooldown value tells the two kinds apart.
+		gen_item(n, 5, 0.3f, 1f, 80, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 274;
 		item[n].name = "Potion of Light Mana";
-		gen_item(n, 5, 0.35f, 0.5f, BTN_FIGHT_AUTO, 1);
+		gen_item(n, 5, 0.35f, 0.5f, 81, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -1177,16 +1177,16 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Healing";
 		gen_item(n, 15, 0.3f, 1f, 82, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 276;
 		item[n].name = "Potion of Mana";
-		gen_item(n, 15, 0.35f, 0.5f, BTN_SORT, 1);
+		gen_item(n, 15, 0.35f, 0.5f, 83, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -1195,7 +1195,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Greater Healing";
 		gen_item(n, 26, 0.3f, 1f, 84, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -1204,79 +1204,79 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Greater Mana";
 		gen_item(n, 26, 0.35f, 0.5f, 85, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 279;
 		item[n].name = "Potion of Celestial Healing";
-		gen_item(n, 36, 0.3f, 1f, BTN_FIGHT_BAR, 1);
+		gen_item(n, 36, 0.3f, 1f, 76, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 280;
 		item[n].name = "Potion of Celestial Mana";
-		gen_item(n, 36, 0.35f, 0.5f, BTN_FIGHT_BUFF, 1);
+		gen_item(n, 36, 0.35f, 0.5f, 77, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 281;
 		item[n].name = "Potion of Righteous Healing";
-		gen_item(n, BTN_INN_PARTY, 0.3f, 1f, BTN_LOAD_SLOT, 1);
+		gen_item(n, 46, 0.3f, 1f, 78, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 282;
 		item[n].name = "Potion of Righteous Mana";
-		gen_item(n, BTN_INN_PARTY, 0.35f, 0.5f, 79, 1);
+		gen_item(n, 46, 0.35f, 0.5f, 79, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 283;
 		item[n].name = "Potion of Superior Healing";
-		gen_item(n, BTN_PARTY_SWAP, 0.3f, 1f, 253, 1);
+		gen_item(n, 56, 0.3f, 1f, 253, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 284;
 		item[n].name = "Potion of Superior Mana";
-		gen_item(n, BTN_PARTY_SWAP, 0.35f, 0.5f, 254, 1);
+		gen_item(n, 56, 0.35f, 0.5f, 254, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 285;
 		item[n].name = "Potion of Planar Healing";
-		gen_item(n, BTN_FIGHT_SEL, 0.3f, 1f, 309, 1);
+		gen_item(n, 66, 0.3f, 1f, 309, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 286;
 		item[n].name = "Potion of Planar Mana";
-		gen_item(n, BTN_FIGHT_SEL, 0.35f, 0.5f, 313, 1);
+		gen_item(n, 66, 0.35f, 0.5f, 313, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -1295,7 +1295,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 296;
 		item[n].name = "Elixir";
-		gen_item(n, BTN_CONTROLS, 0.3f, 1f, BTN_CAST_4, 1);
+		gen_item(n, 40, 0.3f, 1f, 89, 1);
 		item[n].stack = 100;
 		item[n].tile = 4604;
 		item[n].gem_cost_1 = 60;
@@ -1326,7 +1326,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 302;
 		item[n].name = "White Steel Plate";
 		item[n].tile = 270;
-		gen_armor(n, BTN_INV_PREVIEW, 2, 0, 0);
+		gen_armor(n, 38, 2, 0, 0);
 
 		n = 303;
 		item[n].name = "Glowing Helm";
@@ -1341,12 +1341,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 305;
 		item[n].name = "Glowing Breastplate";
 		item[n].tile = 273;
-		gen_armor(n, BTN_CONTROLS, 2, 0, 1.5f);
+		gen_armor(n, 40, 2, 0, 1.5f);
 
 		n = 306;
 		item[n].name = "Dwarven Crafted Helm";
 		item[n].tile = 274;
-		gen_armor(n, BTN_SHOP_SELL, 3, 0, 0);
+		gen_armor(n, 42, 3, 0, 0);
 
 		n = 307;
 		item[n].name = "Dwarven Crafted Shield";
@@ -1356,7 +1356,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 308;
 		item[n].name = "Dwarven Crafted Plate";
 		item[n].tile = 276;
-		gen_armor(n, BTN_SELL_INV, 2, 0, 0);
+		gen_armor(n, 48, 2, 0, 0);
 
 		n = 309;
 		item[n].name = "Dragonscale Helm";
@@ -1366,7 +1366,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 310;
 		item[n].name = "Dragonscale Shield";
 		item[n].tile = 278;
-		gen_armor(n, BTN_INN_PARTY, 1, 0, 1);
+		gen_armor(n, 46, 1, 0, 1);
 
 		n = 311;
 		item[n].name = "Dragonscale Breastplate";
@@ -1386,7 +1386,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 352;
 		item[n].name = "White Leather Armor";
 		item[n].tile = 334;
-		gen_armor(n, BTN_INV_PREVIEW, 2, 3, 0);
+		gen_armor(n, 38, 2, 3, 0);
 
 		n = 353;
 		item[n].name = "Impskin Leather Cap";
@@ -1401,12 +1401,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 355;
 		item[n].name = "Impskin Leather Armor";
 		item[n].tile = 337;
-		gen_armor(n, BTN_CONTROLS, 2, 3, 1.5f);
+		gen_armor(n, 40, 2, 3, 1.5f);
 
 		n = 356;
 		item[n].name = "Rhino Hide Helm";
 		item[n].tile = 338;
-		gen_armor(n, BTN_SHOP_SELL, 3, 3, 0);
+		gen_armor(n, 42, 3, 3, 0);
 
 		n = 357;
 		item[n].name = "Rhino Hide Bracers";
@@ -1416,7 +1416,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 358;
 		item[n].name = "Rhino Hide Armor";
 		item[n].tile = 340;
-		gen_armor(n, BTN_SELL_INV, 2, 3, 0);
+		gen_armor(n, 48, 2, 3, 0);
 
 		n = 359;
 		item[n].name = "Demonskin Helm";
@@ -1426,7 +1426,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 360;
 		item[n].name = "Demonskin Bracers";
 		item[n].tile = 342;
-		gen_armor(n, BTN_INN_PARTY, 1, 3, 1);
+		gen_armor(n, 46, 1, 3, 1);
 
 		n = 361;
 		item[n].name = "Demonskin Armor";
@@ -1447,7 +1447,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 402;
 		item[n].name = "Linked Steel Mail";
 		item[n].tile = 398;
-		gen_armor(n, BTN_INV_PREVIEW, 2, 4, 0);
+		gen_armor(n, 38, 2, 4, 0);
 
 		n = 403;
 		item[n].name = "Ogre's Chain Coif";
@@ -1462,12 +1462,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 405;
 		item[n].name = "Ogre's Chain Mail";
 		item[n].tile = 401;
-		gen_armor(n, BTN_CONTROLS, 2, 4, 1.5f);
+		gen_armor(n, 40, 2, 4, 1.5f);
 
 		n = 406;
 		item[n].name = "Dwarven Chain Helm";
 		item[n].tile = 402;
-		gen_armor(n, BTN_SHOP_SELL, 3, 4, 0);
+		gen_armor(n, 42, 3, 4, 0);
 
 		n = 407;
 		item[n].name = "Dwarven Chain Bracers";
@@ -1477,7 +1477,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 408;
 		item[n].name = "Dwarven Chain Armor";
 		item[n].tile = 404;
-		gen_armor(n, BTN_SELL_INV, 2, 4, 0);
+		gen_armor(n, 48, 2, 4, 0);
 
 		n = 409;
 		item[n].name = "Blood Linked Helm";
@@ -1487,7 +1487,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 410;
 		item[n].name = "Blood Linked Bracers";
 		item[n].tile = 406;
-		gen_armor(n, BTN_INN_PARTY, 1, 4, 1);
+		gen_armor(n, 46, 1, 4, 1);
 
 		n = 411;
 		item[n].name = "Blood Linked Mail";
@@ -1507,7 +1507,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 452;
 		item[n].name = "Black Silk Robe";
 		item[n].tile = 462;
-		gen_armor(n, BTN_INV_PREVIEW, 2, 2, 0);
+		gen_armor(n, 38, 2, 2, 0);
 
 		n = 453;
 		item[n].name = "Hood of the Sky";
@@ -1522,12 +1522,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 455;
 		item[n].name = "Robe of the Sky";
 		item[n].tile = 465;
-		gen_armor(n, BTN_CONTROLS, 2, 2, 1.5f);
+		gen_armor(n, 40, 2, 2, 1.5f);
 
 		n = 456;
 		item[n].name = "Steelthreaded Hood";
 		item[n].tile = 466;
-		gen_armor(n, BTN_SHOP_SELL, 3, 2, 0);
+		gen_armor(n, 42, 3, 2, 0);
 
 		n = 457;
 		item[n].name = "Steelthreaded Shield";
@@ -1537,7 +1537,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 458;
 		item[n].name = "Steelthreaded Robe";
 		item[n].tile = 468;
-		gen_armor(n, BTN_SELL_INV, 2, 2, 0);
+		gen_armor(n, 48, 2, 2, 0);
 
 		n = 459;
 		item[n].name = "Hood of the Archmage";
@@ -1547,7 +1547,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 460;
 		item[n].name = "Shield of the Archmage";
 		item[n].tile = 470;
-		gen_armor(n, BTN_INN_PARTY, 1, 2, AVATAR_SCALE);
+		gen_armor(n, 46, 1, 2, AVATAR_SCALE);
 
 		n = 461;
 		item[n].name = "Robe of the Archmage";
@@ -1564,7 +1564,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 463;
 		item[n].name = "Supernatural Wisp's Tooth";
-		item[n].collect = BTN_INN_HOME;
+		item[n].collect = 47;
 		item[n].tile = 307;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1572,7 +1572,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 464;
 		item[n].name = "Hell Bat's Tail";
-		item[n].collect = BTN_DROP_CONFIRM;
+		item[n].collect = 39;
 		item[n].tile = 308;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1580,7 +1580,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 465;
 		item[n].name = "Mutated Cocoon Eye";
-		item[n].collect = BTN_INV_PREVIEW;
+		item[n].collect = 38;
 		item[n].tile = 309;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1620,7 +1620,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 470;
 		item[n].name = "Feral Goblin Foot";
-		item[n].collect = BTN_SHOP_HOME;
+		item[n].collect = 43;
 		item[n].tile = 314;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1628,7 +1628,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 471;
 		item[n].name = "Deep Goblin Foot";
-		item[n].collect = BTN_INN_PARTY;
+		item[n].collect = 46;
 		item[n].tile = 315;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1636,7 +1636,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 473;
 		item[n].name = "War Hound Paw";
-		item[n].collect = BTN_SHOP_BUY;
+		item[n].collect = 41;
 		item[n].tile = 316;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1644,7 +1644,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 474;
 		item[n].name = "Demon Hound Paw";
-		item[n].collect = BTN_SHOP_SELL;
+		item[n].collect = 42;
 		item[n].tile = 317;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1652,7 +1652,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 475;
 		item[n].name = "Deformed Gremlin Hand";
-		item[n].collect = BTN_CONTROLS;
+		item[n].collect = 40;
 		item[n].tile = 4601;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -1685,7 +1685,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 479;
 		item[n].name = "Copper Amulet";
 		item[n].tile = 512;
-		item[n].value = TS_NPC_BODY_M;
+		item[n].value = 500;
 		item[n].stat[7] = 14;
 		item[n].stat[2] = 3;
 		item[n].stat[3] = 3;
@@ -1714,7 +1714,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Amulet of Stars";
 		item[n].tile = 513;
 		item[n].value = 3000;
-		item[n].stat[7] = BTN_INN_SAVE;
+		item[n].stat[7] = 45;
 		item[n].stat[2] = 10;
 		item[n].stat[3] = 10;
 		item[n].stat[4] = 10;
@@ -1778,12 +1778,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1132;
 		item[n].name = "Claymore of Darkness";
 		item[n].tile = 583;
-		gen_weapon(n, BTN_INV_PREVIEW, 1, 0, AVATAR_SCALE, 4);
+		gen_weapon(n, 38, 1, 0, AVATAR_SCALE, 4);
 
 		n = 1133;
 		item[n].name = "Broadsword of the Drake";
 		item[n].tile = 584;
-		gen_weapon(n, BTN_SHOP_HOME, 1, 218, 1.2f, 4);
+		gen_weapon(n, 43, 1, 218, 1.2f, 4);
 
 		n = 1134;
 		item[n].name = "Smoldering Longsword";
@@ -1956,7 +1956,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 1421;
 		item[n].name = "Copper Skeleton Key";
-		item[n].tile = BTN_OUT_MARKETPLACE;
+		item[n].tile = 134;
 		item[n].rarity = 2;
 		item[n].stack = 100;
 		item[n].stat[7] = 0;
@@ -2204,28 +2204,28 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 630;
 		// evolve 0 ends a chain.
 		item[n].evolve = 0;
-		gen_weapon(n, BTN_INN_HOME, 1, 247, 1.35f, 6);
+		gen_weapon(n, 47, 1, 247, 1.35f, 6);
 		item[n].rarity = 3;
 
 		n = 1449;
 		item[n].name = "Meteoric Broadsword";
 		item[n].tile = 628;
 		item[n].evolve = 0;
-		gen_weapon(n, BTN_INN_HOME, 1, 247, 1.35f, 4);
+		gen_weapon(n, 47, 1, 247, 1.35f, 4);
 		item[n].rarity = 3;
 
 		n = 1450;
 		item[n].name = "Meteoric Claymore";
 		item[n].tile = 629;
 		item[n].evolve = 0;
-		gen_weapon(n, BTN_INN_HOME, 0, 247, 1.35f, 8);
+		gen_weapon(n, 47, 0, 247, 1.35f, 8);
 		item[n].rarity = 3;
 
 		n = 1451;
 		item[n].name = "Meteoric Rod";
 		item[n].tile = 631;
 		item[n].evolve = 0;
-		gen_weapon(n, BTN_INN_HOME, 1, 247, 1.35f, 1);
+		gen_weapon(n, 47, 1, 247, 1.35f, 1);
 		item[n].rarity = 3;
 
 		n = 1452;
@@ -2311,12 +2311,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1469;
 		item[n].name = "Stiletto of Light";
 		item[n].tile = 604;
-		gen_weapon(n, BTN_INV_PREVIEW, 1, 0, 1.5f, 6);
+		gen_weapon(n, 38, 1, 0, 1.5f, 6);
 
 		n = 1470;
 		item[n].name = "Dagger of Darkness";
 		item[n].tile = 605;
-		gen_weapon(n, BTN_SHOP_HOME, 1, 0, 1.5f, 6);
+		gen_weapon(n, 43, 1, 0, 1.5f, 6);
 
 		n = 1472;
 		item[n].name = "Prism Staff";
@@ -2336,7 +2336,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1475;
 		item[n].name = "Staff of Water";
 		item[n].tile = 610;
-		gen_weapon(n, BTN_INN_PARTY, 1, 0, 0.35f, 1);
+		gen_weapon(n, 46, 1, 0, 0.35f, 1);
 
 		n = 1476;
 		item[n].name = "Priest's Orb";
@@ -2356,7 +2356,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1479;
 		item[n].name = "Vicar's Cudgel";
 		item[n].tile = 614;
-		gen_weapon(n, BTN_SHOP_SELL, 1, 0, 1.75f, 5);
+		gen_weapon(n, 42, 1, 0, 1.75f, 5);
 
 		n = 1480;
 		item[n].name = "Orb of Wizardry";
@@ -2397,7 +2397,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1486;
 		item[n].name = "Meteoric Full Plate";
 		item[n].tile = 379;
-		gen_armor(n, BTN_SELL_INV, 2, 0, 1.35f);
+		gen_armor(n, 48, 2, 0, 1.35f);
 		item[n].evolve = 0;
 		item[n].rarity = 3;
 
@@ -2418,7 +2418,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1489;
 		item[n].name = "Meteoric Leather Armor";
 		item[n].tile = 443;
-		gen_armor(n, BTN_SELL_INV, 2, 3, 1.35f);
+		gen_armor(n, 48, 2, 3, 1.35f);
 		item[n].evolve = 0;
 		item[n].rarity = 3;
 
@@ -2439,7 +2439,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1492;
 		item[n].name = "Meteoric Linked Armor";
 		item[n].tile = 507;
-		gen_armor(n, BTN_SELL_INV, 2, 4, 1.35f);
+		gen_armor(n, 48, 2, 4, 1.35f);
 		item[n].evolve = 0;
 		item[n].rarity = 3;
 
@@ -2460,7 +2460,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 1495;
 		item[n].name = "Meteoric Infused Robe";
 		item[n].tile = 571;
-		gen_armor(n, BTN_SELL_INV, 2, 2, 1.35f);
+		gen_armor(n, 48, 2, 2, 1.35f);
 		item[n].evolve = 0;
 		item[n].rarity = 3;
 
@@ -2736,41 +2736,41 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2305;
 		item[n].name = "Earthen Breastplate";
 		item[n].tile = 657;
-		gen_armor(n, BTN_DROP_CONFIRM, 2, 0, 1);
+		gen_armor(n, 39, 2, 0, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 256;
 
 		n = 2306;
 		item[n].name = "Helm of the Deep";
 		item[n].tile = 658;
-		gen_armor(n, BTN_SHOP_BUY, 3, 0, 1);
+		gen_armor(n, 41, 3, 0, 1);
 
 		n = 2307;
 		item[n].name = "Shield of the Deep";
 		item[n].tile = 659;
-		gen_armor(n, BTN_SHOP_HOME, 1, 0, 1);
+		gen_armor(n, 43, 1, 0, 1);
 
 		n = 2308;
 		item[n].name = "Breastplate of the Deep";
 		item[n].tile = 660;
-		gen_armor(n, BTN_INN_SAVE, 2, 0, 1);
+		gen_armor(n, 45, 2, 0, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 257;
 
 		n = 2309;
 		item[n].name = "Adamantine Helm";
 		item[n].tile = 661;
-		gen_armor(n, BTN_INN_PARTY, 3, 0, 1);
+		gen_armor(n, 46, 3, 0, 1);
 
 		n = 2310;
 		item[n].name = "Adamantine Shield";
 		item[n].tile = 662;
-		gen_armor(n, BTN_INN_HOME, 1, 0, 1);
+		gen_armor(n, 47, 1, 0, 1);
 
 		n = 2311;
 		item[n].name = "Adamantine Breastplate";
 		item[n].tile = 663;
-		gen_armor(n, BTN_BUY_INV, 2, 0, 1);
+		gen_armor(n, 49, 2, 0, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 258;
 
@@ -2804,41 +2804,41 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2355;
 		item[n].name = "Serpentskin Armor";
 		item[n].tile = 721;
-		gen_armor(n, BTN_DROP_CONFIRM, 2, 3, 1.5f);
+		gen_armor(n, 39, 2, 3, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 262;
 
 		n = 2356;
 		item[n].name = "Raptor Hide Helm";
 		item[n].tile = 722;
-		gen_armor(n, BTN_SHOP_BUY, 3, 3, 1);
+		gen_armor(n, 41, 3, 3, 1);
 
 		n = 2357;
 		item[n].name = "Raptor Hide Bracers";
 		item[n].tile = 723;
-		gen_armor(n, BTN_SHOP_HOME, 1, 3, 1);
+		gen_armor(n, 43, 1, 3, 1);
 
 		n = 2358;
 		item[n].name = "Raptor Hide Armor";
 		item[n].tile = 724;
-		gen_armor(n, BTN_INN_SAVE, 2, 3, 1);
+		gen_armor(n, 45, 2, 3, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 263;
 
 		n = 2359;
 		item[n].name = "Leviathan Helm";
 		item[n].tile = 725;
-		gen_armor(n, BTN_INN_PARTY, 3, 3, 1);
+		gen_armor(n, 46, 3, 3, 1);
 
 		n = 2360;
 		item[n].name = "Leviathan Bracers";
 		item[n].tile = 726;
-		gen_armor(n, BTN_INN_HOME, 1, 3, 1);
+		gen_armor(n, 47, 1, 3, 1);
 
 		n = 2361;
 		item[n].name = "Leviathan Armor";
 		item[n].tile = 727;
-		gen_armor(n, BTN_BUY_INV, 2, 3, 1.5f);
+		gen_armor(n, 49, 2, 3, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 264;
 
@@ -2872,45 +2872,45 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2405;
 		item[n].name = "Crystal Chain Mail";
 		item[n].tile = 785;
-		gen_armor(n, BTN_DROP_CONFIRM, 2, 4, 1.5f);
+		gen_armor(n, 39, 2, 4, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 268;
 
 		n = 2406;
 		item[n].name = "Cyclops Bone Helm";
 		item[n].tile = 786;
-		gen_armor(n, BTN_SHOP_BUY, 3, 4, 1);
+		gen_armor(n, 41, 3, 4, 1);
 
 		n = 2407;
 		item[n].name = "Cyclops Bone Bracers";
 		item[n].tile = 787;
-		gen_armor(n, BTN_SHOP_HOME, 1, 4, 1);
+		gen_armor(n, 43, 1, 4, 1);
 
 		n = 2408;
 		item[n].name = "Cyclops Bone Armor";
 		item[n].tile = 788;
-		gen_armor(n, BTN_INN_SAVE, 2, 4, 1);
+		gen_armor(n, 45, 2, 4, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 269;
 
 		n = 2409;
 		item[n].name = "Titan Bone Helm";
 		item[n].tile = 789;
-		gen_armor(n, BTN_INN_PARTY, 3, 4, 1);
+		gen_armor(n, 46, 3, 4, 1);
 
 		n = 2410;
 		item[n].name = "Titan Bone Bracers";
 		item[n].tile = 790;
-		gen_armor(n, BTN_INN_HOME, 1, 4, 1);
+		gen_armor(n, 47, 1, 4, 1);
 
 		n = 2411;
 		item[n].name = "Titan Bone Mail";
 		item[n].tile = 791;
-		gen_armor(n, BTN_BUY_INV, 2, 4, 1.5f);
+		gen_armor(n, 49, 2, 4, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 270;
 
-		n = DYNAMIC_NPC;
+		n = 2450;
 		item[n].name = "Nymph's Hood";
 		item[n].tile = 844;
 		gen_armor(n, 31, 3, 2, 1);
@@ -2940,70 +2940,70 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2455;
 		item[n].name = "Robe of the Gremlin";
 		item[n].tile = 849;
-		gen_armor(n, BTN_DROP_CONFIRM, 2, 2, 1.5f);
+		gen_armor(n, 39, 2, 2, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 274;
 
 		n = 2456;
 		item[n].name = "Phantasm's Hood";
 		item[n].tile = 850;
-		gen_armor(n, BTN_SHOP_BUY, 3, 2, 1);
+		gen_armor(n, 41, 3, 2, 1);
 
 		n = 2457;
 		item[n].name = "Phantasm's Shield";
 		item[n].tile = 851;
-		gen_armor(n, BTN_SHOP_HOME, 1, 2, 1);
+		gen_armor(n, 43, 1, 2, 1);
 
 		n = 2458;
 		item[n].name = "Phantasm's Robe";
 		item[n].tile = 852;
-		gen_armor(n, BTN_INN_SAVE, 2, 2, 1);
+		gen_armor(n, 45, 2, 2, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 275;
 
 		n = 2459;
 		item[n].name = "Hood of the Banshee";
 		item[n].tile = 853;
-		gen_armor(n, BTN_INN_PARTY, 3, 2, AVATAR_SCALE);
+		gen_armor(n, 46, 3, 2, AVATAR_SCALE);
 
 		n = 2460;
 		item[n].name = "Shield of the Banshee";
 		item[n].tile = 854;
-		gen_armor(n, BTN_INN_HOME, 1, 2, AVATAR_SCALE);
+		gen_armor(n, 47, 1, 2, AVATAR_SCALE);
 
 		n = 2461;
 		item[n].name = "Robe of the Banshee";
 		item[n].tile = 855;
-		gen_armor(n, BTN_BUY_INV, 2, 2, 1.5f);
+		gen_armor(n, 49, 2, 2, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 276;
 
 		n = 3000;
 		item[n].name = "Helm of the Sea";
 		item[n].tile = 280;
-		gen_armor(n, BTN_QUEST, 3, 0, 1);
+		gen_armor(n, 52, 3, 0, 1);
 
 		n = 3001;
 		item[n].name = "Shield of the Sea";
 		item[n].tile = 281;
-		gen_armor(n, BTN_QUEST_REWARD, 1, 0, 1);
+		gen_armor(n, 53, 1, 0, 1);
 
 		n = 3002;
 		item[n].name = "Breastplate of the Sea";
 		item[n].tile = 282;
-		gen_armor(n, BTN_PARTY_SLOT, 2, 0, 1);
+		gen_armor(n, 55, 2, 0, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 259;
 
 		n = 3003;
 		item[n].name = "Hazescale Helm";
 		item[n].tile = 283;
-		gen_armor(n, BTN_PARTY_DELETE, 3, 0, 1);
+		gen_armor(n, 57, 3, 0, 1);
 
 		n = 3004;
 		item[n].name = "Hazescale Shield";
 		item[n].tile = 284;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 0, 1);
+		gen_armor(n, 58, 1, 0, 1);
 
 		n = 3005;
 		item[n].name = "Hazescale Breastplate";
@@ -3015,29 +3015,29 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 3006;
 		item[n].name = "Ethereal Serpent Helm";
 		item[n].tile = 344;
-		gen_armor(n, BTN_QUEST, 3, 3, 1);
+		gen_armor(n, 52, 3, 3, 1);
 
 		n = 3007;
 		item[n].name = "Ethereal Serpent Bracers";
 		item[n].tile = 345;
-		gen_armor(n, BTN_QUEST_REWARD, 1, 3, 1);
+		gen_armor(n, 53, 1, 3, 1);
 
 		n = 3008;
 		item[n].name = "Ethereal Serpent Armor";
 		item[n].tile = 346;
-		gen_armor(n, BTN_PARTY_SLOT, 2, 3, 1.5f);
+		gen_armor(n, 55, 2, 3, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 265;
 
 		n = 3010;
 		item[n].name = "Hazeskin Helm";
 		item[n].tile = 347;
-		gen_armor(n, BTN_PARTY_DELETE, 3, 3, 1);
+		gen_armor(n, 57, 3, 3, 1);
 
 		n = 3011;
 		item[n].name = "Hazeskin Bracers";
 		item[n].tile = 348;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 3, 1);
+		gen_armor(n, 58, 1, 3, 1);
 
 		n = 3012;
 		item[n].name = "Hazeskin Armor";
@@ -3049,29 +3049,29 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 3013;
 		item[n].name = "Cloud Linked Coif";
 		item[n].tile = 408;
-		gen_armor(n, BTN_QUEST, 3, 4, 1);
+		gen_armor(n, 52, 3, 4, 1);
 
 		n = 3014;
 		item[n].name = "Cloud Linked Bracers";
 		item[n].tile = 409;
-		gen_armor(n, BTN_QUEST_REWARD, 1, 4, 1);
+		gen_armor(n, 53, 1, 4, 1);
 
 		n = 3015;
 		item[n].name = "Cloud Linked Mail";
 		item[n].tile = 410;
-		gen_armor(n, BTN_PARTY_SLOT, 2, 4, 1);
+		gen_armor(n, 55, 2, 4, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 271;
 
 		n = 3016;
 		item[n].name = "Hazebone Coif";
 		item[n].tile = 411;
-		gen_armor(n, BTN_PARTY_DELETE, 3, 4, 1);
+		gen_armor(n, 57, 3, 4, 1);
 
 		n = 3017;
 		item[n].name = "Hazebone Bracers";
 		item[n].tile = 412;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 4, 1);
+		gen_armor(n, 58, 1, 4, 1);
 
 		n = 3018;
 		item[n].name = "Hazebone Mail";
@@ -3083,29 +3083,29 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 3019;
 		item[n].name = "Stonecast Hood";
 		item[n].tile = 472;
-		gen_armor(n, BTN_QUEST, 3, 2, 1);
+		gen_armor(n, 52, 3, 2, 1);
 
 		n = 3020;
 		item[n].name = "Stonecast Shield";
 		item[n].tile = 473;
-		gen_armor(n, BTN_QUEST_REWARD, 1, 2, 1);
+		gen_armor(n, 53, 1, 2, 1);
 
 		n = 3021;
 		item[n].name = "Stonecast Robe";
 		item[n].tile = 474;
-		gen_armor(n, BTN_PARTY_SLOT, 2, 2, 1);
+		gen_armor(n, 55, 2, 2, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 277;
 
 		n = 3022;
 		item[n].name = "Hazefire Hood";
 		item[n].tile = 475;
-		gen_armor(n, BTN_PARTY_DELETE, 3, 2, 1);
+		gen_armor(n, 57, 3, 2, 1);
 
 		n = 3023;
 		item[n].name = "Hazefire Shield";
 		item[n].tile = 476;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 2, 1);
+		gen_armor(n, 58, 1, 2, 1);
 
 		n = 3024;
 		item[n].name = "Hazefire Robe";
@@ -3118,52 +3118,52 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2900;
 		item[n].name = "Sunforged Dagger";
 		item[n].tile = 536;
-		gen_weapon(n, BTN_QUEST_REWARD, 1, 533, 1, 6);
+		gen_weapon(n, 53, 1, 533, 1, 6);
 
 		n = 2901;
 		item[n].name = "Sun Crystal Whip";
 		item[n].tile = 537;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 736, 1, 6);
+		gen_weapon(n, 59, 1, 736, 1, 6);
 
 		n = 2902;
 		item[n].name = "Molten Smasher";
 		item[n].tile = 538;
-		gen_weapon(n, BTN_QUEST_REWARD, 0, 732, 1, 3);
+		gen_weapon(n, 53, 0, 732, 1, 3);
 
 		n = 2903;
 		item[n].name = "Prismatic Battle Axe";
 		item[n].tile = 539;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 0, 534, 1, 3);
+		gen_weapon(n, 59, 0, 534, 1, 3);
 
 		n = 2904;
 		item[n].name = "Grundle's Warhammer";
 		item[n].tile = 540;
-		gen_weapon(n, BTN_QUEST_REWARD, 1, 248, 1, 4);
+		gen_weapon(n, 53, 1, 248, 1, 4);
 
 		n = 2905;
 		item[n].name = "Red Champion's Sword";
 		item[n].tile = 541;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 249, 1, 4);
+		gen_weapon(n, 59, 1, 249, 1, 4);
 
 		n = 2906;
 		item[n].name = "Rod of Sanctuary";
 		item[n].tile = 542;
-		gen_weapon(n, BTN_QUEST_REWARD, 1, 0, 1, 5);
+		gen_weapon(n, 53, 1, 0, 1, 5);
 
 		n = 2907;
 		item[n].name = "Divining Orb of Power";
 		item[n].tile = 543;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 252, 1, 5);
+		gen_weapon(n, 59, 1, 252, 1, 5);
 
 		n = 2908;
 		item[n].name = "Phantasmic Staff";
 		item[n].tile = 544;
-		gen_weapon(n, BTN_QUEST_REWARD, 1, 0, 1, 7);
+		gen_weapon(n, 53, 1, 0, 1, 7);
 
 		n = 2909;
 		item[n].name = "Orb of Resurgence";
 		item[n].tile = 545;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 251, 1, 7);
+		gen_weapon(n, 59, 1, 251, 1, 7);
 
 		n = 2910;
 		item[n].name = "Orb of Breckerton";
@@ -3187,28 +3187,28 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 2912;
 		item[n].name = "Wabashu Foot";
-		item[n].collect = BTN_PARTY_SWAP;
+		item[n].collect = 56;
 		item[n].tile = 304;
 		item[n].quest = 1;
 		item[n].value = 0;
 
 		n = 2913;
 		item[n].name = "Deformity's Eye";
-		item[n].collect = BTN_PARTY_DELETE;
+		item[n].collect = 57;
 		item[n].tile = 300;
 		item[n].quest = 1;
 		item[n].value = 0;
 
 		n = 2914;
 		item[n].name = "Blood Wisp Tooth";
-		item[n].collect = BTN_PARTY_FINISH;
+		item[n].collect = 58;
 		item[n].tile = 299;
 		item[n].quest = 1;
 		item[n].value = 0;
 
 		n = 2915;
 		item[n].name = "Nether Slime Eye";
-		item[n].collect = BTN_FIGHT_ENEMY;
+		item[n].collect = 59;
 		item[n].tile = 298;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -3222,21 +3222,21 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 2917;
 		item[n].name = "Goblin Chieftan Foot";
-		item[n].collect = BTN_FIGHT_ATTACK;
+		item[n].collect = 61;
 		item[n].tile = 297;
 		item[n].quest = 1;
 		item[n].value = 0;
 
 		n = 2918;
 		item[n].name = "Gremlin Headhunter Hand";
-		item[n].collect = BTN_FIGHT_USE;
+		item[n].collect = 62;
 		item[n].tile = 296;
 		item[n].quest = 1;
 		item[n].value = 0;
 
 		n = 2919;
 		item[n].name = "Demonling Tail";
-		item[n].collect = BTN_FIGHT_SPELL;
+		item[n].collect = 63;
 		item[n].tile = 301;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -3250,7 +3250,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 2921;
 		item[n].name = "Haze Drake Tail";
-		item[n].collect = BTN_FIGHT_FLEE;
+		item[n].collect = 65;
 		item[n].tile = 302;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -3262,7 +3262,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 2923;
 		item[n].name = "Giant Beetle Leg";
-		item[n].collect = BTN_FIGHT_LABEL;
+		item[n].collect = 69;
 		item[n].tile = 1996;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -3356,12 +3356,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2939;
 		item[n].name = "Tserrina's Longbow";
 		item[n].tile = 4650;
-		gen_weapon(n, BTN_CONTROLS, 1, 303, 1.2f, 10);
+		gen_weapon(n, 40, 1, 303, 1.2f, 10);
 
 		n = 2940;
 		item[n].name = "Blackened Bow";
 		item[n].tile = 4651;
-		gen_weapon(n, BTN_INN_SAVE, 1, 0, 0, 10);
+		gen_weapon(n, 45, 1, 0, 0, 10);
 
 		n = 2941;
 		item[n].name = "Apollo's Judgement";
@@ -3406,12 +3406,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2949;
 		item[n].name = "Starstreak";
 		item[n].tile = 4675;
-		gen_weapon(n, BTN_INV_PREVIEW, 1, 0, 1.15f, 10);
+		gen_weapon(n, 38, 1, 0, 1.15f, 10);
 
 		n = 2950;
 		item[n].name = "Death's Reach";
 		item[n].tile = 4676;
-		gen_weapon(n, BTN_SHOP_HOME, 1, 0, 1.15f, 10);
+		gen_weapon(n, 43, 1, 0, 1.15f, 10);
 
 		n = 2951;
 		item[n].name = "Copper Laced Wristbands";
@@ -3481,7 +3481,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2964;
 		item[n].name = "Albinium Vest";
 		item[n].tile = 4694;
-		gen_armor(n, BTN_INV_PREVIEW, 2, 8, 0);
+		gen_armor(n, 38, 2, 8, 0);
 
 		n = 2965;
 		item[n].name = "Scorched Beret";
@@ -3496,12 +3496,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2967;
 		item[n].name = "Scorched Vest";
 		item[n].tile = 4697;
-		gen_armor(n, BTN_CONTROLS, 2, 8, 1.5f);
+		gen_armor(n, 40, 2, 8, 1.5f);
 
 		n = 2968;
 		item[n].name = "Emerald Infused Beret";
 		item[n].tile = 4698;
-		gen_armor(n, BTN_SHOP_SELL, 3, 8, 0);
+		gen_armor(n, 42, 3, 8, 0);
 
 		n = 2969;
 		item[n].name = "Emerald Infused Wristwraps";
@@ -3511,7 +3511,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2970;
 		item[n].name = "Emerald Infused Vest";
 		item[n].tile = 4700;
-		gen_armor(n, BTN_SELL_INV, 2, 8, 0);
+		gen_armor(n, 48, 2, 8, 0);
 
 		n = 2971;
 		item[n].name = "Lava Touched Beret";
@@ -3521,7 +3521,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2972;
 		item[n].name = "Lava Touched Wristwraps";
 		item[n].tile = 4702;
-		gen_armor(n, BTN_INN_PARTY, 1, 8, 1);
+		gen_armor(n, 46, 1, 8, 1);
 
 		n = 2973;
 		item[n].name = "Lava Touched Vest";
@@ -3618,41 +3618,41 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2991;
 		item[n].name = "Titanium Threaded Vest";
 		item[n].tile = 4737;
-		gen_armor(n, BTN_DROP_CONFIRM, 2, 8, 1.5f);
+		gen_armor(n, 39, 2, 8, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 297;
 
 		n = 2992;
 		item[n].name = "Illuminated Beret";
 		item[n].tile = 4738;
-		gen_armor(n, BTN_SHOP_BUY, 3, 8, 1);
+		gen_armor(n, 41, 3, 8, 1);
 
 		n = 2993;
 		item[n].name = "Illuminated Wristwraps";
 		item[n].tile = 4739;
-		gen_armor(n, BTN_SHOP_HOME, 1, 8, 1);
+		gen_armor(n, 43, 1, 8, 1);
 
 		n = 2994;
 		item[n].name = "Illuminated Vest";
 		item[n].tile = 4740;
-		gen_armor(n, BTN_INN_SAVE, 2, 8, 1);
+		gen_armor(n, 45, 2, 8, 1);
 		item[n].effect_type = -1;
 		item[n].effect = 298;
 
 		n = 2995;
 		item[n].name = "Abyssal Beret";
 		item[n].tile = 4741;
-		gen_armor(n, BTN_INN_PARTY, 3, 8, 1);
+		gen_armor(n, 46, 3, 8, 1);
 
 		n = 2996;
 		item[n].name = "Abyssal Wristwraps";
 		item[n].tile = 4742;
-		gen_armor(n, BTN_INN_HOME, 1, 8, 1);
+		gen_armor(n, 47, 1, 8, 1);
 
 		n = 2997;
 		item[n].name = "Abyssal Vest";
 		item[n].tile = 4743;
-		gen_armor(n, BTN_BUY_INV, 2, 8, 1.5f);
+		gen_armor(n, 49, 2, 8, 1.5f);
 		item[n].effect_type = -1;
 		item[n].effect = 299;
 
@@ -3736,7 +3736,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 3106;
 		item[n].name = "Orb of Clarrow";
-		gen_item(n, BTN_PARTY_DELETE, 0.2f, 0.2f, 307, 1);
+		gen_item(n, 57, 0.2f, 0.2f, 307, 1);
 		item[n].stack = 100;
 		item[n].tile = 4922;
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -3744,7 +3744,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 3107;
 		item[n].name = "Orb of Norwind";
-		gen_item(n, BTN_FIGHT_USE, 0.2f, 0.2f, 308, 1);
+		gen_item(n, 62, 0.2f, 0.2f, 308, 1);
 		item[n].stack = 100;
 		item[n].tile = 4923;
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -3754,52 +3754,52 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 2900;
 		item[n].name = "Sunforged Dagger";
 		item[n].tile = 536;
-		gen_weapon(n, BTN_SAVE_SLOT, 1, 533, 1, 6);
+		gen_weapon(n, 54, 1, 533, 1, 6);
 
 		n = 2901;
 		item[n].name = "Sun Crystal Whip";
 		item[n].tile = 537;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 736, 1, 6);
+		gen_weapon(n, 59, 1, 736, 1, 6);
 
 		n = 2902;
 		item[n].name = "Molten Smasher";
 		item[n].tile = 538;
-		gen_weapon(n, BTN_SAVE_SLOT, 0, 732, 1, 3);
+		gen_weapon(n, 54, 0, 732, 1, 3);
 
 		n = 2903;
 		item[n].name = "Prismatic Battle Axe";
 		item[n].tile = 539;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 0, 534, 1, 3);
+		gen_weapon(n, 59, 0, 534, 1, 3);
 
 		n = 2904;
 		item[n].name = "Grundle's Warhammer";
 		item[n].tile = 540;
-		gen_weapon(n, BTN_SAVE_SLOT, 1, 248, 1, 4);
+		gen_weapon(n, 54, 1, 248, 1, 4);
 
 		n = 2905;
 		item[n].name = "Red Champion's Sword";
 		item[n].tile = 541;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 249, 1, 4);
+		gen_weapon(n, 59, 1, 249, 1, 4);
 
 		n = 2906;
 		item[n].name = "Rod of Sanctuary";
 		item[n].tile = 542;
-		gen_weapon(n, BTN_SAVE_SLOT, 1, 0, 1.5f, 5);
+		gen_weapon(n, 54, 1, 0, 1.5f, 5);
 
 		n = 2907;
 		item[n].name = "Divining Orb of Power";
 		item[n].tile = 543;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 252, 1, 5);
+		gen_weapon(n, 59, 1, 252, 1, 5);
 
 		n = 2908;
 		item[n].name = "Phantasmic Staff";
 		item[n].tile = 544;
-		gen_weapon(n, BTN_SAVE_SLOT, 1, 0, 1.5f, 7);
+		gen_weapon(n, 54, 1, 0, 1.5f, 7);
 
 		n = 2909;
 		item[n].name = "Orb of Resurgence";
 		item[n].tile = 545;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 251, 1, 7);
+		gen_weapon(n, 59, 1, 251, 1, 7);
 
 		n = 4001;
 		create_tomes(n, 2456, 2456, 4, 0);
@@ -3820,7 +3820,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		create_tomes(n, 2461, 2461, 4, 2);
 
 		n = 4007;
-		create_tomes(n, DYNAMIC_NPC, DYNAMIC_NPC, 5, 0);
+		create_tomes(n, 2450, 2450, 5, 0);
 
 		n = 4008;
 		create_tomes(n, 2451, 2451, 5, 1);
@@ -3840,317 +3840,317 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 4020;
 		item[n].name = "Ice Threaded Beret";
 		item[n].tile = 4924;
-		gen_armor(n, BTN_SELL_INV, 3, 8, 0);
+		gen_armor(n, 48, 3, 8, 0);
 
 		n = 4021;
 		item[n].name = "Ice Threaded Wristwraps";
 		item[n].tile = 4925;
-		gen_armor(n, BTN_SELL_INV, 1, 8, 0);
+		gen_armor(n, 48, 1, 8, 0);
 
 		n = 4023;
 		item[n].name = "Tundra Woven Beret";
 		item[n].tile = 4927;
-		gen_armor(n, BTN_PARTY_FINISH, 3, 8, 0);
+		gen_armor(n, 58, 3, 8, 0);
 
 		n = 4024;
 		item[n].name = "Tundra Woven Wristwraps";
 		item[n].tile = 4928;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 8, 0);
+		gen_armor(n, 58, 1, 8, 0);
 
 		n = 4025;
 		item[n].name = "Tundra Woven Vest";
 		item[n].tile = 4929;
-		gen_armor(n, BTN_PARTY_FINISH, 2, 8, 0);
+		gen_armor(n, 58, 2, 8, 0);
 
 		n = 4026;
 		item[n].name = "Ice Hardened Cap";
 		item[n].tile = 4954;
-		gen_armor(n, BTN_SELL_INV, 3, 3, 0);
+		gen_armor(n, 48, 3, 3, 0);
 
 		n = 4027;
 		item[n].name = "Ice Hardened Bracers";
 		item[n].tile = 4955;
-		gen_armor(n, BTN_SELL_INV, 1, 3, 0);
+		gen_armor(n, 48, 1, 3, 0);
 
 		n = 4029;
 		item[n].name = "Cold Leather Cap";
 		item[n].tile = 4957;
-		gen_armor(n, BTN_PARTY_FINISH, 3, 3, 0);
+		gen_armor(n, 58, 3, 3, 0);
 
 		n = 4030;
 		item[n].name = "Cold Leather Bracers";
 		item[n].tile = 4958;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 3, 0);
+		gen_armor(n, 58, 1, 3, 0);
 
 		n = 4031;
 		item[n].name = "Cold Leather Tunic";
 		item[n].tile = 4959;
-		gen_armor(n, BTN_PARTY_FINISH, 2, 3, 0);
+		gen_armor(n, 58, 2, 3, 0);
 
 		n = 4032;
 		item[n].name = "Frozen Chain Coif";
 		item[n].tile = 4969;
-		gen_armor(n, BTN_SELL_INV, 3, 4, 0);
+		gen_armor(n, 48, 3, 4, 0);
 
 		n = 4033;
 		item[n].name = "Frozen Chain Bracers";
 		item[n].tile = 4970;
-		gen_armor(n, BTN_SELL_INV, 1, 4, 0);
+		gen_armor(n, 48, 1, 4, 0);
 
 		n = 4035;
 		item[n].name = "Icy Chain Coif";
 		item[n].tile = 4972;
-		gen_armor(n, BTN_PARTY_FINISH, 3, 4, 0);
+		gen_armor(n, 58, 3, 4, 0);
 
 		n = 4036;
 		item[n].name = "Icy Chain Bracers";
 		item[n].tile = 4973;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 4, 0);
+		gen_armor(n, 58, 1, 4, 0);
 
 		n = 4037;
 		item[n].name = "Icy Chain Tunic";
 		item[n].tile = 4974;
-		gen_armor(n, BTN_PARTY_FINISH, 2, 4, 0);
+		gen_armor(n, 58, 2, 4, 0);
 
 		n = 4038;
 		item[n].name = "Cold Steel Helm";
 		item[n].tile = 4939;
-		gen_armor(n, BTN_SELL_INV, 3, 0, 0);
+		gen_armor(n, 48, 3, 0, 0);
 
 		n = 4039;
 		item[n].name = "Cold Steel Shield";
 		item[n].tile = 4940;
-		gen_armor(n, BTN_SELL_INV, 1, 0, 0);
+		gen_armor(n, 48, 1, 0, 0);
 
 		n = 4041;
 		item[n].name = "Ice Forged Helm";
 		item[n].tile = 4942;
-		gen_armor(n, BTN_PARTY_FINISH, 3, 0, 0);
+		gen_armor(n, 58, 3, 0, 0);
 
 		n = 4042;
 		item[n].name = "Ice Forged Shield";
 		item[n].tile = 4943;
-		gen_armor(n, BTN_PARTY_FINISH, 1, 0, 0);
+		gen_armor(n, 58, 1, 0, 0);
 
 		n = 4043;
 		item[n].name = "Ice Forged Breastplate";
 		item[n].tile = 4944;
-		gen_armor(n, BTN_PARTY_FINISH, 2, 0, 0);
+		gen_armor(n, 58, 2, 0, 0);
 
 		n = 4044;
 		item[n].name = "Snow Weave Mask";
 		item[n].tile = 4984;
-		gen_armor(n, BTN_SELL_INV, 3, 2, 0);
+		gen_armor(n, 48, 3, 2, 0);
 
 		n = 4045;
 		item[n].name = "Snow Weave Shield";
 		item[n].tile = 4985;
-		gen_armor(n, BTN_INN_PARTY, 1, 2, 0);
+		gen_armor(n, 46, 1, 2, 0);
 
 		n = 4047;
 		item[n].name = "Blizzard Born Mask ";
 		item[n].tile = 4987;
-		gen_armor(n, BTN_PARTY_SWAP, 3, 2, 0);
+		gen_armor(n, 56, 3, 2, 0);
 
 		n = 4048;
 		item[n].name = "Blizzard Born Shield";
 		item[n].tile = 4988;
-		gen_armor(n, BTN_PARTY_SWAP, 1, 2, 0);
+		gen_armor(n, 56, 1, 2, 0);
 
 		n = 4049;
 		item[n].name = "Blizzard Born Robe";
 		item[n].tile = 4989;
-		gen_armor(n, BTN_PARTY_SWAP, 2, 2, 0);
+		gen_armor(n, 56, 2, 2, 0);
 
 		n = 4050;
 		item[n].name = "Skypierce Beret";
 		item[n].tile = 4930;
-		gen_armor(n, BTN_FIGHT_ATTACK, 3, 8, 1);
+		gen_armor(n, 61, 3, 8, 1);
 
 		n = 4051;
 		item[n].name = "Skypierce Wristwraps";
 		item[n].tile = 4931;
-		gen_armor(n, BTN_FIGHT_SPELL, 1, 8, 1);
+		gen_armor(n, 63, 1, 8, 1);
 
 		n = 4052;
 		item[n].name = "Skypierce Vest";
 		item[n].tile = 4932;
-		gen_armor(n, BTN_FIGHT_FLEE, 2, 8, 1);
+		gen_armor(n, 65, 2, 8, 1);
 
 		n = 4053;
 		item[n].name = "Paladium Helm";
 		item[n].tile = 4945;
-		gen_armor(n, BTN_FIGHT_ATTACK, 3, 0, 1);
+		gen_armor(n, 61, 3, 0, 1);
 
 		n = 4054;
 		item[n].name = "Paladium Shield";
 		item[n].tile = 4946;
-		gen_armor(n, BTN_FIGHT_SPELL, 1, 0, 1);
+		gen_armor(n, 63, 1, 0, 1);
 
 		n = 4055;
 		item[n].name = "Paladium Breastplate";
 		item[n].tile = 4947;
-		gen_armor(n, BTN_FIGHT_FLEE, 2, 0, 1);
+		gen_armor(n, 65, 2, 0, 1);
 
 		n = 4056;
 		item[n].name = "Deathsting Mask";
 		item[n].tile = 4960;
-		gen_armor(n, BTN_FIGHT_ATTACK, 3, 3, 1);
+		gen_armor(n, 61, 3, 3, 1);
 
 		n = 4057;
 		item[n].name = "Deathsting Bracers";
 		item[n].tile = 4961;
-		gen_armor(n, BTN_FIGHT_SPELL, 1, 3, 1);
+		gen_armor(n, 63, 1, 3, 1);
 
 		n = 4058;
 		item[n].name = "Deathsting Tunic";
 		item[n].tile = 4962;
-		gen_armor(n, BTN_FIGHT_FLEE, 2, 3, 1);
+		gen_armor(n, 65, 2, 3, 1);
 
 		n = 4059;
 		item[n].name = "Crusher's Helm";
 		item[n].tile = 4975;
-		gen_armor(n, BTN_FIGHT_ATTACK, 3, 4, 1);
+		gen_armor(n, 61, 3, 4, 1);
 
 		n = 4060;
 		item[n].name = "Crusher's Bracers";
 		item[n].tile = 4976;
-		gen_armor(n, BTN_FIGHT_SPELL, 1, 4, 1);
+		gen_armor(n, 63, 1, 4, 1);
 
 		n = 4061;
 		item[n].name = "Crusher's Tunic";
 		item[n].tile = 4977;
-		gen_armor(n, BTN_FIGHT_FLEE, 2, 4, 1);
+		gen_armor(n, 65, 2, 4, 1);
 
 		n = 4062;
 		item[n].name = "Xegony's Hood";
 		item[n].tile = 4990;
-		gen_armor(n, BTN_FIGHT_ATTACK, 3, 2, 1);
+		gen_armor(n, 61, 3, 2, 1);
 
 		n = 4063;
 		item[n].name = "Xegony's Shield";
 		item[n].tile = 4991;
-		gen_armor(n, BTN_FIGHT_SPELL, 1, 2, 1);
+		gen_armor(n, 63, 1, 2, 1);
 
 		n = 4064;
 		item[n].name = "Xegony's Robe";
 		item[n].tile = 4992;
-		gen_armor(n, BTN_FIGHT_FLEE, 2, 2, 1);
+		gen_armor(n, 65, 2, 2, 1);
 
 		n = 4065;
 		item[n].name = "Rapier of Lunar Ice";
 		item[n].tile = 4999;
-		gen_weapon(n, BTN_PARTY_SWAP, 1, 0, 1.05f, 6);
+		gen_weapon(n, 56, 1, 0, 1.05f, 6);
 
 		n = 4066;
 		item[n].name = "Spikes of Lunacy";
 		item[n].tile = 5000;
-		gen_weapon(n, BTN_FIGHT_USE, 1, 0, 1.05f, 6);
+		gen_weapon(n, 62, 1, 0, 1.05f, 6);
 
 		n = 4067;
 		item[n].name = "Massive Iceblade";
 		item[n].tile = 5001;
-		gen_weapon(n, BTN_PARTY_SWAP, 0, 0, 1.05f, 3);
+		gen_weapon(n, 56, 0, 0, 1.05f, 3);
 
 		n = 4068;
 		item[n].name = "Lunar Blade";
 		item[n].tile = 5002;
-		gen_weapon(n, BTN_FIGHT_USE, 0, 0, 1.05f, 3);
+		gen_weapon(n, 62, 0, 0, 1.05f, 3);
 
 		n = 4070;
 		item[n].name = "Sword of the Commander";
 		item[n].tile = 5003;
-		gen_weapon(n, BTN_PARTY_SWAP, 1, 0, 1.05f, 4);
+		gen_weapon(n, 56, 1, 0, 1.05f, 4);
 
 		n = 4071;
 		item[n].name = "King's Blade";
 		item[n].tile = 5004;
-		gen_weapon(n, BTN_FIGHT_USE, 1, 0, 1.05f, 4);
+		gen_weapon(n, 62, 1, 0, 1.05f, 4);
 
 		n = 4072;
 		item[n].name = "Serpent's Staff";
 		item[n].tile = 5005;
-		gen_weapon(n, BTN_PARTY_SWAP, 1, 0, 1, 1);
+		gen_weapon(n, 56, 1, 0, 1, 1);
 
 		n = 4073;
 		item[n].name = "Writhing Staff of Nether";
 		item[n].tile = 5006;
-		gen_weapon(n, BTN_FIGHT_USE, 1, 0, 1, 1);
+		gen_weapon(n, 62, 1, 0, 1, 1);
 
 		n = 4074;
 		item[n].name = "Nether Infused Crowssbow";
 		item[n].tile = 5007;
-		gen_weapon(n, BTN_SELL_INV, 1, 0, 1.05f, 10);
+		gen_weapon(n, 48, 1, 0, 1.05f, 10);
 
 		n = 4075;
 		item[n].name = "Emerald Leaf Bow";
 		item[n].tile = 5008;
-		gen_weapon(n, BTN_QUEST, 1, 0, 1.05f, 10);
+		gen_weapon(n, 52, 1, 0, 1.05f, 10);
 
 		n = 4076;
 		item[n].name = "Bow of Madness";
 		item[n].tile = 5009;
-		gen_weapon(n, BTN_PARTY_SWAP, 1, 0, 1.05f, 10);
+		gen_weapon(n, 56, 1, 0, 1.05f, 10);
 
 		n = 4077;
 		item[n].name = "Bow of Winter";
 		item[n].tile = 5010;
-		gen_weapon(n, BTN_FIGHT_ENEMY, 1, 0, 1.05f, 10);
+		gen_weapon(n, 59, 1, 0, 1.05f, 10);
 
 		n = 4078;
 		item[n].name = "Trinium Edged Bow";
 		item[n].tile = 5011;
-		gen_weapon(n, BTN_FIGHT_USE, 1, 0, 1.05f, 10);
+		gen_weapon(n, 62, 1, 0, 1.05f, 10);
 
 		n = 4079;
 		item[n].name = "Ironice Bow";
 		item[n].tile = 5014;
-		gen_weapon(n, BTN_SELL_INV, 1, 0, 0, 10);
+		gen_weapon(n, 48, 1, 0, 0, 10);
 
 		n = 4080;
 		item[n].name = "Tundra Etched Bow";
 		item[n].tile = 5015;
-		gen_weapon(n, BTN_PARTY_FINISH, 1, 0, 0, 10);
+		gen_weapon(n, 58, 1, 0, 0, 10);
 
 		n = 4081;
 		item[n].name = "Ironice Dagger";
 		item[n].tile = 5016;
-		gen_weapon(n, BTN_SELL_INV, 1, 0, 0, 6);
+		gen_weapon(n, 48, 1, 0, 0, 6);
 
 		n = 4082;
 		item[n].name = "Tundra Etched Blade";
 		item[n].tile = 5017;
-		gen_weapon(n, BTN_PARTY_FINISH, 1, 0, 0, 6);
+		gen_weapon(n, 58, 1, 0, 0, 6);
 
 		n = 4083;
 		item[n].name = "Ironice Cleaver";
 		item[n].tile = 5018;
-		gen_weapon(n, BTN_SELL_INV, 0, 0, 0, 3);
+		gen_weapon(n, 48, 0, 0, 0, 3);
 
 		n = 4084;
 		item[n].name = "Tundra Etched Hammer";
 		item[n].tile = 5019;
-		gen_weapon(n, BTN_PARTY_FINISH, 0, 0, 0, 3);
+		gen_weapon(n, 58, 0, 0, 0, 3);
 
 		n = 4085;
 		item[n].name = "Ironice Rod";
 		item[n].tile = 5020;
-		gen_weapon(n, BTN_SELL_INV, 1, 0, 0, 1);
+		gen_weapon(n, 48, 1, 0, 0, 1);
 
 		n = 4086;
 		item[n].name = "Tundra Etched Staff";
 		item[n].tile = 5021;
-		gen_weapon(n, BTN_PARTY_FINISH, 1, 0, 0, 1);
+		gen_weapon(n, 58, 1, 0, 0, 1);
 
 		n = 4087;
 		item[n].name = "Ironice Sword";
 		item[n].tile = 5022;
-		gen_weapon(n, BTN_SELL_INV, 1, 0, 0, 4);
+		gen_weapon(n, 48, 1, 0, 0, 4);
 
 		n = 4088;
 		item[n].name = "Tundra Etched Warsword";
 		item[n].tile = 5023;
-		gen_weapon(n, BTN_PARTY_FINISH, 1, 0, 0, 4);
+		gen_weapon(n, 58, 1, 0, 0, 4);
 
 		n = 4089;
 		item[n].name = "Frost-bound Goblin Foot";
@@ -4170,7 +4170,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4091;
 		item[n].name = "Wintry Imp Tail";
-		item[n].collect = BTN_CASINO_SPIN;
+		item[n].collect = 98;
 		item[n].tile = 5033;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4186,7 +4186,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4093;
 		item[n].name = "Frostbitten Wabashu Foot";
-		item[n].collect = BTN_UI_EXIT;
+		item[n].collect = 95;
 		item[n].tile = 5035;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4194,7 +4194,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4094;
 		item[n].name = "Frigid Serpent Head";
-		item[n].collect = BTN_FIGHT_DEFEND;
+		item[n].collect = 94;
 		item[n].tile = 5036;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4202,7 +4202,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4094;
 		item[n].name = "Abominable Snowman Chunk";
-		item[n].collect = BTN_CAST_4;
+		item[n].collect = 89;
 		item[n].tile = 5037;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4210,7 +4210,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4095;
 		item[n].name = "Frozen Giant Chunk";
-		item[n].collect = BTN_CASINO_EXIT;
+		item[n].collect = 97;
 		item[n].tile = 5038;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4218,7 +4218,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4096;
 		item[n].name = "Gargantuan Chunk";
-		item[n].collect = BTN_CASINO_DOUBLE_DOWN;
+		item[n].collect = 105;
 		item[n].tile = 5039;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4231,7 +4231,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 4098;
 		item[n].name = "Orb of Solace";
-		gen_item(n, BTN_SAVE_STATE, 0.2f, 0.2f, 316, 1);
+		gen_item(n, 80, 0.2f, 0.2f, 316, 1);
 		item[n].stack = 100;
 		item[n].tile = 5169;
 		item[n].gem_cost_1 = 12;
@@ -4263,7 +4263,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5047;
 		item[n].name = "Guardian's Tail";
-		item[n].collect = BTN_MAP;
+		item[n].collect = 106;
 		item[n].tile = 5198;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4271,7 +4271,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5048;
 		item[n].name = "Tail of Nightshade";
-		item[n].collect = BTN_FIGHT_SPELL;
+		item[n].collect = 63;
 		item[n].tile = 5197;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4287,7 +4287,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5050;
 		item[n].name = "Wabashu Foot";
-		item[n].collect = BTN_PARTY_SWAP;
+		item[n].collect = 56;
 		item[n].tile = 5195;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4295,7 +4295,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5051;
 		item[n].name = "Headhunter's Hand";
-		item[n].collect = BTN_FIGHT_USE;
+		item[n].collect = 62;
 		item[n].tile = 5194;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4311,7 +4311,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5053;
 		item[n].name = "Charred Goblin's Foot";
-		item[n].collect = BTN_INN_PARTY;
+		item[n].collect = 46;
 		item[n].tile = 5192;
 		item[n].quest = 1;
 		item[n].value = 0;
@@ -4372,7 +4372,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 5062;
 		item[n].name = "Crest of the Gladiator";
 		item[n].tile = 513;
-		item[n].stat[7] = BTN_FIGHT_FLEE;
+		item[n].stat[7] = 65;
 		item[n].stat[2] = 50;
 		item[n].stat[3] = 50;
 		item[n].stat[4] = 50;
@@ -4456,7 +4456,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 			}
 
 			// spec is the item level fed to the generators; it rises by 3 per tier.
-			spec = BTN_FIGHT_USE_INV;
+			spec = 70;
 			asp = 1.05f;
 			unique = 0;
 
@@ -4557,7 +4557,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5260;
 		item[n].name = "Ethereal Elixir";
-		gen_item(n, BTN_FIGHT_AUTO, 0.3f, 1f, 329, 1);
+		gen_item(n, 81, 0.3f, 1f, 329, 1);
 		item[n].stack = 100;
 		item[n].tile = 4604;
 		item[n].gem_cost_2 = 4;
@@ -4567,9 +4567,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5261;
 		item[n].name = "Potion of Ethereal Healing";
-		gen_item(n, BTN_FIGHT_RESUME, 0.3f, 1f, 330, 1);
+		gen_item(n, 75, 0.3f, 1f, 330, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].gem_cost_1 = 4;
 		item[n].cooldown = 1;
 
@@ -4577,9 +4577,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5262;
 		item[n].name = "Potion of Ethereal Mana";
-		gen_item(n, BTN_FIGHT_RESUME, 0.35f, 0.5f, 331, 1);
+		gen_item(n, 75, 0.35f, 0.5f, 331, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].gem_cost_1 = 3;
 		item[n].cooldown = 2;
 
@@ -4587,9 +4587,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5263;
 		item[n].name = "Potion of Nether Healing";
-		gen_item(n, BTN_SAVE_STATE, 0.3f, 1f, 332, 1);
+		gen_item(n, 80, 0.3f, 1f, 332, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].gem_cost_1 = 9;
 		item[n].cooldown = 1;
 
@@ -4597,9 +4597,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5264;
 		item[n].name = "Potion of Nether Mana";
-		gen_item(n, BTN_SAVE_STATE, 0.35f, 0.5f, 333, 1);
+		gen_item(n, 80, 0.35f, 0.5f, 333, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].gem_cost_1 = 7;
 		item[n].cooldown = 2;
 
@@ -4645,7 +4645,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				item[n + i].tile = 5324;
 			}
 
-			item[n + i].stat[7] = BTN_FIGHT_PAUSE;
+			item[n + i].stat[7] = 74;
 			item[n + i].unique = 1;
 			item[n + i].name = rname + stat;
 			item[n + i].gem_cost_3 = 2;
@@ -4689,7 +4689,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				item[n + i].stat[2] = 100;
 			}
 
-			item[n + i].stat[7] = BTN_LOAD_SLOT;
+			item[n + i].stat[7] = 78;
 			item[n + i].rarity = 2;
 			item[n + i].name = rname + stat;
 			// Tiles here run on from tmp_tile, one per ring.
@@ -4705,7 +4705,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Mythic Elven Chain";
 		item[n].tile = 5332;
 		item[n].value = 15000;
-		item[n].stat[7] = BTN_FIGHT_SPELL_CAST;
+		item[n].stat[7] = 72;
 		item[n].stat[2] = 30;
 		item[n].stat[4] = 30;
 		item[n].stat[3] = 30;
@@ -4720,7 +4720,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Amulet of Blue Fire";
 		item[n].tile = 5333;
 		item[n].value = 20000;
-		item[n].stat[7] = BTN_FIGHT_BAR;
+		item[n].stat[7] = 76;
 		item[n].stat[2] = 50;
 		item[n].stat[4] = 50;
 		item[n].stat[3] = 50;
@@ -4735,12 +4735,12 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Dragon Fire Necklace";
 		item[n].tile = 5334;
 		item[n].value = 25000;
-		item[n].stat[7] = BTN_SAVE_STATE;
-		item[n].stat[2] = BTN_FIGHT_RESUME;
-		item[n].stat[4] = BTN_FIGHT_RESUME;
-		item[n].stat[3] = BTN_FIGHT_RESUME;
-		item[n].stat[5] = BTN_FIGHT_RESUME;
-		item[n].stat[6] = BTN_FIGHT_RESUME;
+		item[n].stat[7] = 80;
+		item[n].stat[2] = 75;
+		item[n].stat[4] = 75;
+		item[n].stat[3] = 75;
+		item[n].stat[5] = 75;
+		item[n].stat[6] = 75;
 		item[n].rarity = 2;
 		item[n].slot = 5;
 
@@ -4749,7 +4749,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 5293;
 		item[n].name = "Crest of the Champion";
 		item[n].tile = 5333;
-		item[n].stat[7] = BTN_FIGHT_FLEE;
+		item[n].stat[7] = 65;
 		item[n].stat[2] = 25;
 		item[n].stat[3] = 25;
 		item[n].stat[4] = 25;
@@ -4763,7 +4763,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		n = 5294;
 		item[n].name = "Crest of the Contender";
 		item[n].tile = 513;
-		item[n].stat[7] = BTN_INN_SAVE;
+		item[n].stat[7] = 45;
 		item[n].stat[2] = 13;
 		item[n].stat[3] = 13;
 		item[n].stat[4] = 13;
@@ -4900,7 +4900,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				tunic = scu = "Tunic";
 			}
 
-			spec = BTN_SAVE_STATE;
+			spec = 80;
 			asp = 2.75f;
 			unique = 0;
 
@@ -4921,13 +4921,13 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				else if (i == 7) name = "Thundercore";
 				else if (i == 8) name = "Ghostfire";
 
-				if (i == 0) spec = BTN_SORT;
+				if (i == 0) spec = 83;
 				if (i == 1) spec = 84;
 				if (i == 2) spec = 87;
 				if (i == 3) spec = 88;
 				if (i == 4) spec = 91;
-				if (i == 5) spec = BTN_FIGHT_DEFEND;
-				if (i == 6) spec = BTN_CASINO_EXIT;
+				if (i == 5) spec = 94;
+				if (i == 6) spec = 97;
 				if (i == 7) spec = 100;
 				if (i == 8) spec = 100;
 
@@ -4990,7 +4990,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				sct++;
 				gen_armor(n, spec, 1, armor_spec, asp);
 				item[n].value = 0;
-				item[n].gem_cost_2 = BTN_INN_SAVE + i * 2;
+				item[n].gem_cost_2 = 45 + i * 2;
 				if (i == 8) item[n].rarity = 6;
 
 				item[n].unique = unique;
@@ -5099,7 +5099,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5568;
 		item[n].name = "Elixir of Myrith";
-		gen_item(n, BTN_CAST_4, 0.3f, 1f, 432, 1);
+		gen_item(n, 89, 0.3f, 1f, 432, 1);
 		item[n].stack = 100;
 		item[n].tile = 4604;
 		item[n].gem_cost_2 = 7;
@@ -5119,18 +5119,18 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5570;
 		item[n].name = "Potion of Blessed Healing";
-		gen_item(n, BTN_CAST_4, 0.3f, 1f, 434, 1);
+		gen_item(n, 89, 0.3f, 1f, 434, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 5571;
 		item[n].name = "Potion of Blessed Mana";
-		gen_item(n, BTN_CAST_4, 0.35f, 0.5f, 435, 1);
+		gen_item(n, 89, 0.35f, 0.5f, 435, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5139,7 +5139,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Godly Healing";
 		gen_item(n, 100, 0.3f, 1f, 436, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5148,7 +5148,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Godly Mana";
 		gen_item(n, 100, 0.35f, 0.5f, 437, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5164,31 +5164,31 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 			if (i == 0)
 			{
 				stat = "Vitality";
-				item[n + i].stat[4] = BTN_NEWS;
+				item[n + i].stat[4] = 125;
 				item[n + i].tile = 5320;
 			}
 			else if (i == 1)
 			{
 				stat = "Speed";
-				item[n + i].stat[3] = BTN_NEWS;
+				item[n + i].stat[3] = 125;
 				item[n + i].tile = 5321;
 			}
 			else if (i == 2)
 			{
 				stat = "Focus";
-				item[n + i].stat[5] = BTN_NEWS;
+				item[n + i].stat[5] = 125;
 				item[n + i].tile = 5322;
 			}
 			else if (i == 3)
 			{
 				stat = "Spirit";
-				item[n + i].stat[6] = BTN_NEWS;
+				item[n + i].stat[6] = 125;
 				item[n + i].tile = 5323;
 			}
 			else if (i == 4)
 			{
 				stat = "Strength";
-				item[n + i].stat[2] = BTN_NEWS;
+				item[n + i].stat[2] = 125;
 				item[n + i].tile = 5324;
 			}
 
@@ -5236,7 +5236,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				item[n + i].stat[2] = 150;
 			}
 
-			item[n + i].stat[7] = BTN_CASINO_EXIT;
+			item[n + i].stat[7] = 97;
 			item[n + i].rarity = 2;
 			item[n + i].name = rname + stat;
 			item[n + i].tile = tmp_tile + i;
@@ -5268,7 +5268,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 5333;
 		item[n].gem_cost_3 = 9;
 		item[n].value = 0;
-		item[n].stat[7] = BTN_FIGHT_DEFEND;
+		item[n].stat[7] = 94;
 		item[n].stat[2] = 110;
 		item[n].stat[4] = 110;
 		item[n].stat[3] = 110;
@@ -5284,7 +5284,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 5334;
 		item[n].gem_cost_3 = 12;
 		item[n].value = 0;
-		item[n].stat[7] = BTN_CASINO_CARDS_START;
+		item[n].stat[7] = 102;
 		item[n].stat[2] = 150;
 		item[n].stat[4] = 150;
 		item[n].stat[3] = 150;
@@ -5305,7 +5305,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5588;
 		item[n].name = "Orb of Thundraka";
-		gen_item(n, BTN_CASINO, 0.2f, 0.2f, 439, 1);
+		gen_item(n, 96, 0.2f, 0.2f, 439, 1);
 		item[n].stack = 100;
 		item[n].tile = 5568;
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5515,7 +5515,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].description = "This strange piece of metal looks like it could be used to craft something...";
 
 		n = 5612;
-		gen_armor(n, BTN_CASINO_HOLD, 1, 8, 8);
+		gen_armor(n, 101, 1, 8, 8);
 		item[n].name = "Ythrium Wristwraps";
 		item[n].tile = 5596;
 		item[n].value = 0;
@@ -5523,7 +5523,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].unique = 1;
 
 		n++;
-		gen_armor(n, BTN_CASINO_HOLD, 1, 0, 8);
+		gen_armor(n, 101, 1, 0, 8);
 		item[n].name = "Ythrium Shield";
 		item[n].tile = 5597;
 		item[n].value = 0;
@@ -5531,7 +5531,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].unique = 1;
 
 		n++;
-		gen_armor(n, BTN_CASINO_HOLD, 1, 3, 8);
+		gen_armor(n, 101, 1, 3, 8);
 		item[n].name = "Ythrium Armwraps";
 		item[n].tile = 5598;
 		item[n].value = 0;
@@ -5539,7 +5539,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].unique = 1;
 
 		n++;
-		gen_armor(n, BTN_CASINO_HOLD, 1, 4, 8);
+		gen_armor(n, 101, 1, 4, 8);
 		item[n].name = "Ythrium Bracers";
 		item[n].tile = 5599;
 		item[n].value = 0;
@@ -5547,7 +5547,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].unique = 1;
 
 		n++;
-		gen_armor(n, BTN_CASINO_HOLD, 1, 2, 8);
+		gen_armor(n, 101, 1, 2, 8);
 		item[n].name = "Ythrium Protector";
 		item[n].tile = 5600;
 		item[n].value = 0;
@@ -5561,7 +5561,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 5603;
 		item[n].value = -1;
 		item[n].slot = 5;
-		item[n].stat[7] = BTN_CASINO_STAND;
+		item[n].stat[7] = 103;
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 		// dragon_item records where this item sits so other code can find it by index.
 		dragon_item = n;
@@ -5613,7 +5613,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 
 		n = 5728;
 		item[n].name = "Elixir of Kolus";
-		gen_item(n, BTN_START_TEST, 0.3f, 1f, 482, 1);
+		gen_item(n, 117, 0.3f, 1f, 482, 1);
 		item[n].stack = 100;
 		item[n].tile = 4604;
 		item[n].gem_cost_2 = 7;
@@ -5635,34 +5635,34 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Heroic Healing";
 		gen_item(n, 107, 0.3f, 1f, 484, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 5731;
 		item[n].name = "Potion of Heroic Mana";
-		gen_item(n, BTN_ARENA_BEGIN, 0.35f, 0.5f, 485, 1);
+		gen_item(n, 113, 0.35f, 0.5f, 485, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 5732;
 		item[n].name = "Potion of Convicted Healing";
-		gen_item(n, BTN_START_TEST, 0.3f, 1f, 486, 1);
+		gen_item(n, 117, 0.3f, 1f, 486, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
 
 		n = 5733;
 		item[n].name = "Potion of Convicted Mana";
-		gen_item(n, BTN_AUTOSAVE, 0.35f, 0.5f, 487, 1);
+		gen_item(n, 123, 0.35f, 0.5f, 487, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5671,7 +5671,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Draconic Healing";
 		gen_item(n, 127, 0.3f, 1f, 488, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT_CUSTOM;
+		item[n].tile = 142;
 		item[n].cooldown = 1;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5680,7 +5680,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].name = "Potion of Draconic Mana";
 		gen_item(n, 127, 0.35f, 0.5f, 489, 1);
 		item[n].stack = 100;
-		item[n].tile = BTN_AD_INT;
+		item[n].tile = 141;
 		item[n].cooldown = 2;
 
 		for (int i = 0;i < 7;i++) item[n].cls[i] = 1;
@@ -5745,30 +5745,30 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 			if (i == 0)
 			{
 				stat = "Vitality";
-				item[n + i].stat[4] = MAX_FIGHT_MSG;
+				item[n + i].stat[4] = 750;
 			}
 			else if (i == 1)
 			{
 				stat = "Speed";
-				item[n + i].stat[3] = MAX_FIGHT_MSG;
+				item[n + i].stat[3] = 750;
 			}
 			else if (i == 2)
 			{
 				stat = "Focus";
-				item[n + i].stat[5] = MAX_FIGHT_MSG;
+				item[n + i].stat[5] = 750;
 			}
 			else if (i == 3)
 			{
 				stat = "Spirit";
-				item[n + i].stat[6] = MAX_FIGHT_MSG;
+				item[n + i].stat[6] = 750;
 			}
 			else if (i == 4)
 			{
 				stat = "Strength";
-				item[n + i].stat[2] = MAX_FIGHT_MSG;
+				item[n + i].stat[2] = 750;
 			}
 
-			item[n + i].stat[7] = BTN_SPELL_SWAP + i;
+			item[n + i].stat[7] = 120 + i;
 			item[n + i].rarity = 2;
 			item[n + i].name = rname + stat;
 			item[n + i].tile = tmp_tile + i;
@@ -5800,7 +5800,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].tile = 5333;
 		item[n].gem_cost_3 = 9;
 		item[n].value = 0;
-		item[n].stat[7] = BTN_START_TEST;
+		item[n].stat[7] = 117;
 		item[n].stat[2] = 425;
 		item[n].stat[4] = 425;
 		item[n].stat[3] = 425;
@@ -6117,7 +6117,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 			}
 
 
-			spec = BTN_SAVE_STATE;
+			spec = 80;
 			asp = 2.75f;
 			unique = 0;
 
@@ -6132,8 +6132,8 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				else if (i == 3) name = "Prismatic";
 				else if (i == 4) name = "Dragonspire";
 
-				if (i == 0) spec = BTN_CASINO_CARDS_START;
-				if (i == 1) spec = BTN_CASINO_SURRENDER;
+				if (i == 0) spec = 102;
+				if (i == 1) spec = 104;
 				if (i == 2) spec = 107;
 				if (i == 3) spec = 110;
 				if (i == 4) spec = 111;
@@ -6174,7 +6174,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				tmp_tile++;
 				gen_armor(n, spec, 1, armor_spec, asp);
 				item[n].value = 0;
-				item[n].gem_cost_2 = BTN_INN_SAVE + i * 2;
+				item[n].gem_cost_2 = 45 + i * 2;
 
 				item[n].unique = unique;
 
@@ -6252,7 +6252,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 				// which generator is called.
 				armor_spec = level = -1;
 
-				spec = i * 2 + BTN_LINK_ITEM;
+				spec = i * 2 + 112;
 				hands = 1;
 
 				if (j == 0) { level = 1; str = "Staff"; spec -= 1; }
@@ -6383,9 +6383,9 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 			{
 				int chk = 128 + i * 64;
 
-				if (loc >= chk && loc < chk + BTN_FIGHT_USE)
+				if (loc >= chk && loc < chk + 62)
 				{
-					item[n].tile = TS_ITEMS + i * BTN_FIGHT_USE + (loc - chk);
+					item[n].tile = TS_ITEMS + i * 62 + (loc - chk);
 				}
 			}
 		}
@@ -6393,7 +6393,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		for (n = 0;n < items;n++)
 		{
 			// Low-level items sold for gems become unique and have no gold value.
-			if (item[n].stat[7] < BTN_FIGHT_USE_INV)
+			if (item[n].stat[7] < 70)
 			{
 				if (item[n].gem_cost_1 > 0 || item[n].gem_cost_2 > 0 || item[n].gem_cost_3 > 0)
 				{
