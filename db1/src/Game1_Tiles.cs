@@ -46,7 +46,7 @@ namespace db1
 			number_tile [2] = t;
 			tile [t].texture = TEXTURE_NUMBERS;
 			x = 64;
-			tile [t].rect = new Rectangle (x, 0, BTN_LINK_ITEM - x, 64);
+			tile [t].rect = new Rectangle (x, 0, 112 - x, 64);
 			t = 2;
 			number_tile [3] = t;
 			tile [t].texture = TEXTURE_NUMBERS;
@@ -92,7 +92,7 @@ namespace db1
 			x = 35;
 			// Tile 10 is not in number_tile, so digit lookups never reach it. Its x sits between
 			// the first two digit glyphs.
-			tile [t].rect = new Rectangle (x, 0, BTN_FIGHT_SPELL - x, 64);//colon
+			tile [t].rect = new Rectangle (x, 0, 63 - x, 64);//colon
 			t = 11;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (736, 0, 32, 32); //tree 1
@@ -134,7 +134,7 @@ namespace db1
 			tile [t].rect = new Rectangle (16, 464, 32, 32);
 			t = 33;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (320, 452, BTN_SPELL_SWAP, BTN_PARTY_SWAP);
+			tile [t].rect = new Rectangle (320, 452, 120, 56);
 			t = 34;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (456, 456, 32, 32); //arrow up
@@ -377,18 +377,17 @@ namespace db1
 
 			t = 1675;
 			tile [t].texture = TEXTURE_SCENE_GRASS;
-			// Scene backgrounds take a rectangle at the origin of their own sheet. Width and
-			// height come from TS_NPC_HEAD_F and levels, the same pair used for every scene sheet
-			// below.
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			// Scene backgrounds take a rectangle at the origin of their own sheet: 700 by 400,
+			// the same size used for every scene sheet below.
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 
 			t = 1676;
 			tile [t].texture = TEXTURE_SCENE_CAVE;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 
 			t = 1677;
 			tile [t].texture = TEXTURE_SCENE_SNOW;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 
 			t = 1678;
 			tile [t].texture = TEXTURE_TILES;
@@ -579,34 +578,34 @@ namespace db1
 			tile [t].texture = TEXTURE_TEXTURES;
 			// These ten entries share one height constant and form a 5x2 grid. Each x is written
 			// as the previous column plus 32, so the rows start at 1600 and end at 1728.
-			tile [t].rect = new Rectangle (1568 + 32, 448, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1568 + 32, 448, 32, 42); //reserved tiles
 			t = 4513;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1600 + 32, 448, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1600 + 32, 448, 32, 42); //reserved tiles
 			t = 4514;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1632 + 32, 448, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1632 + 32, 448, 32, 42); //reserved tiles
 			t = 4515;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1664 + 32, 448, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1664 + 32, 448, 32, 42); //reserved tiles
 			t = 4516;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1696 + 32, 448, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1696 + 32, 448, 32, 42); //reserved tiles
 			t = 4517;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1568 + 32, 480, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1568 + 32, 480, 32, 42); //reserved tiles
 			t = 4518;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1600 + 32, 480, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1600 + 32, 480, 32, 42); //reserved tiles
 			t = 4519;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1632 + 32, 480, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1632 + 32, 480, 32, 42); //reserved tiles
 			t = 4520;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1664 + 32, 480, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1664 + 32, 480, 32, 42); //reserved tiles
 			t = 4521;
 			tile [t].texture = TEXTURE_TEXTURES;
-			tile [t].rect = new Rectangle (1696 + 32, 480, 32, BTN_SHOP_SELL); //reserved tiles
+			tile [t].rect = new Rectangle (1696 + 32, 480, 32, 42); //reserved tiles
 			t = 4522;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1504, 416, 32, 32);
@@ -707,18 +706,18 @@ namespace db1
 			build_avatar (4576, 512, 512, TEXTURE_TEXTURES);
 			build_avatar (4586, 768, 512, TEXTURE_TEXTURES);
 
-			// Spell icons are one row at y 576. The count comes from BTN_FIGHT_USE, which also
-			// sets the column count of the item grid below.
-			for (i = 0; i < BTN_FIGHT_USE; i++) {
+			// Spell icons are one row at y 576. The count is 62, which is also
+			// the column count of the item grid below.
+			for (i = 0; i < 62; i++) {
 				t = TS_SPELLS + i;
 				tile [t].texture = TEXTURE_TILES;
 				tile [t].rect = new Rectangle (i * 32, 576, 32, 32);
 			}
-			// i keeps counting across rows, so item n is at TS_ITEMS + y * BTN_FIGHT_USE + x.
+			// i keeps counting across rows, so item n is at TS_ITEMS + y * 62 + x.
 			// There are 12 rows starting at y 64, one row every 32 pixels.
 			i = 0;
 			for (y = 0; y < 12; y++) {
-				for (x = 0; x < BTN_FIGHT_USE; x++) {
+				for (x = 0; x < 62; x++) {
 					t = TS_ITEMS + i;
 					tile [t].texture = TEXTURE_TILES;
 					tile [t].rect = new Rectangle (x * 32, 64 + y * 32, 32, 32);
@@ -749,10 +748,10 @@ namespace db1
 			tile [t].rect = new Rectangle (1952, 288, 32, 32);
 			t = 4602;
 			tile [t].texture = TEXTURE_SCENE_TOWER;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 			t = 4603;
 			tile [t].texture = TEXTURE_SCENE_DESERT;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 			t = 4604;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1920, 192, 32, 32);
@@ -1116,10 +1115,10 @@ namespace db1
 			tile [t].rect = new Rectangle (1888, 382, 32, 32);
 			t = 5053;
 			tile [t].texture = TEXTURE_SCENE_SNOW_CAVE;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 			t = 5091;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (32, 912, BTN_SPELL_SWAP, 168);
+			tile [t].rect = new Rectangle (32, 912, 120, 168);
 			t = 5092;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1728, 384, 32, 32);
@@ -1134,7 +1133,7 @@ namespace db1
 			tile [t].rect = new Rectangle (1776, 432, 32, 32);
 			t = 5096;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (204, 912, BTN_SPELL_SWAP, 168);
+			tile [t].rect = new Rectangle (204, 912, 120, 168);
 			for (i = 0; i < 13; i++) {
 				t = 5097 + i;
 				tile [t].texture = TEXTURE_TILES;
@@ -1169,7 +1168,7 @@ namespace db1
 			tile [t].rect = new Rectangle (32, 1104, 60, 60);
 			t = 5119;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (BTN_SPELL_SWAP, 1104, 60, 60);
+			tile [t].rect = new Rectangle (120, 1104, 60, 60);
 			t = 5120;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (192, 1104, 60, 60);
@@ -1181,7 +1180,7 @@ namespace db1
 			tile [t].rect = new Rectangle (32, 1176, 60, 60);
 			t = 5123;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (BTN_SPELL_SWAP, 1176, 60, 60);
+			tile [t].rect = new Rectangle (120, 1176, 60, 60);
 			t = 5124;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (192, 1176, 60, 60);
@@ -1255,10 +1254,10 @@ namespace db1
 			tile [t].rect = new Rectangle (800, 544, 32, 32);
 			t = 5167;
 			tile [t].texture = TEXTURE_SCENE_FIRE;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 			t = 5168;
 			tile [t].texture = TEXTURE_SCENE_FIRE_CAVE;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 			t = 5169;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1696, 224, 32, 32);
@@ -1576,11 +1575,11 @@ namespace db1
 			tile [t].rect = new Rectangle (1408 + 0, 192, 32, 32); //invbox close
 			t = 5551;
 			tile [t].texture = TEXTURE_SCENE_TREES;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels); //scene trees
+			tile [t].rect = new Rectangle (0, 0, 700, 400); //scene trees
 
 			t = 5552;
 			tile [t].texture = TEXTURE_SCENE_SNOW_TREES;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels); //scene snow trees
+			tile [t].rect = new Rectangle (0, 0, 700, 400); //scene snow trees
 			t = 5553;
 			tile [t].texture = TEXTURE_TILES;
 			tile [t].rect = new Rectangle (1152, 544, 32, 32);
@@ -1684,7 +1683,7 @@ namespace db1
 
 			t = 5594;
 			tile [t].texture = TEXTURE_SCENE_HALL;
-			tile [t].rect = new Rectangle (0, 0, TS_NPC_HEAD_F, levels);
+			tile [t].rect = new Rectangle (0, 0, 700, 400);
 
 			t = 5595;
 			tile [t].texture = TEXTURE_TILES;
@@ -1716,25 +1715,25 @@ namespace db1
 
 			t = 5604;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (32, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (32, 1440, 79, 53);
 			t = 5605;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (128, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (128, 1440, 79, 53);
 			t = 5606;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (224, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (224, 1440, 79, 53);
 			t = 5607;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (320, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (320, 1440, 79, 53);
 			t = 5608;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (416, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (416, 1440, 79, 53);
 			t = 5609;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (512, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (512, 1440, 79, 53);
 			t = 5610;
 			tile [t].texture = TEXTURE_TILES;
-			tile [t].rect = new Rectangle (608, 1440, 79, BTN_QUEST_REWARD);
+			tile [t].rect = new Rectangle (608, 1440, 79, 53);
 
 			t = 5611;
 			tile [t].texture = TEXTURE_TILES;
@@ -1892,208 +1891,208 @@ namespace db1
 			// same order as the literal 32x32 entries further down. Several entries, such as 6357
 			// and 6367, get a zero-size rectangle.
 			new_tile (6316, 0, 0, 50, 32, TEXTURE_MOBS);
-			new_tile (6317, BTN_BUY_ITEM, 1, 16, 5, TEXTURE_MOBS);
-			new_tile (6318, BTN_FIGHT_RESUME, 1, 31, 12, TEXTURE_MOBS);
-			new_tile (6319, BTN_BUY_ITEM, 7, 23, 15, TEXTURE_MOBS);
-			new_tile (6320, BTN_FIGHT_RESUME, 14, 34, 14, TEXTURE_MOBS);
-			new_tile (6321, 110, 1, BTN_SHOP_SELL, 19, TEXTURE_MOBS);
-			new_tile (6322, BTN_FIGHT_RESUME, 14, 34, 14, TEXTURE_MOBS);
-			new_tile (6323, 0, 32, BTN_PARTY_SWAP, 50, TEXTURE_MOBS);
-			new_tile (6324, BTN_PARTY_DELETE, 60, 31, 22, TEXTURE_MOBS);
-			// Several arguments in this list are BTN_ constants used as pixel values. Changing one
-			// of those constants moves these source rectangles too.
-			new_tile (6325, BTN_PARTY_DELETE, 32, 11, 10, TEXTURE_MOBS);
-			new_tile (6326, BTN_FIGHT_LABEL, 32, BTN_SAVE_SLOT, 24, TEXTURE_MOBS);
-			new_tile (6327, BTN_FIGHT_RESUME, 14, 34, 14, TEXTURE_MOBS);
-			new_tile (6328, BTN_FIGHT_RESUME, 14, 34, 14, TEXTURE_MOBS);
-			new_tile (6329, BTN_FIGHT_RESUME, 14, 34, 14, TEXTURE_MOBS);
-			new_tile (6330, 0, 82, BTN_FIGHT_ATTACK, 32, TEXTURE_MOBS);
-			new_tile (6331, BTN_FIGHT_SELPC, BTN_SORT, 5, 4, TEXTURE_MOBS);
-			new_tile (6332, BTN_FIGHT_USE, BTN_SORT, 4, 3, TEXTURE_MOBS);
-			new_tile (6333, BTN_FIGHT_USE, BTN_CASINO_SPIN, 25, 30, TEXTURE_MOBS);
+			new_tile (6317, 51, 1, 16, 5, TEXTURE_MOBS);
+			new_tile (6318, 75, 1, 31, 12, TEXTURE_MOBS);
+			new_tile (6319, 51, 7, 23, 15, TEXTURE_MOBS);
+			new_tile (6320, 75, 14, 34, 14, TEXTURE_MOBS);
+			new_tile (6321, 110, 1, 42, 19, TEXTURE_MOBS);
+			new_tile (6322, 75, 14, 34, 14, TEXTURE_MOBS);
+			new_tile (6323, 0, 32, 56, 50, TEXTURE_MOBS);
+			new_tile (6324, 57, 60, 31, 22, TEXTURE_MOBS);
+			// All x, y, width and height arguments in this list are plain pixel values on the mob
+			// sheet, so each must match the sheet exactly.
+			new_tile (6325, 57, 32, 11, 10, TEXTURE_MOBS);
+			new_tile (6326, 69, 32, 54, 24, TEXTURE_MOBS);
+			new_tile (6327, 75, 14, 34, 14, TEXTURE_MOBS);
+			new_tile (6328, 75, 14, 34, 14, TEXTURE_MOBS);
+			new_tile (6329, 75, 14, 34, 14, TEXTURE_MOBS);
+			new_tile (6330, 0, 82, 61, 32, TEXTURE_MOBS);
+			new_tile (6331, 67, 83, 5, 4, TEXTURE_MOBS);
+			new_tile (6332, 62, 83, 4, 3, TEXTURE_MOBS);
+			new_tile (6333, 62, 98, 25, 30, TEXTURE_MOBS);
 			new_tile (6334, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6335, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6336, 0, 0, 34, 14, TEXTURE_MOBS);
-			new_tile (6337, 0, 130, BTN_PARTY_FINISH, 29, TEXTURE_MOBS);
-			new_tile (6338, BTN_FIGHT_ENEMY, 131, 6, 5, TEXTURE_MOBS);
-			new_tile (6339, BTN_FIGHT_ENEMY, BTN_ITEM_PREVIEW, 7, 2, TEXTURE_MOBS);
-			new_tile (6340, BTN_FIGHT_ATTACK, BTN_AD_INT, 4, 4, TEXTURE_MOBS);
+			new_tile (6337, 0, 130, 58, 29, TEXTURE_MOBS);
+			new_tile (6338, 59, 131, 6, 5, TEXTURE_MOBS);
+			new_tile (6339, 59, 136, 7, 2, TEXTURE_MOBS);
+			new_tile (6340, 61, 141, 4, 4, TEXTURE_MOBS);
 			new_tile (6341, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6342, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6343, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6344, 0, 160, 37, 37, TEXTURE_MOBS);
-			new_tile (6345, BTN_INV_PREVIEW, 160, 19, 20, TEXTURE_MOBS);
-			new_tile (6346, BTN_PARTY_FINISH, 166, 31, 29, TEXTURE_MOBS);
+			new_tile (6345, 38, 160, 19, 20, TEXTURE_MOBS);
+			new_tile (6346, 58, 166, 31, 29, TEXTURE_MOBS);
 			new_tile (6347, 90, 163, 2, 2, TEXTURE_MOBS);
 			new_tile (6348, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6349, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6350, 0, 0, 34, 14, TEXTURE_MOBS);
-			new_tile (6351, 0, 198, BTN_CASINO_CARDS_START, BTN_FIGHT_SELPC, TEXTURE_MOBS);
-			new_tile (6352, BTN_CASINO_CARDS_START, 219, 100, BTN_INN_SAVE, TEXTURE_MOBS);
-			new_tile (6353, 204, 198, BTN_PARTY_SLOT, 31, TEXTURE_MOBS);
+			new_tile (6351, 0, 198, 102, 67, TEXTURE_MOBS);
+			new_tile (6352, 102, 219, 100, 45, TEXTURE_MOBS);
+			new_tile (6353, 204, 198, 55, 31, TEXTURE_MOBS);
 			new_tile (6354, 160, 197, 27, 3, TEXTURE_MOBS);
-			new_tile (6355, BTN_CASINO_STAND, 197, BTN_INN_PARTY, 16, TEXTURE_MOBS);
+			new_tile (6355, 103, 197, 46, 16, TEXTURE_MOBS);
 			new_tile (6356, 204, 236, 13, 13, TEXTURE_MOBS);
 			new_tile (6357, 0, 0, 0, 0, TEXTURE_MOBS);
-			new_tile (6358, 0, 266, BTN_QUEST_REWARD, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6359, BTN_SAVE_SLOT, 266, 14, 22, TEXTURE_MOBS);
-			new_tile (6360, BTN_PARTY_FINISH, 166, 31, 29, TEXTURE_MOBS);
+			new_tile (6358, 0, 266, 53, 58, TEXTURE_MOBS);
+			new_tile (6359, 54, 266, 14, 22, TEXTURE_MOBS);
+			new_tile (6360, 58, 166, 31, 29, TEXTURE_MOBS);
 			new_tile (6361, 90, 163, 2, 2, TEXTURE_MOBS);
 			new_tile (6362, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6363, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6364, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6365, 0, 325, 91, 91, TEXTURE_MOBS);
-			new_tile (6366, 90, 325, BTN_DROP_CONFIRM, BTN_INN_SAVE, TEXTURE_MOBS);
+			new_tile (6366, 90, 325, 39, 45, TEXTURE_MOBS);
 			new_tile (6367, 0, 0, 0, 0, TEXTURE_MOBS);
-			new_tile (6368, 0, 417, BTN_SHOP_BUY, BTN_BUY_INV, TEXTURE_MOBS);
-			new_tile (6369, BTN_SHOP_SELL, 417, BTN_DROP_CONFIRM, BTN_SHOP_BUY, TEXTURE_MOBS);
+			new_tile (6368, 0, 417, 41, 49, TEXTURE_MOBS);
+			new_tile (6369, 42, 417, 39, 41, TEXTURE_MOBS);
 			new_tile (6370, 82, 417, 33, 20, TEXTURE_MOBS);
 			new_tile (6371, 82, 439, 11, 3, TEXTURE_MOBS);
 			new_tile (6372, 87, 447, 35, 10, TEXTURE_MOBS);
 			new_tile (6373, 0, 0, 34, 14, TEXTURE_MOBS);
 			new_tile (6374, 0, 0, 34, 14, TEXTURE_MOBS);
-			new_tile (6375, 0, 467, 34, BTN_PARTY_SWAP, TEXTURE_MOBS);
+			new_tile (6375, 0, 467, 34, 56, TEXTURE_MOBS);
 			new_tile (6376, 35, 467, 25, 17, TEXTURE_MOBS);
 			new_tile (6377, 35, 485, 32, 12, TEXTURE_MOBS);
 			new_tile (6378, 82, 439, 11, 3, TEXTURE_MOBS);
 			new_tile (6379, 0, 0, 34, 14, TEXTURE_MOBS);
-			new_tile (6380, 0, 524, 50, BTN_QUEST, TEXTURE_MOBS);
-			new_tile (6381, BTN_QUEST, 525, 36, 32, TEXTURE_MOBS);
+			new_tile (6380, 0, 524, 50, 52, TEXTURE_MOBS);
+			new_tile (6381, 52, 525, 36, 32, TEXTURE_MOBS);
 			new_tile (6382, 90, 524, 21, 8, TEXTURE_MOBS);
-			new_tile (6383, BTN_LINK_ITEM, 525, 35, BTN_INN_SAVE, TEXTURE_MOBS);
+			new_tile (6383, 112, 525, 35, 45, TEXTURE_MOBS);
 			new_tile (6384, 148, 529, 14, 7, TEXTURE_MOBS);
 			new_tile (6385, 163, 525, 10, 50, TEXTURE_MOBS);
 			new_tile (6386, 174, 525, 15, 50, TEXTURE_MOBS);
 			new_tile (6387, 189, 525, 10, 50, TEXTURE_MOBS);
 			new_tile (6388, 0, 0, 34, 14, TEXTURE_MOBS);
-			new_tile (6389, 0, 647, BTN_INN_PARTY, BTN_PARTY_SWAP, TEXTURE_MOBS);
-			new_tile (6390, BTN_INN_HOME, 647, 20, 20, TEXTURE_MOBS);
-			new_tile (6391, BTN_FIGHT_CANCEL, 647, 44, BTN_SAVE_SLOT, TEXTURE_MOBS);
+			new_tile (6389, 0, 647, 46, 56, TEXTURE_MOBS);
+			new_tile (6390, 47, 647, 20, 20, TEXTURE_MOBS);
+			new_tile (6391, 68, 647, 44, 54, TEXTURE_MOBS);
 			new_tile (6392, 0, 0, 0, 0, TEXTURE_MOBS);
-			new_tile (6393, 0, 580, BTN_SHOP_HOME, BTN_FIGHT_SPELL, TEXTURE_MOBS);
-			new_tile (6394, BTN_INN_HOME, 611, 4, 5, TEXTURE_MOBS);
-			new_tile (6395, BTN_INN_HOME, 618, 14, 17, TEXTURE_MOBS);
-			new_tile (6396, BTN_INN_HOME, 592, 34, 16, TEXTURE_MOBS);
+			new_tile (6393, 0, 580, 43, 63, TEXTURE_MOBS);
+			new_tile (6394, 47, 611, 4, 5, TEXTURE_MOBS);
+			new_tile (6395, 47, 618, 14, 17, TEXTURE_MOBS);
+			new_tile (6396, 47, 592, 34, 16, TEXTURE_MOBS);
 			new_tile (6397, 64, 610, 6, 19, TEXTURE_MOBS);
 			new_tile (6398, 0, 525, 10, 50, TEXTURE_MOBS);
-			new_tile (6399, 0, 704, BTN_FIGHT_SPELL, 64, TEXTURE_MOBS);
+			new_tile (6399, 0, 704, 63, 64, TEXTURE_MOBS);
 			new_tile (6400, 64, 705, 6, 19, TEXTURE_MOBS);
-			new_tile (6401, 0, 769, BTN_FIGHT_AUTO, BTN_QUEST_REWARD, TEXTURE_MOBS);
-			new_tile (6402, 164, 769, BTN_FIGHT_GET_TARGET, 27, TEXTURE_MOBS);
-			new_tile (6403, 238, 769, BTN_QUEST_REWARD, 19, TEXTURE_MOBS);
+			new_tile (6401, 0, 769, 81, 53, TEXTURE_MOBS);
+			new_tile (6402, 164, 769, 73, 27, TEXTURE_MOBS);
+			new_tile (6403, 238, 769, 53, 19, TEXTURE_MOBS);
 			new_tile (6404, 82, 820, 5, 2, TEXTURE_MOBS);
-			new_tile (6405, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
+			new_tile (6405, 93, 769, 70, 42, TEXTURE_MOBS);
 			new_tile (6406, 163, 525, 10, 50, TEXTURE_MOBS);
-			new_tile (6407, 0, 823, BTN_INV_PREVIEW, 84, TEXTURE_MOBS);
-			new_tile (6408, BTN_DROP_CONFIRM, 824, 32, BTN_INN_HOME, TEXTURE_MOBS);
-			new_tile (6409, BTN_DROP_CONFIRM, 872, 28, 17, TEXTURE_MOBS);
-			new_tile (6410, BTN_FIGHT_SPELL_CAST, 824, 7, 6, TEXTURE_MOBS);
-			new_tile (6411, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
+			new_tile (6407, 0, 823, 38, 84, TEXTURE_MOBS);
+			new_tile (6408, 39, 824, 32, 47, TEXTURE_MOBS);
+			new_tile (6409, 39, 872, 28, 17, TEXTURE_MOBS);
+			new_tile (6410, 72, 824, 7, 6, TEXTURE_MOBS);
+			new_tile (6411, 93, 769, 70, 42, TEXTURE_MOBS);
 			new_tile (6412, 0, 912, 60, 32, TEXTURE_MOBS);
-			new_tile (6413, BTN_FIGHT_ATTACK, 908, 19, 15, TEXTURE_MOBS);
-			new_tile (6414, BTN_FIGHT_ATTACK, 924, 7, 7, TEXTURE_MOBS);
-			new_tile (6415, BTN_FIGHT_ATTACK, 932, 12, 10, TEXTURE_MOBS);
+			new_tile (6413, 61, 908, 19, 15, TEXTURE_MOBS);
+			new_tile (6414, 61, 924, 7, 7, TEXTURE_MOBS);
+			new_tile (6415, 61, 932, 12, 10, TEXTURE_MOBS);
 			new_tile (6416, 60, 943, 3, 5, TEXTURE_MOBS);
-			new_tile (6417, BTN_CASINO_SURRENDER, 943, 31, 12, TEXTURE_MOBS);
+			new_tile (6417, 104, 943, 31, 12, TEXTURE_MOBS);
 			new_tile (6418, 82, 909, 21, 21, TEXTURE_MOBS);
 			new_tile (6419, 84, 937, 13, 16, TEXTURE_MOBS);
-			new_tile (6420, BTN_CASINO_SURRENDER, 908, 25, 30, TEXTURE_MOBS);
+			new_tile (6420, 104, 908, 25, 30, TEXTURE_MOBS);
 			new_tile (6421, 130, 908, 25, 30, TEXTURE_MOBS);
-			new_tile (6422, BTN_AD_INT, 942, 9, 14, TEXTURE_MOBS);
+			new_tile (6422, 141, 942, 9, 14, TEXTURE_MOBS);
 			new_tile (6423, 152, 940, 15, 19, TEXTURE_MOBS);
-			new_tile (6424, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6425, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6426, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6427, 281, 0, BTN_FIGHT_GET_TARGET, 85, TEXTURE_MOBS);
-			new_tile (6428, 192, 0, 88, BTN_INV_CUR, TEXTURE_MOBS);
-			new_tile (6429, 96, BTN_FIGHT_SPELL, BTN_CAST_4, BTN_CASINO_EXIT, TEXTURE_MOBS);
-			new_tile (6430, 186, BTN_FIGHT_DEFEND, 64, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6431, 0, 823, BTN_INV_PREVIEW, 84, TEXTURE_MOBS);
-			new_tile (6432, BTN_DROP_CONFIRM, 824, 32, BTN_INN_HOME, TEXTURE_MOBS);
-			new_tile (6433, BTN_DROP_CONFIRM, 872, 28, 17, TEXTURE_MOBS);
-			new_tile (6434, BTN_FIGHT_SPELL_CAST, 824, 7, 6, TEXTURE_MOBS);
-			new_tile (6435, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6436, 0, 962, BTN_PARTY_SLOT, BTN_FIGHT_ATTACK, TEXTURE_MOBS);
-			new_tile (6437, BTN_ARENA_REWARD, 964, 21, BTN_SHOP_HOME, TEXTURE_MOBS);
-			new_tile (6438, BTN_FIGHT_ENEMY, 963, BTN_QUEST, 22, TEXTURE_MOBS);
+			new_tile (6424, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6425, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6426, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6427, 281, 0, 73, 85, TEXTURE_MOBS);
+			new_tile (6428, 192, 0, 88, 93, TEXTURE_MOBS);
+			new_tile (6429, 96, 63, 89, 97, TEXTURE_MOBS);
+			new_tile (6430, 186, 94, 64, 58, TEXTURE_MOBS);
+			new_tile (6431, 0, 823, 38, 84, TEXTURE_MOBS);
+			new_tile (6432, 39, 824, 32, 47, TEXTURE_MOBS);
+			new_tile (6433, 39, 872, 28, 17, TEXTURE_MOBS);
+			new_tile (6434, 72, 824, 7, 6, TEXTURE_MOBS);
+			new_tile (6435, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6436, 0, 962, 55, 61, TEXTURE_MOBS);
+			new_tile (6437, 115, 964, 21, 43, TEXTURE_MOBS);
+			new_tile (6438, 59, 963, 52, 22, TEXTURE_MOBS);
 			new_tile (6439, 60, 996, 20, 18, TEXTURE_MOBS);
 			new_tile (6440, 998, 100, 20, 29, TEXTURE_MOBS);
-			new_tile (6441, 96, 321, BTN_FIGHT_USE, BTN_BUY_INV, TEXTURE_MOBS);
-			new_tile (6442, 159, 322, BTN_BUY_INV, BTN_INN_HOME, TEXTURE_MOBS);
+			new_tile (6441, 96, 321, 62, 49, TEXTURE_MOBS);
+			new_tile (6442, 159, 322, 49, 47, TEXTURE_MOBS);
 			new_tile (6443, 210, 322, 13, 8, TEXTURE_MOBS);
 			new_tile (6444, 211, 337, 12, 21, TEXTURE_MOBS);
-			new_tile (6445, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6446, BTN_INV_CUR, 769, BTN_FIGHT_USE_INV, BTN_SHOP_SELL, TEXTURE_MOBS);
-			new_tile (6447, 96, 264, BTN_INN_SAVE, BTN_PARTY_SWAP, TEXTURE_MOBS);
-			new_tile (6448, BTN_AD_INT_DONE, 276, BTN_INV_PREVIEW, 44, TEXTURE_MOBS);
-			new_tile (6449, 182, 272, BTN_SHOP_SELL, 44, TEXTURE_MOBS);
+			new_tile (6445, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6446, 93, 769, 70, 42, TEXTURE_MOBS);
+			new_tile (6447, 96, 264, 45, 56, TEXTURE_MOBS);
+			new_tile (6448, 143, 276, 38, 44, TEXTURE_MOBS);
+			new_tile (6449, 182, 272, 42, 44, TEXTURE_MOBS);
 			new_tile (6450, 0, 0, 0, 0, TEXTURE_MOBS);
-			new_tile (6451, 128, 379, BTN_FIGHT_USE, BTN_FIGHT_SPELL, TEXTURE_MOBS);
-			new_tile (6452, 192, 380, BTN_FIGHT_ENEMY, BTN_FIGHT_ATTACK, TEXTURE_MOBS);
-			new_tile (6453, 254, 393, BTN_SHOP_SELL, 44, TEXTURE_MOBS);
+			new_tile (6451, 128, 379, 62, 63, TEXTURE_MOBS);
+			new_tile (6452, 192, 380, 59, 61, TEXTURE_MOBS);
+			new_tile (6453, 254, 393, 42, 44, TEXTURE_MOBS);
 			new_tile (6454, 0, 0, 0, 0, TEXTURE_MOBS);
-			new_tile (6455, 130, 445, 64, BTN_FIGHT_PAUSE, TEXTURE_MOBS);
+			new_tile (6455, 130, 445, 64, 74, TEXTURE_MOBS);
 			new_tile (6456, 194, 448, 13, 14, TEXTURE_MOBS);
 			new_tile (6457, 195, 464, 27, 9, TEXTURE_MOBS);
-			new_tile (6458, 226, 451, BTN_SHOP_HOME, BTN_QUEST_REWARD, TEXTURE_MOBS);
-			new_tile (6459, 272, 448, BTN_SHOP_BUY, 32, TEXTURE_MOBS);
-			new_tile (6460, BTN_COMBINE_CHOOSE, 961, BTN_QUEST_REWARD, 30, TEXTURE_MOBS);
-			new_tile (6461, 193, 975, BTN_SHOP_BUY, BTN_BUY_INV, TEXTURE_MOBS);
-			new_tile (6462, 235, 975, BTN_SHOP_BUY, BTN_BUY_INV, TEXTURE_MOBS);
-			new_tile (6463, 277, 952, BTN_INV_PREVIEW, BTN_FIGHT_SPELL_CAST, TEXTURE_MOBS);
+			new_tile (6458, 226, 451, 43, 53, TEXTURE_MOBS);
+			new_tile (6459, 272, 448, 41, 32, TEXTURE_MOBS);
+			new_tile (6460, 139, 961, 53, 30, TEXTURE_MOBS);
+			new_tile (6461, 193, 975, 41, 49, TEXTURE_MOBS);
+			new_tile (6462, 235, 975, 41, 49, TEXTURE_MOBS);
+			new_tile (6463, 277, 952, 38, 72, TEXTURE_MOBS);
 			new_tile (6464, 320, 992, 64, 32, TEXTURE_MOBS);
-			new_tile (6465, 384, 962, BTN_FIGHT_ENEMY, BTN_FIGHT_USE, TEXTURE_MOBS);
-			new_tile (6466, 448, 911, 208, BTN_ARENA_BEGIN, TEXTURE_MOBS);
-			new_tile (6467, 659, 921, BTN_FIGHT_RESUME, BTN_CASINO_STAND, TEXTURE_MOBS);
-			new_tile (6468, 736, 921, BTN_FIGHT_RESUME, BTN_CASINO_STAND, TEXTURE_MOBS);
-			new_tile (6469, 814, 943, 64, BTN_SAVE_STATE, TEXTURE_MOBS);
-			new_tile (6470, 878, 946, BTN_FIGHT_ATTACK, BTN_FIGHT_RESUME, TEXTURE_MOBS);
-			new_tile (6471, 907, 824, BTN_START_TEST, BTN_AUTOREFRESH, TEXTURE_MOBS);
-			new_tile (6472, 830, 856, BTN_FIGHT_RESUME, 85, TEXTURE_MOBS);
-			new_tile (6473, 783, 849, BTN_INN_PARTY, BTN_FIGHT_USE_INV, TEXTURE_MOBS);
-			new_tile (6474, 698, 825, BTN_SORT, BTN_FIGHT_DEFEND, TEXTURE_MOBS);
-			new_tile (6475, BTN_COMBINE_CHOOSE, 992, BTN_QUEST_REWARD, 32, TEXTURE_MOBS);
-			new_tile (6476, 79, 846, BTN_FIGHT_ENEMY, 50, TEXTURE_MOBS);
-			new_tile (6477, BTN_AD_INT_CUSTOM, 852, 5, 5, TEXTURE_MOBS);
-			new_tile (6478, BTN_AD_INT_CUSTOM, 861, 14, 11, TEXTURE_MOBS);
-			new_tile (6479, 160, 816, BTN_FIGHT_ATTACK, BTN_PARTY_FINISH, TEXTURE_MOBS);
+			new_tile (6465, 384, 962, 59, 62, TEXTURE_MOBS);
+			new_tile (6466, 448, 911, 208, 113, TEXTURE_MOBS);
+			new_tile (6467, 659, 921, 75, 103, TEXTURE_MOBS);
+			new_tile (6468, 736, 921, 75, 103, TEXTURE_MOBS);
+			new_tile (6469, 814, 943, 64, 80, TEXTURE_MOBS);
+			new_tile (6470, 878, 946, 61, 75, TEXTURE_MOBS);
+			new_tile (6471, 907, 824, 117, 119, TEXTURE_MOBS);
+			new_tile (6472, 830, 856, 75, 85, TEXTURE_MOBS);
+			new_tile (6473, 783, 849, 46, 70, TEXTURE_MOBS);
+			new_tile (6474, 698, 825, 83, 94, TEXTURE_MOBS);
+			new_tile (6475, 139, 992, 53, 32, TEXTURE_MOBS);
+			new_tile (6476, 79, 846, 59, 50, TEXTURE_MOBS);
+			new_tile (6477, 142, 852, 5, 5, TEXTURE_MOBS);
+			new_tile (6478, 142, 861, 14, 11, TEXTURE_MOBS);
+			new_tile (6479, 160, 816, 61, 58, TEXTURE_MOBS);
 			new_tile (6480, 222, 839, 31, 33, TEXTURE_MOBS);
-			new_tile (6481, BTN_AD_INT_CUSTOM, 852, 5, 5, TEXTURE_MOBS);
-			new_tile (6482, 946, 943, BTN_FIGHT_SEL, BTN_FIGHT_AUTO, TEXTURE_MOBS);
-			new_tile (6483, 848, 795, 44, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
-			new_tile (6484, 952, 752, BTN_FIGHT_USE_INV, BTN_FIGHT_USE_EQUIP, TEXTURE_MOBS);
-			new_tile (6485, 482, 775, 209, BTN_OUT_MARKETPLACE, TEXTURE_MOBS);
-			new_tile (6486, 256, 813, BTN_FIGHT_ATTACK, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
+			new_tile (6481, 142, 852, 5, 5, TEXTURE_MOBS);
+			new_tile (6482, 946, 943, 66, 81, TEXTURE_MOBS);
+			new_tile (6483, 848, 795, 44, 59, TEXTURE_MOBS);
+			new_tile (6484, 952, 752, 70, 71, TEXTURE_MOBS);
+			new_tile (6485, 482, 775, 209, 134, TEXTURE_MOBS);
+			new_tile (6486, 256, 813, 61, 59, TEXTURE_MOBS);
 			new_tile (6487, 319, 826, 35, 35, TEXTURE_MOBS);
 			new_tile (6488, 319, 813, 32, 12, TEXTURE_MOBS);
-			new_tile (6489, 319, 863, BTN_SHOP_HOME, 9, TEXTURE_MOBS);
-			new_tile (6490, 267, 893, BTN_SAVE_SLOT, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6491, 382, 899, BTN_FIGHT_ENEMY, BTN_FIGHT_USE, TEXTURE_MOBS);
-			new_tile (6492, 323, 933, BTN_PARTY_FINISH, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
-			new_tile (6493, BTN_FIGHT_RESUME, 705, BTN_FIGHT_USE_EQUIP, 44, TEXTURE_MOBS);
+			new_tile (6489, 319, 863, 43, 9, TEXTURE_MOBS);
+			new_tile (6490, 267, 893, 54, 58, TEXTURE_MOBS);
+			new_tile (6491, 382, 899, 59, 62, TEXTURE_MOBS);
+			new_tile (6492, 323, 933, 58, 59, TEXTURE_MOBS);
+			new_tile (6493, 75, 705, 71, 44, TEXTURE_MOBS);
 			new_tile (6494, 148, 705, 37, 28, TEXTURE_MOBS);
 			new_tile (6495, 148, 734, 33, 19, TEXTURE_MOBS);
-			new_tile (6496, 319, 863, BTN_SHOP_HOME, 9, TEXTURE_MOBS);
-			new_tile (6497, 369, 840, BTN_BUY_ITEM, BTN_PARTY_SWAP, TEXTURE_MOBS);
-			new_tile (6498, 420, 842, BTN_CONTROLS, BTN_SAVE_SLOT, TEXTURE_MOBS);
-			new_tile (6499, 460, 842, 16, BTN_BUY_INV, TEXTURE_MOBS);
-			new_tile (6500, 319, 863, BTN_SHOP_HOME, 9, TEXTURE_MOBS);
-			new_tile (6501, 84, 579, 64, BTN_PARTY_FINISH, TEXTURE_MOBS);
+			new_tile (6496, 319, 863, 43, 9, TEXTURE_MOBS);
+			new_tile (6497, 369, 840, 51, 56, TEXTURE_MOBS);
+			new_tile (6498, 420, 842, 40, 54, TEXTURE_MOBS);
+			new_tile (6499, 460, 842, 16, 49, TEXTURE_MOBS);
+			new_tile (6500, 319, 863, 43, 9, TEXTURE_MOBS);
+			new_tile (6501, 84, 579, 64, 58, TEXTURE_MOBS);
 			new_tile (6502, 150, 582, 9, 15, TEXTURE_MOBS);
 			new_tile (6503, 150, 607, 25, 29, TEXTURE_MOBS);
 			new_tile (6504, 176, 580, 22, 31, TEXTURE_MOBS);
-			new_tile (6505, BTN_ARENA_BEGIN, 646, BTN_QUEST_REWARD, BTN_SAVE_SLOT, TEXTURE_MOBS);
-			new_tile (6506, 167, 648, 36, BTN_INV_PREVIEW, TEXTURE_MOBS);
-			new_tile (6507, 192, 707, BTN_FIGHT_ATTACK, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6508, 255, 732, BTN_DROP_CONFIRM, 18, TEXTURE_MOBS);
+			new_tile (6505, 113, 646, 53, 54, TEXTURE_MOBS);
+			new_tile (6506, 167, 648, 36, 38, TEXTURE_MOBS);
+			new_tile (6507, 192, 707, 61, 58, TEXTURE_MOBS);
+			new_tile (6508, 255, 732, 39, 18, TEXTURE_MOBS);
 			new_tile (6509, 255, 728, 11, 2, TEXTURE_MOBS);
-			new_tile (6510, 255, 708, BTN_PARTY_SLOT, 16, TEXTURE_MOBS);
-			new_tile (6511, 907, 610, BTN_BUY_ITEM, BTN_FIGHT_ATTACK, TEXTURE_MOBS);
-			new_tile (6512, 960, 602, BTN_FIGHT_SPELL, BTN_FIGHT_LABEL, TEXTURE_MOBS);
-			new_tile (6513, 818, 677, BTN_FIGHT_USE_EQUIP, BTN_FIGHT_SPELL_CAST, TEXTURE_MOBS);
-			new_tile (6514, 892, 684, BTN_PARTY_SWAP, 64, TEXTURE_MOBS);
-			new_tile (6515, 950, 671, BTN_FIGHT_LABEL, BTN_LOAD_SLOT, TEXTURE_MOBS);
-			new_tile (6516, 893, 759, BTN_PARTY_SLOT, BTN_PARTY_FINISH, TEXTURE_MOBS);
+			new_tile (6510, 255, 708, 55, 16, TEXTURE_MOBS);
+			new_tile (6511, 907, 610, 51, 61, TEXTURE_MOBS);
+			new_tile (6512, 960, 602, 63, 69, TEXTURE_MOBS);
+			new_tile (6513, 818, 677, 71, 72, TEXTURE_MOBS);
+			new_tile (6514, 892, 684, 56, 64, TEXTURE_MOBS);
+			new_tile (6515, 950, 671, 69, 78, TEXTURE_MOBS);
+			new_tile (6516, 893, 759, 55, 58, TEXTURE_MOBS);
 			new_tile (6517, 864, 398, 154, 198, TEXTURE_MOBS);
 			// From here the entries switch back to the tile sheet with plain 32x32 cells.
 			new_tile (6518, 1536, 256, 32, 32, TEXTURE_TILES);
@@ -2103,45 +2102,45 @@ namespace db1
 			new_tile (6522, 992, 608, 32, 32, TEXTURE_TILES);//buy
 			new_tile (6523, 928, 608, 32, 32, TEXTURE_TILES);//exit
 			new_tile (6524, 1536, 832, 300, 300, TEXTURE_TEXTURES);
-			new_tile (6525, 256, 96, 26, BTN_INN_PARTY, TEXTURE_MOBS);
-			new_tile (6526, 283, BTN_CASINO_EXIT, 18, BTN_INV_PREVIEW, TEXTURE_MOBS);
-			new_tile (6527, 303, 96, BTN_INN_SAVE, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6528, 349, 96, BTN_SHOP_HOME, BTN_INV_PREVIEW, TEXTURE_MOBS);
-			new_tile (6529, 349, BTN_TEMP, 15, 6, TEXTURE_MOBS);
-			new_tile (6530, 393, 96, BTN_SHOP_BUY, 33, TEXTURE_MOBS);
-			new_tile (6531, 435, 96, 60, BTN_SAVE_SLOT, TEXTURE_MOBS);
-			new_tile (6532, 511, BTN_NEWS, 11, 24, TEXTURE_MOBS);
+			new_tile (6525, 256, 96, 26, 46, TEXTURE_MOBS);
+			new_tile (6526, 283, 97, 18, 38, TEXTURE_MOBS);
+			new_tile (6527, 303, 96, 45, 58, TEXTURE_MOBS);
+			new_tile (6528, 349, 96, 43, 38, TEXTURE_MOBS);
+			new_tile (6529, 349, 135, 15, 6, TEXTURE_MOBS);
+			new_tile (6530, 393, 96, 41, 33, TEXTURE_MOBS);
+			new_tile (6531, 435, 96, 60, 54, TEXTURE_MOBS);
+			new_tile (6532, 511, 125, 11, 24, TEXTURE_MOBS);
 			new_tile (6533, 525, 96, 64, 64, TEXTURE_MOBS);
-			new_tile (6534, 590, 96, BTN_SHOP_SELL, BTN_INN_HOME, TEXTURE_MOBS);
+			new_tile (6534, 590, 96, 42, 47, TEXTURE_MOBS);
 			new_tile (6535, 590, 147, 3, 5, TEXTURE_MOBS);
-			new_tile (6536, 634, 96, BTN_INV_PREVIEW, BTN_SAVE_SLOT, TEXTURE_MOBS);
+			new_tile (6536, 634, 96, 38, 54, TEXTURE_MOBS);
 			new_tile (6537, 673, 96, 12, 14, TEXTURE_MOBS);
 			new_tile (6538, 673, 111, 21, 33, TEXTURE_MOBS);
-			new_tile (6539, 695, 96, BTN_SAVE_SLOT, BTN_INN_PARTY, TEXTURE_MOBS);
-			new_tile (6540, MAX_FIGHT_MSG, 96, 9, 6, TEXTURE_MOBS);
-			new_tile (6541, 761, 96, BTN_PARTY_FINISH, 64, TEXTURE_MOBS);
-			new_tile (6542, 820, 96, BTN_PARTY_SLOT, BTN_FIGHT_USE, TEXTURE_MOBS);
+			new_tile (6539, 695, 96, 54, 46, TEXTURE_MOBS);
+			new_tile (6540, 750, 96, 9, 6, TEXTURE_MOBS);
+			new_tile (6541, 761, 96, 58, 64, TEXTURE_MOBS);
+			new_tile (6542, 820, 96, 55, 62, TEXTURE_MOBS);
 			new_tile (6543, 876, 96, 25, 16, TEXTURE_MOBS);
-			new_tile (6544, 902, 96, 22, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6545, 926, 96, BTN_FIGHT_USE, BTN_PARTY_DELETE, TEXTURE_MOBS);
-			new_tile (6546, 982, BTN_QUEST, BTN_SHOP_BUY, BTN_SHOP_HOME, TEXTURE_MOBS);
-			new_tile (6547, 267, 160, BTN_INN_HOME, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6548, 315, 160, 35, BTN_BUY_INV, TEXTURE_MOBS);
+			new_tile (6544, 902, 96, 22, 58, TEXTURE_MOBS);
+			new_tile (6545, 926, 96, 62, 57, TEXTURE_MOBS);
+			new_tile (6546, 982, 52, 41, 43, TEXTURE_MOBS);
+			new_tile (6547, 267, 160, 47, 58, TEXTURE_MOBS);
+			new_tile (6548, 315, 160, 35, 49, TEXTURE_MOBS);
 			new_tile (6549, 351, 160, 34, 8, TEXTURE_MOBS);
-			new_tile (6550, 352, 170, BTN_DROP_CONFIRM, BTN_DROP_CONFIRM, TEXTURE_MOBS);
-			new_tile (6551, 392, 160, BTN_FIGHT_ENEMY, BTN_FIGHT_USE, TEXTURE_MOBS);
-			new_tile (6552, 452, 160, BTN_INN_SAVE, BTN_BUY_ITEM, TEXTURE_MOBS);
-			new_tile (6553, 498, 160, BTN_PARTY_DELETE, BTN_PARTY_FINISH, TEXTURE_MOBS);
-			new_tile (6554, 556, 160, BTN_FIGHT_ENEMY, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
+			new_tile (6550, 352, 170, 39, 39, TEXTURE_MOBS);
+			new_tile (6551, 392, 160, 59, 62, TEXTURE_MOBS);
+			new_tile (6552, 452, 160, 45, 51, TEXTURE_MOBS);
+			new_tile (6553, 498, 160, 57, 58, TEXTURE_MOBS);
+			new_tile (6554, 556, 160, 59, 59, TEXTURE_MOBS);
 			new_tile (6555, 616, 160, 10, 10, TEXTURE_MOBS);
 			new_tile (6556, 627, 160, 64, 32, TEXTURE_MOBS);
 			new_tile (6557, 692, 160, 64, 32, TEXTURE_MOBS);
 			new_tile (6558, 758, 161, 60, 60, TEXTURE_MOBS);
-			new_tile (6559, 819, 160, BTN_INN_SAVE, 29, TEXTURE_MOBS);
-			new_tile (6560, 819, 190, BTN_SHOP_BUY, 34, TEXTURE_MOBS);
+			new_tile (6559, 819, 160, 45, 29, TEXTURE_MOBS);
+			new_tile (6560, 819, 190, 41, 34, TEXTURE_MOBS);
 			new_tile (6561, 496, 96, 28, 23, TEXTURE_MOBS);
-			new_tile (6562, 171, 880, 44, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
-			new_tile (6563, 216, 880, 44, BTN_FIGHT_ENEMY, TEXTURE_MOBS);
+			new_tile (6562, 171, 880, 44, 59, TEXTURE_MOBS);
+			new_tile (6563, 216, 880, 44, 59, TEXTURE_MOBS);
 			new_tile (6564, 2016, 256, 32, 32, TEXTURE_TILES);
 			new_tile (6565, 2016, 288, 32, 32, TEXTURE_TILES);
 			new_tile (6566, 2016, 320, 32, 32, TEXTURE_TILES);
@@ -2218,13 +2217,13 @@ namespace db1
 			}
 			// Full-width region of the ad sheet, 450 wide, with the same height value as the scene
 			// backgrounds.
-			new_tile (6749, 0, 0, 450, levels, TEXTURE_AD);
+			new_tile (6749, 0, 0, 450, 400, TEXTURE_AD);
 
-			// These calls are spaced ten apart as well. BTN_SPELL_SWAP is used as an index, placed
+			// These calls are spaced ten apart as well. Index 120 is placed
 			// between 110 and 130.
 			build_avatar (100, 256, 512, TEXTURE_TEXTURES);
 			build_avatar (110, 768, 576, TEXTURE_TEXTURES);
-			build_avatar (BTN_SPELL_SWAP, 768, 608, TEXTURE_TEXTURES);
+			build_avatar (120, 768, 608, TEXTURE_TEXTURES);
 			build_avatar (130, 1024, 608, TEXTURE_TEXTURES);
 			build_avatar (140, 1024, 672, TEXTURE_TEXTURES);
 			build_avatar (150, 768, 704, TEXTURE_TEXTURES);
