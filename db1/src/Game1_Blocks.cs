@@ -121,7 +121,7 @@ namespace db1
             block[n].sink = 16;
             block[n].color = new Microsoft.Xna.Framework.Color(0, 94, 32);
 
-            n = BTN_BUY_ITEM;
+            n = 51;
             // Copying block[1] brings over its corner and edge indices and default flags; the
             // fields set next override them. The copy only gets the values block[1] holds at this
             // point, so block[1] must be filled in before this line.
@@ -131,13 +131,13 @@ namespace db1
             block[n].tile = block[n].border_tile + 4;
             block[n].color = new Microsoft.Xna.Framework.Color(125, 125, 125);
 
-            n = BTN_QUEST;
+            n = 52;
             block[n] = block[1];
             block[n].border_tile = 1545;
             block[n].tile = block[n].border_tile + 4;
             block[n].color = new Microsoft.Xna.Framework.Color(141, 198, 63);
 
-            n = BTN_QUEST_REWARD;
+            n = 53;
             // No copy of block[1] here, so this slot keeps only the loop defaults plus these
             // fields, and has no border corner or edge indices.
             block[n].border_tile = 1536;
@@ -146,7 +146,7 @@ namespace db1
             block[n].into_lake = 1590;
             block[n].color = new Microsoft.Xna.Framework.Color(0, 54, 99);
 
-            n = BTN_SAVE_SLOT;
+            n = 54;
             block[n].blocked = 1;
             block[n].border_tile = 1563;
             block[n].tile = block[n].border_tile + 4;
@@ -154,7 +154,7 @@ namespace db1
             block[n].tri = 1581;
             block[n].color = new Microsoft.Xna.Framework.Color(0, 172, 239);
 
-            n = BTN_PARTY_SLOT;
+            n = 55;
             // Starts from block[1] like the shop slot, then adds movement and encounter values on
             // top.
             block[n] = block[1];
@@ -168,19 +168,19 @@ namespace db1
             block[n].enemy_chance = 10;
             block[n].color = new Microsoft.Xna.Framework.Color(0, 91, 127);
 
-            n = BTN_PARTY_SWAP; // swap 
+            n = 56;
             block[n] = block[1];
             block[n].border_tile = 1608;
             block[n].tile = block[n].border_tile + 4;
             block[n].color = new Microsoft.Xna.Framework.Color(199, 178, 153);
 
-            n = BTN_PARTY_DELETE;
+            n = 57;
             block[n].tile = 1513;
             block[n].color = new Microsoft.Xna.Framework.Color(140, 98, 57);
 
 
 
-            n = BTN_FIGHT_ENEMY;
+            n = 59;
             block[n].tile = 1704;
             block[n].color = new Microsoft.Xna.Framework.Color(115, 99, 87);
 
@@ -189,16 +189,16 @@ namespace db1
             block[n].blocked = 1;
             block[n].color = new Microsoft.Xna.Framework.Color(196, 223, 155);
 
-            n = BTN_FIGHT_ATTACK; // attack
+            n = 61;
             block[n].tile = 1716;
             block[n].blocked = 1;
             block[n].color = new Microsoft.Xna.Framework.Color(149, 149, 149);
 
-            n = BTN_FIGHT_USE; // use
+            n = 62;
             block[n].tile = 1724;
             block[n].color = new Microsoft.Xna.Framework.Color(96, 57, 19);
 
-            n = BTN_FIGHT_SPELL; // spell
+            n = 63;
             block[n].tile = 1729;
             block[n].border_tile = 1725;
             block[n].blocked = 1;
@@ -211,18 +211,18 @@ namespace db1
             block[n].slow = 1;
             block[n].color = new Microsoft.Xna.Framework.Color(131, 147, 202);
 
-            n = BTN_FIGHT_FLEE;
+            n = 65;
             block[n].tile = 4542;
             block[n].color = new Microsoft.Xna.Framework.Color(204, 204, 204);
 
-            n = BTN_FIGHT_SEL; // select enemy
+            n = 66;
             block[n].tile = 4632;
             block[n].rise = 4;
             block[n].use = 1;
             block[n].enemy_chance = 10;
             block[n].color = new Microsoft.Xna.Framework.Color(160, 65, 13);
 
-            n = BTN_FIGHT_SELPC;
+            n = 67;
             block[n].tile = 4633;
             block[n].rise = 8;
             block[n].use = 1;
@@ -230,8 +230,8 @@ namespace db1
             block[n].enemy_chance = 10;
             block[n].color = new Microsoft.Xna.Framework.Color(242, 101, 34);
 
-            n = BTN_FIGHT_CANCEL; // cancel
-            // Assigned last, so a BTN_FIGHT_CANCEL value that equals any earlier slot overwrites
+            n = 68;
+            // Assigned last, so if 68 equalled any earlier slot it would overwrite
             // that slot's settings.
             block[n].tile = 5129;
             block[n].color = new Microsoft.Xna.Framework.Color(237, 20, 91);

@@ -649,13 +649,13 @@ namespace db1
         public Color dim_tile(int x, int y, int top)
         {
             // dim_tile returns plain white in full daylight, in dark zones and for zone ids at or
-            // above BTN_CASINO_HOLD. Otherwise it blends a blue night tint, raised by the cell's
+            // above 101. Otherwise it blends a blue night tint, raised by the cell's
             // light, toward white by dim.
             int r = 128, g = 128, b = 128;
             Color color = Color.White;
             float dim;
 
-            if ((night == 0 && clock_dim >= 1) || zone.dark == 1 || zone.id >= BTN_CASINO_HOLD)
+            if ((night == 0 && clock_dim >= 1) || zone.dark == 1 || zone.id >= 101)
             {
                 return color;
             }

@@ -33,7 +33,7 @@ namespace db1
             npc[n].way[0].y = 258;
             npc[n].type = 5;
             npc[n].t1 = 1670;
-            npc[n].to_zone = BTN_INN_HOME;
+            npc[n].to_zone = 47;
             npc[n].to_zone_x = 11;
             npc[n].to_zone_y = 12;
             // Larkwood: inn, general store, armory, gem merchant, book merchant.
@@ -134,7 +134,7 @@ namespace db1
             npc[n].way[0].y = 26;
             npc[n].type = 5;
             npc[n].t1 = 1672;
-            npc[n].to_zone = BTN_CASINO_HOLD;
+            npc[n].to_zone = 101;
             npc[n].to_zone_x = 24;
             npc[n].to_zone_y = 23;
             // Larkwood Basement: the stairs back up and the chest with the bracelet.
@@ -410,7 +410,7 @@ namespace db1
                     effect[e].dmg_high = (int)(level_value[2, effect[e].stat[7], 6] * 0.8f);
                 }
             }
-            e = BTN_FIGHT_SELPC; effect[e].name = "Guardian's Wrath"; effect[e].target = 2; effect[e].bad = 1; effect[e].when = 1; effect[e].tile = TS_SPELLS + 15;
+            e = 67; effect[e].name = "Guardian's Wrath"; effect[e].target = 2; effect[e].bad = 1; effect[e].when = 1; effect[e].tile = TS_SPELLS + 15;
             e = 326; effect[e].name = "Infusion"; effect[e].target = -1; effect[e].tile = TS_SPELLS + 6;
             e = 327; effect[e].name = "Blast"; effect[e].target = 1; effect[e].bad = 1; effect[e].when = 1; effect[e].tile = TS_SPELLS + 15;
             e = 328; effect[e].name = "Night Terror"; gen_spell(e, 2, 10, 1); effect[e].elem_type = ELEM_DEATH;

@@ -12,17 +12,17 @@ namespace db1
             // The portals are type 5, non-solid links. An entry standing at way[0] in zone sends
             // the party to (to_zone_x, to_zone_y) in to_zone. Most links below come in pairs where
             // one entry's destination is the other's position. For example, 2602 goes from
-            // BTN_CASINO_HOLD (24,4) to BTN_CASINO_CARDS_START (158,189), and 2607 goes back from
+            // zone 101 (24,4) to zone 102 (158,189), and 2607 goes back from
             // (158,189) to (24,4). If one side of a pair is edited, the other side has to be
             // changed to match.
             int i = 2601;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 24;
             npc[i].way[0].y = 24;
-            npc[i].to_zone = BTN_INN_HOME;
+            npc[i].to_zone = 47;
             npc[i].to_zone_x = 6;
             npc[i].to_zone_y = 28;
             // This is paired with 2607. 2607 stands at this entry's destination and returns to
@@ -31,58 +31,56 @@ namespace db1
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 6301;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 24;
             npc[i].way[0].y = 4;
-            npc[i].to_zone = BTN_CASINO_CARDS_START;
+            npc[i].to_zone = 102;
             npc[i].to_zone_x = 158;
             npc[i].to_zone_y = 189;
-            // This is paired with 2608, which returns from BTN_CASINO_STAND (12,100) to (4,34).
+            // This is paired with 2608, which returns from zone 103 (12,100) to (4,34).
             // The boss-room exit 2636 also lands on (4,34).
             i = 2603;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 6300;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 4;
             npc[i].way[0].y = 34;
-            npc[i].to_zone = BTN_CASINO_STAND;
+            npc[i].to_zone = 103;
             npc[i].to_zone_x = 12;
             npc[i].to_zone_y = 100;
-            // This is paired with 2609, which returns from BTN_CASINO_SURRENDER (8,121) to
+            // This is paired with 2609, which returns from zone 104 (8,121) to
             // (20,33). The exit 2661 also lands on (20,33).
             i = 2604;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 6304;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 20;
             npc[i].way[0].y = 33;
-            npc[i].to_zone = BTN_CASINO_SURRENDER;
+            npc[i].to_zone = 104;
             npc[i].to_zone_x = 8;
             npc[i].to_zone_y = 121;
-            // Named constants are used as plain coordinates here and throughout. Their numeric
-            // values set the tile positions, so changing any BTN_ constant also moves these
-            // entries. This one is paired with 2610, which mirrors the same constants.
+            // This one is paired with 2610, which mirrors the same values.
             i = 2605;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 6302;
-            npc[i].zone = BTN_CASINO_HOLD;
-            npc[i].way[0].x = BTN_INN_SAVE;
-            npc[i].way[0].y = BTN_INN_SAVE;
-            npc[i].to_zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].zone = 101;
+            npc[i].way[0].x = 45;
+            npc[i].way[0].y = 45;
+            npc[i].to_zone = 105;
             npc[i].to_zone_x = 216;
-            npc[i].to_zone_y = BTN_FIGHT_FLEE;
-            // This is paired with 2611, which returns from BTN_MAP (150,32) to (BTN_SHOP_SELL, 5).
+            npc[i].to_zone_y = 65;
+            // This is paired with 2611, which returns from zone 106 (150,32) to (42, 5).
             i = 2606;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 6303;
-            npc[i].zone = BTN_CASINO_HOLD;
-            npc[i].way[0].x = BTN_SHOP_SELL;
+            npc[i].zone = 101;
+            npc[i].way[0].x = 42;
             npc[i].way[0].y = 5;
-            npc[i].to_zone = BTN_MAP;
+            npc[i].to_zone = 106;
             npc[i].to_zone_x = 150;
             npc[i].to_zone_y = 32;
             // These return links all share t1 1672, which is the same t1 as 2601.
@@ -90,60 +88,60 @@ namespace db1
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_CARDS_START;
+            npc[i].zone = 102;
             npc[i].way[0].x = 158;
             npc[i].way[0].y = 189;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 24;
             npc[i].to_zone_y = 4;
             i = 2608;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_STAND;
+            npc[i].zone = 103;
             npc[i].way[0].x = 12;
             npc[i].way[0].y = 100;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 4;
             npc[i].to_zone_y = 34;
             i = 2609;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_SURRENDER;
+            npc[i].zone = 104;
             npc[i].way[0].x = 8;
             npc[i].way[0].y = 121;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 20;
             npc[i].to_zone_y = 33;
             i = 2610;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].zone = 105;
             npc[i].way[0].x = 216;
-            npc[i].way[0].y = BTN_FIGHT_FLEE;
-            npc[i].to_zone = BTN_CASINO_HOLD;
-            npc[i].to_zone_x = BTN_INN_SAVE;
-            npc[i].to_zone_y = BTN_INN_SAVE;
+            npc[i].way[0].y = 65;
+            npc[i].to_zone = 101;
+            npc[i].to_zone_x = 45;
+            npc[i].to_zone_y = 45;
             i = 2611;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_MAP;
+            npc[i].zone = 106;
             npc[i].way[0].x = 150;
             npc[i].way[0].y = 32;
-            npc[i].to_zone = BTN_CASINO_HOLD;
-            npc[i].to_zone_x = BTN_SHOP_SELL;
+            npc[i].to_zone = 101;
+            npc[i].to_zone_x = 42;
             npc[i].to_zone_y = 5;
             i = 2612;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1669;
-            npc[i].zone = BTN_CASINO_CARDS_START;
+            npc[i].zone = 102;
             npc[i].way[0].x = 150;
             npc[i].way[0].y = 187;
-            npc[i].to_zone = BTN_CASINO_CARDS_START;
+            npc[i].to_zone = 102;
             npc[i].to_zone_x = 7;
             npc[i].to_zone_y = 7;
             i = 2613;
@@ -156,17 +154,17 @@ namespace db1
             npc[i].zone = npc[i - 1].zone;
             npc[i].way[0].x = npc[i - 1].to_zone_x;
             npc[i].way[0].y = npc[i - 1].to_zone_y;
-            npc[i].to_zone = BTN_CASINO_CARDS_START;
+            npc[i].to_zone = 102;
             npc[i].to_zone_x = npc[i - 1].way[0].x;
             npc[i].to_zone_y = npc[i - 1].way[0].y;
             i = 2614;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1671;
-            npc[i].zone = BTN_CASINO_STAND;
-            npc[i].way[0].x = BTN_QUEST_REWARD;
+            npc[i].zone = 103;
+            npc[i].way[0].x = 53;
             npc[i].way[0].y = 132;
-            npc[i].to_zone = BTN_CASINO_STAND;
+            npc[i].to_zone = 103;
             npc[i].to_zone_x = 44;
             npc[i].to_zone_y = 25;
             i = 2615;
@@ -178,19 +176,19 @@ namespace db1
             npc[i].zone = npc[i - 1].zone;
             npc[i].way[0].x = npc[i - 1].to_zone_x;
             npc[i].way[0].y = npc[i - 1].to_zone_y;
-            npc[i].to_zone = BTN_CASINO_STAND;
+            npc[i].to_zone = 103;
             npc[i].to_zone_x = npc[i - 1].way[0].x;
             npc[i].to_zone_y = npc[i - 1].way[0].y;
             i = 2616;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1671;
-            npc[i].zone = BTN_CASINO_SURRENDER;
-            npc[i].way[0].x = BTN_BUY_ITEM;
-            npc[i].way[0].y = BTN_FIGHT_AUTO;
-            npc[i].to_zone = BTN_CASINO_SURRENDER;
+            npc[i].zone = 104;
+            npc[i].way[0].x = 51;
+            npc[i].way[0].y = 81;
+            npc[i].to_zone = 104;
             npc[i].to_zone_x = 24;
-            npc[i].to_zone_y = BTN_INN_SAVE;
+            npc[i].to_zone_y = 45;
             i = 2617;
             npc[i].type = 5;
             npc[i].solid = 0;
@@ -199,19 +197,19 @@ namespace db1
             npc[i].zone = npc[i - 1].zone;
             npc[i].way[0].x = npc[i - 1].to_zone_x;
             npc[i].way[0].y = npc[i - 1].to_zone_y;
-            npc[i].to_zone = BTN_CASINO_SURRENDER;
+            npc[i].to_zone = 104;
             npc[i].to_zone_x = npc[i - 1].way[0].x;
             npc[i].to_zone_y = npc[i - 1].way[0].y;
             i = 2618;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1669;
-            npc[i].zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].zone = 105;
             npc[i].way[0].x = 260;
             npc[i].way[0].y = 186;
-            npc[i].to_zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].to_zone = 105;
             npc[i].to_zone_x = 60;
-            npc[i].to_zone_y = BTN_ARENA_REWARD;
+            npc[i].to_zone_y = 115;
             i = 2619;
             npc[i].type = 5;
             npc[i].solid = 0;
@@ -220,16 +218,16 @@ namespace db1
             npc[i].zone = npc[i - 1].zone;
             npc[i].way[0].x = npc[i - 1].to_zone_x;
             npc[i].way[0].y = npc[i - 1].to_zone_y;
-            npc[i].to_zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].to_zone = 105;
             npc[i].to_zone_x = npc[i - 1].way[0].x;
             npc[i].to_zone_y = npc[i - 1].way[0].y;
             // The locked doors are solid type 2 entries with two t values and a locked number.
             // This door's locked value 5619 is the same number as the content of chest 2684 in
             // this zone.
             i = 2620;
-            npc[i].zone = BTN_CASINO_DOUBLE_DOWN;
+            npc[i].zone = 105;
             npc[i].way[0].x = 18;
-            npc[i].way[0].y = BTN_CASINO_EXIT;
+            npc[i].way[0].y = 97;
             npc[i].solid = 1;
             npc[i].type = 2;
             npc[i].t1 = 4606;
@@ -238,15 +236,15 @@ namespace db1
             i = 2621;
             // (i % 2) evaluates to 1 here because i is 2621. It is written as an expression so the
             // value follows the index if the entry is renumbered.
-            set_npc(i, BTN_CASINO_HOLD, 25, 22, 0, "Welcome heroes.. This is not the reality you know...|This abyss is a construct of your own minds -- your very souls.|Despite all that you have accomplished, the lives you have saved, the memories you have created, true evil hides here -- and it grows stronger by feeding on your fears.|Before you can confront the greatest evil you must conquer your greatest fears...|You must face your memories... You must face what could transpire -- what could come to pass if you fail...|Only then will the path you seek open...", (i % 2) + 0, 1, 1);
+            set_npc(i, 101, 25, 22, 0, "Welcome heroes.. This is not the reality you know...|This abyss is a construct of your own minds -- your very souls.|Despite all that you have accomplished, the lives you have saved, the memories you have created, true evil hides here -- and it grows stronger by feeding on your fears.|Before you can confront the greatest evil you must conquer your greatest fears...|You must face your memories... You must face what could transpire -- what could come to pass if you fail...|Only then will the path you seek open...", (i % 2) + 0, 1, 1);
             npc[i].t1 = 5132;
             npc[i].t2 = 5142;
-            // The four doors from 2622 to 2625 in BTN_CASINO_HOLD, and 2626 in BTN_MAP, use locked
+            // The four doors from 2622 to 2625 in zone 101, and 2626 in zone 106, use locked
             // values 5620 to 5624. Those same numbers appear as chest contents: 5620 in chest
             // 2713, 5621 in chest 2637, 5622 in chest 2662 and 5623 in chest 2711. 5624 does not
             // appear as a chest content in this method.
             i = 2622;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 19;
             npc[i].way[0].y = 24;
             npc[i].solid = 1;
@@ -255,7 +253,7 @@ namespace db1
             npc[i].t2 = 6315;
             npc[i].locked = 5620;
             i = 2623;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 9;
             npc[i].way[0].y = 35;
             npc[i].solid = 1;
@@ -264,7 +262,7 @@ namespace db1
             npc[i].t2 = 6315;
             npc[i].locked = 5621;
             i = 2624;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 24;
             npc[i].way[0].y = 29;
             npc[i].solid = 1;
@@ -273,7 +271,7 @@ namespace db1
             npc[i].t2 = 6315;
             npc[i].locked = 5622;
             i = 2625;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 29;
             npc[i].way[0].y = 24;
             npc[i].solid = 1;
@@ -282,7 +280,7 @@ namespace db1
             npc[i].t2 = 6315;
             npc[i].locked = 5623;
             i = 2626;
-            npc[i].zone = BTN_MAP;
+            npc[i].zone = 106;
             npc[i].way[0].x = 150;
             npc[i].way[0].y = 25;
             npc[i].solid = 1;
@@ -292,8 +290,8 @@ namespace db1
             npc[i].locked = 5624;
             // j holds the zone for the next block, so the entries after it depend on this
             // assignment until j is changed again. Indices 2627 and 2628 are skipped.
-            int j = BTN_CASINO_STAND;
-            // This is the first of three pairs of one-way links inside BTN_CASINO_STAND. Each
+            int j = 103;
+            // This is the first of three pairs of one-way links inside zone 103. Each
             // entry with t1 1667 has a partner with t1 1668 that leads back to its own position.
             i = 2629;
             npc[i].zone = j;
@@ -366,7 +364,7 @@ namespace db1
             npc[i].dialogue = "I forsaw your coming, mortals...|Impressive, but it's a shame you've come all this way to die.";
             npc[i].start_fight = 162;
             npc[i].tile_monster = 248;
-            // This exit stands next to the boss and returns to the BTN_CASINO_HOLD point (4,34),
+            // This exit stands next to the boss and returns to the zone 101 point (4,34),
             // which is where 2603 leads from.
             i = 2636;
             npc[i].type = 5;
@@ -375,7 +373,7 @@ namespace db1
             npc[i].zone = j;
             npc[i].way[0].x = 237;
             npc[i].way[0].y = 19;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 4;
             npc[i].to_zone_y = 34;
             // The chest runs use i++ after each call. This run of 15 chests covers 2637 to 2651
@@ -392,11 +390,11 @@ namespace db1
             i++;
             npc_chest(i, j, 172, 15, 5589, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO_CARDS_START, 11, 5607, 0, 3);
+            npc_chest(i, j, 102, 11, 5607, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_END, 27, 5776, 0, 3);
+            npc_chest(i, j, 114, 27, 5776, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO_HOLD, BTN_CONTROLS, 5749, 0, 3);
+            npc_chest(i, j, 101, 40, 5749, 0, 3);
             i++;
             npc_chest(i, j, 92, 21, 5609, 0, 3);
             i++;
@@ -404,17 +402,17 @@ namespace db1
             i++;
             npc_chest(i, j, 26, 44, 5751, 0, 3);
             i++;
-            npc_chest(i, j, BTN_INV_PREVIEW, 18, 5775, 0, 3);
+            npc_chest(i, j, 38, 18, 5775, 0, 3);
             i++;
-            npc_chest(i, j, BTN_INV_PREVIEW, 17, 5589, 0, 3);
+            npc_chest(i, j, 38, 17, 5589, 0, 3);
             i++;
             npc_chest(i, j, 8, 24, 5749, 0, 3);
             i++;
             npc_chest(i, j, 9, 24, 5606, 0, 3);
             i++;
-            j = BTN_CASINO_SURRENDER;
+            j = 104;
             // The indices follow on from 2654 without gaps. The first three pairs of entries are
-            // one-way links inside BTN_CASINO_SURRENDER.
+            // one-way links inside zone 104.
             i = 2654;
             npc[i].zone = j;
             npc[i].way[0].x = 4;
@@ -437,7 +435,7 @@ namespace db1
             npc[i].t1 = 1668;
             i = 2656;
             npc[i].zone = j;
-            npc[i].way[0].x = BTN_CASINO;
+            npc[i].way[0].x = 96;
             npc[i].way[0].y = 27;
             npc[i].type = 5;
             npc[i].solid = 0;
@@ -452,7 +450,7 @@ namespace db1
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].to_zone = j;
-            npc[i].to_zone_x = BTN_CASINO;
+            npc[i].to_zone_x = 96;
             npc[i].to_zone_y = 27;
             npc[i].t1 = 1668;
             i = 2658;
@@ -475,7 +473,7 @@ namespace db1
             npc[i].to_zone_x = 169;
             npc[i].to_zone_y = 29;
             npc[i].t1 = 1668;
-            // Boss entry for BTN_CASINO_SURRENDER, with start_fight 163 and tile_monster 249. Tile
+            // Boss entry for zone 104, with start_fight 163 and tile_monster 249. Tile
             // monster 249 is also used by the tower guard 2847.
             i = 2660;
             npc[i].zone = j;
@@ -493,7 +491,7 @@ namespace db1
             npc[i].zone = j;
             npc[i].way[0].x = 238;
             npc[i].way[0].y = 19;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 20;
             npc[i].to_zone_y = 33;
             // This run has 20 chests, 2662 to 2681. It ends with i at 2682, which is the same
@@ -511,9 +509,9 @@ namespace db1
             i++;
             npc_chest(i, j, 169, 27, 5607, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO, 23, 5749, 0, 3);
+            npc_chest(i, j, 96, 23, 5749, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO, 24, 5752, 0, 3);
+            npc_chest(i, j, 96, 24, 5752, 0, 3);
             i++;
             npc_chest(i, j, 90, 34, 5610, 0, 3);
             i++;
@@ -521,42 +519,42 @@ namespace db1
             i++;
             npc_chest(i, j, 92, 34, 5776, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO_BID, 17, 5728, 0, 3);
+            npc_chest(i, j, 99, 17, 5728, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CASINO_BID, 18, 5609, 0, 3);
+            npc_chest(i, j, 99, 18, 5609, 0, 3);
             i++;
-            npc_chest(i, j, BTN_LINK_ITEM, 19, 2926, 0, 3);
+            npc_chest(i, j, 112, 19, 2926, 0, 3);
             i++;
-            npc_chest(i, j, BTN_LINK_ITEM, 18, 5589, 0, 3);
+            npc_chest(i, j, 112, 18, 5589, 0, 3);
             i++;
-            npc_chest(i, j, 27, BTN_DROP_CONFIRM, 5749, 0, 3);
+            npc_chest(i, j, 27, 39, 5749, 0, 3);
             i++;
-            npc_chest(i, j, 28, BTN_DROP_CONFIRM, 5752, 0, 3);
+            npc_chest(i, j, 28, 39, 5752, 0, 3);
             i++;
-            npc_chest(i, j, 29, BTN_DROP_CONFIRM, 5608, 0, 3);
+            npc_chest(i, j, 29, 39, 5608, 0, 3);
             i++;
             npc_chest(i, j, 4, 21, 5606, 0, 3);
             i++;
             npc_chest(i, j, 5, 21, 5776, 0, 3);
             i++;
-            j = BTN_CASINO_DOUBLE_DOWN;
-            // This single exit stands at (BTN_WIN_REWARD, BTN_NEWS). Its destination matches the
+            j = 105;
+            // This single exit stands at (118, 125). Its destination matches the
             // position of 2605, but 2605 itself leads to 2610's position and not to here.
             i = 2682;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
             npc[i].zone = j;
-            npc[i].way[0].x = BTN_WIN_REWARD;
-            npc[i].way[0].y = BTN_NEWS;
-            npc[i].to_zone = BTN_CASINO_HOLD;
-            npc[i].to_zone_x = BTN_INN_SAVE;
-            npc[i].to_zone_y = BTN_INN_SAVE;
+            npc[i].way[0].x = 118;
+            npc[i].way[0].y = 125;
+            npc[i].to_zone = 101;
+            npc[i].to_zone_x = 45;
+            npc[i].to_zone_y = 45;
             // This boss has r = -1 and, unlike the other bosses, no face value is set.
             i = 2683;
             npc[i].zone = j;
             npc[i].way[0].x = 129;
-            npc[i].way[0].y = BTN_NEWS;
+            npc[i].way[0].y = 125;
             npc[i].way[0].r = -1;
             npc[i].dialogue = "Do you remember this place, humans?|This nightmare is your reality, and your life ends here.";
             npc[i].start_fight = 164;
@@ -567,66 +565,66 @@ namespace db1
             i = 2684;
             npc_chest(i, j, 88, 18, 5619, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_SELPC, 15, 5729, 0, 3);
+            npc_chest(i, j, 67, 15, 5729, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_CANCEL, 15, 5589, 0, 3);
+            npc_chest(i, j, 68, 15, 5589, 0, 3);
             i++;
-            npc_chest(i, j, BTN_CAST_4, 24, 5606, 0, 3);
+            npc_chest(i, j, 89, 24, 5606, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_BAR, BTN_FIGHT_SPELL, 5776, 0, 3);
+            npc_chest(i, j, 76, 63, 5776, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_BAR, BTN_FIGHT_USE, 5749, 0, 3);
+            npc_chest(i, j, 76, 62, 5749, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_BEGIN, BTN_INN_PARTY, 5729, 0, 3);
+            npc_chest(i, j, 113, 46, 5729, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_END, BTN_INN_HOME, 5607, 0, 3);
+            npc_chest(i, j, 114, 47, 5607, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_REWARD, 91, 2926, 0, 3);
+            npc_chest(i, j, 115, 91, 2926, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_END, 90, 5776, 0, 3);
+            npc_chest(i, j, 114, 90, 5776, 0, 3);
             i++;
-            npc_chest(i, j, BTN_ARENA_BEGIN, BTN_SHOWDMG, 5753, 0, 3);
+            npc_chest(i, j, 113, 122, 5753, 0, 3);
             i++;
-            npc_chest(i, j, BTN_AD_INT_DONE, BTN_COMBINE_ITEM, 5610, 0, 3);
+            npc_chest(i, j, 143, 137, 5610, 0, 3);
             i++;
-            npc_chest(i, j, BTN_AD_INT_CUSTOM, BTN_COMBINE_ITEM, 3102, 0, 3);
+            npc_chest(i, j, 142, 137, 3102, 0, 3);
             i++;
             npc_chest(i, j, 20, 127, 5729, 0, 3);
             i++;
-            npc_chest(i, j, 20, BTN_MAP, 5749, 0, 3);
+            npc_chest(i, j, 20, 106, 5749, 0, 3);
             i++;
-            npc_chest(i, j, 19, BTN_MAP, 5589, 0, 3);
+            npc_chest(i, j, 19, 106, 5589, 0, 3);
             i++;
             npc_chest(i, j, 34, 128, 5609, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_PAUSE, 133, 5776, 0, 3);
+            npc_chest(i, j, 74, 133, 5776, 0, 3);
             i++;
-            npc_chest(i, j, 7, BTN_SAVE_STATE, 5753, 0, 3);
+            npc_chest(i, j, 7, 80, 5753, 0, 3);
             i++;
             npc_chest(i, j, 12, 5, 5776, 0, 3);
             i++;
             npc_chest(i, j, 30, 20, 5608, 0, 3);
             i++;
-            npc_chest(i, j, 133, BTN_FIGHT_CANCEL, 5729, 0, 3);
+            npc_chest(i, j, 133, 68, 5729, 0, 3);
             i++;
-            npc_chest(i, j, 132, BTN_FIGHT_CANCEL, 5749, 0, 3);
+            npc_chest(i, j, 132, 68, 5749, 0, 3);
             i++;
-            npc_chest(i, j, BTN_OUT_MARKETPLACE, BTN_FIGHT_LABEL, 5606, 0, 3);
+            npc_chest(i, j, 134, 69, 5606, 0, 3);
             i++;
-            npc_chest(i, j, BTN_TEMP, 31, 5589, 0, 3);
+            npc_chest(i, j, 135, 31, 5589, 0, 3);
             i++;
-            npc_chest(i, j, BTN_NEWS, BTN_FIGHT_AUTO, 5607, 0, 3);
+            npc_chest(i, j, 125, 81, 5607, 0, 3);
             i++;
-            npc_chest(i, j, BTN_WIN_REWARD, BTN_BATTLES, 5729, 0, 3);
+            npc_chest(i, j, 118, 116, 5729, 0, 3);
             i++;
-            npc_chest(i, j, 124, BTN_AUTOSAVE, 5623, 0, 3);
+            npc_chest(i, j, 124, 123, 5623, 0, 3);
             i++;
-            j = BTN_CASINO_CARDS_START;
+            j = 102;
             // The wisp boss has r = -1, start_fight 161 and tile_monster 247.
             i = 2712;
             npc[i].zone = j;
             npc[i].way[0].x = 17;
-            npc[i].way[0].y = BTN_FIGHT_USE_INV;
+            npc[i].way[0].y = 70;
             npc[i].way[0].r = -1;
             npc[i].dialogue = "The wisp lingers towards you as memories of horrible images of Larkwood flood into your mind..";
             npc[i].start_fight = 161;
@@ -634,11 +632,11 @@ namespace db1
             // These four chests are numbered one by one instead of with i++. Any insertion here
             // has to renumber them by hand.
             i = 2713;
-            npc_chest(i, j, 15, BTN_FIGHT_SPELL, 5620, 0, 3);
+            npc_chest(i, j, 15, 63, 5620, 0, 3);
             i = 2714;
             npc_chest(i, j, 14, 64, 5750, 0, 3);
             i = 2715;
-            npc_chest(i, j, 19, BTN_FIGHT_SPELL, 5775, 0, 3);
+            npc_chest(i, j, 19, 63, 5775, 0, 3);
             i = 2716;
             npc_chest(i, j, 20, 64, 5749, 0, 3);
             i = 2717;
@@ -647,12 +645,12 @@ namespace db1
             npc[i].t1 = 1672;
             npc[i].zone = j;
             npc[i].way[0].x = 17;
-            npc[i].way[0].y = BTN_FIGHT_SPELL;
-            npc[i].to_zone = BTN_CASINO_HOLD;
+            npc[i].way[0].y = 63;
+            npc[i].to_zone = 101;
             npc[i].to_zone_x = 24;
             npc[i].to_zone_y = 4;
             // This run has 23 chests, 2718 to 2740, and leaves i at 2741. That is the index of the
-            // BTN_MAP boss set just below.
+            // zone 106 boss set just below.
             i = 2718;
             npc_chest(i, j, 15, 23, 5608, 0, 3);
             i++;
@@ -660,48 +658,48 @@ namespace db1
             i++;
             npc_chest(i, j, 44, 30, 5775, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_PAUSE, 10, 5607, 0, 3);
+            npc_chest(i, j, 74, 10, 5607, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_RESUME, 11, 5728, 0, 3);
+            npc_chest(i, j, 75, 11, 5728, 0, 3);
             i++;
-            npc_chest(i, j, BTN_SORT, 4, 5749, 0, 3);
+            npc_chest(i, j, 83, 4, 5749, 0, 3);
             i++;
             npc_chest(i, j, 84, 4, 5589, 0, 3);
             i++;
-            npc_chest(i, j, 86, BTN_FIGHT_SELPC, 5608, 0, 3);
+            npc_chest(i, j, 86, 67, 5608, 0, 3);
             i++;
-            npc_chest(i, j, 87, BTN_FIGHT_SELPC, 5736, 0, 3);
+            npc_chest(i, j, 87, 67, 5736, 0, 3);
             i++;
-            npc_chest(i, j, 84, BTN_FIGHT_GET_TARGET, 5750, 0, 3);
+            npc_chest(i, j, 84, 73, 5750, 0, 3);
             i++;
-            npc_chest(i, j, 84, BTN_FIGHT_PAUSE, 5606, 0, 3);
+            npc_chest(i, j, 84, 74, 5606, 0, 3);
             i++;
-            npc_chest(i, j, 87, BTN_FIGHT_USE_EQUIP, 5775, 0, 3);
+            npc_chest(i, j, 87, 71, 5775, 0, 3);
             i++;
             npc_chest(i, j, 60, 64, 5609, 0, 3);
             i++;
-            npc_chest(i, j, BTN_PARTY_FINISH, 64, 5750, 0, 3);
+            npc_chest(i, j, 58, 64, 5750, 0, 3);
             i++;
-            npc_chest(i, j, BTN_PARTY_DELETE, BTN_FIGHT_FLEE, 5775, 0, 3);
+            npc_chest(i, j, 57, 65, 5775, 0, 3);
             i++;
-            npc_chest(i, j, 27, BTN_FIGHT_DEFEND, 5728, 0, 3);
+            npc_chest(i, j, 27, 94, 5728, 0, 3);
             i++;
-            npc_chest(i, j, 27, BTN_INV_CUR, 5610, 0, 3);
+            npc_chest(i, j, 27, 93, 5610, 0, 3);
             i++;
-            npc_chest(i, j, BTN_DROP_CONFIRM, 44, 5589, 0, 3);
+            npc_chest(i, j, 39, 44, 5589, 0, 3);
             i++;
-            npc_chest(i, j, 8, BTN_INN_PARTY, 5749, 0, 3);
+            npc_chest(i, j, 8, 46, 5749, 0, 3);
             i++;
-            npc_chest(i, j, BTN_BUY_ITEM, 33, 5606, 0, 3);
+            npc_chest(i, j, 51, 33, 5606, 0, 3);
             i++;
-            npc_chest(i, j, BTN_BUY_ITEM, 35, 5775, 0, 3);
+            npc_chest(i, j, 51, 35, 5775, 0, 3);
             i++;
-            npc_chest(i, j, BTN_PARTY_SWAP, 50, 5728, 0, 3);
+            npc_chest(i, j, 56, 50, 5728, 0, 3);
             i++;
-            npc_chest(i, j, BTN_FIGHT_LABEL, BTN_FIGHT_ATTACK, 5607, 0, 3);
+            npc_chest(i, j, 69, 61, 5607, 0, 3);
             i++;
-            j = BTN_MAP;
-            // Final boss in BTN_MAP, with start_fight 165 and tile_monster 251. Its dialogue is
+            j = 106;
+            // Final boss in zone 106, with start_fight 165 and tile_monster 251. Its dialogue is
             // the longest, at seven '|'-separated lines.
             i = 2741;
             npc[i].zone = j;
@@ -713,13 +711,13 @@ namespace db1
             npc[i].start_fight = 165;
             npc[i].tile_monster = 251;
             i = 2742;
-            // The casino host is placed in BTN_INN_HOME, which is the destination of portal 2601.
+            // The casino host is placed in zone 47, which is the destination of portal 2601.
             // shop = 3 is set after set_npc, so it overrides anything set_npc leaves in that
             // field. Index 2743 is skipped.
-            set_npc(i, BTN_INN_HOME, 16, 27, 0, "Welcome to the Thundraka Casino! Our slot machines and blackjack tables are available. If you've got extra gold, come on in!", (i % 2) + 0, -1, -1);
+            set_npc(i, 47, 16, 27, 0, "Welcome to the Thundraka Casino! Our slot machines and blackjack tables are available. If you've got extra gold, come on in!", (i % 2) + 0, -1, -1);
             npc[i].shop = 3;
-            j = BTN_MAP;
-            // The BTN_MAP doors from here on all share t1 6521, t2 6522 and locked 5626.
+            j = 106;
+            // The zone 106 doors from here on all share t1 6521, t2 6522 and locked 5626.
             i = 2744;
             npc[i].way[0].x = 19;
             npc[i].way[0].y = 192;
@@ -739,48 +737,48 @@ namespace db1
             npc[i].t2 = 6522;
             npc[i].locked = 5626;
             i = 2746;
-            // The spirit's dialogue, followed by ten bone piles in BTN_MAP that use set_npc with
+            // The spirit's dialogue, followed by ten bone piles in zone 106 that use set_npc with
             // t1 4764 and t2 0. This run uses i++ and ends at 2756. After the last set_npc, i is
             // 2757.
-            set_npc(i, j, 109, BTN_FIGHT_DEFEND, -1, "I thank you for your efforts, stranger. I do not know how long I have been here... My body was taken from me long ago, although my soul remains. Please, let me help you destroy this evil...|The evil that resides here is powerful and will not show itself, for it has no need to.. It does not consider you a threat and it will remain it's den. However, my time here has revealed to me it's weakness.|Bring me all of the beast's eggs. With what little strength I have left, I will pull them into the spirit world and combine their essence. Their essence is powerful enough to open the gateway to the beast. You must bring me all of the eggs -- if even one remains it will hatch when the others are destroyed.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 109, 94, -1, "I thank you for your efforts, stranger. I do not know how long I have been here... My body was taken from me long ago, although my soul remains. Please, let me help you destroy this evil...|The evil that resides here is powerful and will not show itself, for it has no need to.. It does not consider you a threat and it will remain it's den. However, my time here has revealed to me it's weakness.|Bring me all of the beast's eggs. With what little strength I have left, I will pull them into the spirit world and combine their essence. Their essence is powerful enough to open the gateway to the beast. You must bring me all of the eggs -- if even one remains it will hatch when the others are destroyed.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 6520;
             // t2 is forced to 0 after set_npc. Without this line, whatever t2 set_npc leaves would
             // remain.
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_COMBINE_ITEM, 88, -1, "The bones look ancient.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 137, 88, -1, "The bones look ancient.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_TEMP, BTN_CASINO_SPIN, -1, "Old iron shackles lay amongst this pile of bones.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 135, 98, -1, "Old iron shackles lay amongst this pile of bones.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, 129, BTN_CASINO_HOLD, -1, "Who was held captive here?", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 129, 101, -1, "Who was held captive here?", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_AUTOSAVE, BTN_CASINO_HOLD, -1, "It's clear this was a jail of some kind... Old bones are littered everywhere.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 123, 101, -1, "It's clear this was a jail of some kind... Old bones are littered everywhere.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_WIN_REWARD, BTN_CASINO_EXIT, -1, "Only bones remain of the souls that were once kept here.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 118, 97, -1, "Only bones remain of the souls that were once kept here.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_ARENA_END, BTN_CASINO_HOLD, -1, "This place is filled with sorrow. Awful things transpired here.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 114, 101, -1, "This place is filled with sorrow. Awful things transpired here.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, 131, BTN_CAST_4, -1, "Dark magic still hangs in th air here..", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 131, 89, -1, "Dark magic still hangs in th air here..", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_SPELL_SWAP, 87, -1, "This small cell has been empty for a long time.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 120, 87, -1, "This small cell has been empty for a long time.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
-            set_npc(i, j, BTN_ARENA_END, 87, -1, "You can almost hear the screams of the souls that once suffered here.", (i % 2) + 0, 1, 1);
+            set_npc(i, j, 114, 87, -1, "You can almost hear the screams of the souls that once suffered here.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 4764;
             npc[i].t2 = 0;
             i++;
@@ -804,8 +802,8 @@ namespace db1
             npc[i].t2 = 6522;
             npc[i].locked = 5626;
             i++;
-            npc[i].way[0].x = BTN_LINK_ITEM;
-            npc[i].way[0].y = BTN_FIGHT_DEFEND;
+            npc[i].way[0].x = 112;
+            npc[i].way[0].y = 94;
             npc[i].type = 2;
             npc[i].solid = 1;
             npc[i].zone = j;
@@ -813,7 +811,7 @@ namespace db1
             npc[i].t2 = 6522;
             npc[i].locked = 5626;
             i++;
-            npc[i].way[0].x = BTN_OUT_MARKETPLACE;
+            npc[i].way[0].x = 134;
             npc[i].way[0].y = 153;
             npc[i].type = 2;
             npc[i].solid = 1;
@@ -822,7 +820,7 @@ namespace db1
             npc[i].t2 = 6522;
             npc[i].locked = 5626;
             i++;
-            npc[i].way[0].x = BTN_FIGHT_GET_TARGET;
+            npc[i].way[0].x = 73;
             npc[i].way[0].y = 260;
             npc[i].type = 2;
             npc[i].solid = 1;
@@ -840,7 +838,7 @@ namespace db1
             npc[i].t2 = 6522;
             npc[i].locked = 5626;
             i++;
-            npc[i].way[0].x = BTN_DROP_CONFIRM;
+            npc[i].way[0].x = 39;
             npc[i].way[0].y = 245;
             npc[i].type = 2;
             npc[i].solid = 1;
@@ -868,7 +866,7 @@ namespace db1
             npc[i].locked = 5626;
             i++;
             npc[i].way[0].x = 249;
-            npc[i].way[0].y = BTN_ARENA_REWARD;
+            npc[i].way[0].y = 115;
             npc[i].type = 2;
             npc[i].solid = 1;
             npc[i].zone = j;
@@ -908,7 +906,7 @@ namespace db1
             // These are the egg chests. All of them hold 5625 and are then given t1 6518 and t2
             // 5051. The t values must be set after npc_chest, because anything written before the
             // call is replaced by what npc_chest sets.
-            npc_chest(i, j, BTN_PARTY_FINISH, 6, 5625, 0, 3);
+            npc_chest(i, j, 58, 6, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -916,19 +914,19 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_AUTOSAVE, 9, 5625, 0, 3);
+            npc_chest(i, j, 123, 9, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_USE_INV, 7, 5625, 0, 3);
+            npc_chest(i, j, 70, 7, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 17, BTN_SORT, 5625, 0, 3);
+            npc_chest(i, j, 17, 83, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 17, BTN_CASINO_SURRENDER, 5625, 0, 3);
+            npc_chest(i, j, 17, 104, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -936,15 +934,15 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_SPELL, BTN_ARENA_BEGIN, 5625, 0, 3);
+            npc_chest(i, j, 63, 113, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_BUY_ITEM, 110, 5625, 0, 3);
+            npc_chest(i, j, 51, 110, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_INN_HOME, BTN_COMBINE_CHOOSE, 5625, 0, 3);
+            npc_chest(i, j, 47, 139, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -952,7 +950,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_QUEST, 158, 5625, 0, 3);
+            npc_chest(i, j, 52, 158, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -964,7 +962,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_SELL_INV, 200, 5625, 0, 3);
+            npc_chest(i, j, 48, 200, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -980,15 +978,15 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_ATTACK, 219, 5625, 0, 3);
+            npc_chest(i, j, 61, 219, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_GET_TARGET, 206, 5625, 0, 3);
+            npc_chest(i, j, 73, 206, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_CANCEL, 227, 5625, 0, 3);
+            npc_chest(i, j, 68, 227, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1004,7 +1002,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_QUEST, 270, 5625, 0, 3);
+            npc_chest(i, j, 52, 270, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1012,11 +1010,11 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_FIGHT_BUFF, 259, 5625, 0, 3);
+            npc_chest(i, j, 77, 259, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_ARENA_REWARD, 221, 5625, 0, 3);
+            npc_chest(i, j, 115, 221, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1024,7 +1022,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_UI_EXIT, 256, 5625, 0, 3);
+            npc_chest(i, j, 95, 256, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1044,7 +1042,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_TEMP, 242, 5625, 0, 3);
+            npc_chest(i, j, 135, 242, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1112,7 +1110,7 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_BATTLES, 187, 5625, 0, 3);
+            npc_chest(i, j, 116, 187, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1132,19 +1130,19 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 242, BTN_FIGHT_SEL, 5625, 0, 3);
+            npc_chest(i, j, 242, 66, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 181, BTN_SHOP_SELL, 5625, 0, 3);
+            npc_chest(i, j, 181, 42, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 283, BTN_SHOP_BUY, 5625, 0, 3);
+            npc_chest(i, j, 283, 41, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 278, BTN_FIGHT_USE, 5625, 0, 3);
+            npc_chest(i, j, 278, 62, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1160,19 +1158,19 @@ namespace db1
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_CAST_4, BTN_FIGHT_RESUME, 5625, 0, 3);
+            npc_chest(i, j, 89, 75, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, 132, BTN_SHOP_BUY, 5625, 0, 3);
+            npc_chest(i, j, 132, 41, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_CASINO, BTN_DROP_CONFIRM, 5625, 0, 3);
+            npc_chest(i, j, 96, 39, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
-            npc_chest(i, j, BTN_ITEM_PREVIEW, BTN_FIGHT_BUFF, 5625, 0, 3);
+            npc_chest(i, j, 136, 77, 5625, 0, 3);
             npc[i].t1 = 6518;
             npc[i].t2 = 5051;
             i++;
@@ -1183,18 +1181,18 @@ namespace db1
             i = 2836;
             // The forge keeper uses the same t1 5132 and t2 5142 as the greeter 2621 in the same
             // zone.
-            set_npc(i, BTN_CASINO_HOLD, 25, 16, 0, "This magical forge can be used to create powerful items, including weapons and armor. Bring any materials you find to this forge. I am sorry I do not know more but this place is a construct of your mind.", (i % 2) + 0, 1, 1);
+            set_npc(i, 101, 25, 16, 0, "This magical forge can be used to create powerful items, including weapons and armor. Bring any materials you find to this forge. I am sorry I do not know more but this place is a construct of your mind.", (i % 2) + 0, 1, 1);
             npc[i].t1 = 5132;
             npc[i].t2 = 5142;
             i = 2837;
             // This is the forge itself. shop = 6 is set after set_npc, and t2 is cleared to 0.
-            set_npc(i, BTN_CASINO_HOLD, 26, 16, -1, "The forge glows with intense magic...", (i % 2) + 0, 1, 1);
+            set_npc(i, 101, 26, 16, -1, "The forge glows with intense magic...", (i % 2) + 0, 1, 1);
             npc[i].t1 = 5601;
             npc[i].t2 = 0;
             npc[i].shop = 6;
             i = 2838;
-            // j still holds BTN_MAP at this point, so this chest goes into the BTN_MAP zone and
-            // not the BTN_CASINO_HOLD zone used by the two forge entries just above. It repeats
+            // j still holds 106 at this point, so this chest goes into zone 106 and
+            // not the zone 101 used by the two forge entries just above. It repeats
             // the same 5625 / 6518 / 5051 pattern as the run above.
             npc_chest(i, j, 8, 5, 5625, 0, 3);
             npc[i].t1 = 6518;
@@ -1254,7 +1252,7 @@ namespace db1
             npc[i].locked = 5878;
             npc[i].dont_save = 1;
             // Tower guard, with start_fight 166. It reuses tile_monster 249 from the
-            // BTN_CASINO_SURRENDER boss.
+            // zone 104 boss.
             i = 2847;
             npc[i].zone = j;
             npc[i].way[0].x = 26;
@@ -1269,13 +1267,13 @@ namespace db1
             i = 2848;
             npc_chest(i, j, 24, 24, 4097, 0, 3);
             npc[i].dont_save = 1;
-            // This exit from BTN_CASINO_HOLD at (32,14) returns to zone 1 at (17,85), next to the
+            // This exit from zone 101 at (32,14) returns to zone 1 at (17,85), next to the
             // tower entrance 2839 at (11,85).
             i = 2849;
             npc[i].type = 5;
             npc[i].solid = 0;
             npc[i].t1 = 1672;
-            npc[i].zone = BTN_CASINO_HOLD;
+            npc[i].zone = 101;
             npc[i].way[0].x = 32;
             npc[i].way[0].y = 14;
             npc[i].to_zone = 1;

@@ -12,17 +12,17 @@ use_3d=0;if(z == 1) {
 use_3d=1;}
 if(z == 35) {
 use_3d=1;}
-if(z == BTN_CASINO_HOLD) {
+if(z == 101) {
 use_3d=1;}
-if(z == BTN_CASINO_CARDS_START) {
+if(z == 102) {
 use_3d=1;}
-if(z == BTN_CASINO_STAND) {
+if(z == 103) {
 use_3d=1;}
-if(z == BTN_CASINO_SURRENDER) {
+if(z == 104) {
 use_3d=1;}
-if(z == BTN_CASINO_DOUBLE_DOWN) {
+if(z == 105) {
 use_3d=1;}
-if(z == BTN_MAP) {
+if(z == 106) {
 use_3d=1;}
 if(zoneinfo[z].dark == 1) {
 use_3d=1;}
@@ -61,7 +61,7 @@ break;
 }
 if(last_music != zone.music) {
 start_music(zone.music);}
-if(z >= BTN_QUEST && z < BTN_LOAD_SLOT) {
+if(z >= 52 && z < 78) {
 create_zone_group(128);}
 grid=new int[zone.w,zone.h];grid_top=new int[zone.w,zone.h];grid_pass=new int[zone.w,zone.h];grid_tile=new int[zone.w,zone.h];grid_env=new int[zone.w,zone.h];grid_light=new int[zone.w,zone.h];tower_place=new int[64,64];t=Content.Load<Texture2D>("maps/map_" + z);Color[,] w=TextureTo2DArray(t);if(z == 107) {
 // Zone 107 is the generated tower: any exception while building a floor is caught and the whole
@@ -89,16 +89,16 @@ for(e=0;e < 2;e++) {
 k=random.Next() % i;for(g=0;g < 32;g++) {
 for(c=0;c < 32;c++) {
 // Pure yellow, red and green pixels mark tower placement spots 1, 2 and 3 and are written as
-// BTN_FIGHT_FLEE cells; other opaque, non-white pixels map to the first block whose colour lies
+// block 65 cells; other opaque, non-white pixels map to the first block whose colour lies
 // within 12 on every channel.
 b=k * 64 + e * 32 + 512 * ((g + h * 32)) + c;n=c + e * 32;p=g + h * 32;s=w[b % 512,b / 512];if(s.A == 255 && s.R == 255 && s.G == 255 && s.B == 0) {
-tower_place[n,p]=1;grid[n,p]=BTN_FIGHT_FLEE;
+tower_place[n,p]=1;grid[n,p]=65;
 }
 else if(s.A == 255 && s.R == 255 && s.G == 0 && s.B == 0) {
-tower_place[n,p]=2;grid[n,p]=BTN_FIGHT_FLEE;
+tower_place[n,p]=2;grid[n,p]=65;
 }
 else if(s.A == 255 && s.R == 0 && s.G == 255 && s.B == 0) {
-tower_place[n,p]=3;grid[n,p]=BTN_FIGHT_FLEE;
+tower_place[n,p]=3;grid[n,p]=65;
 }
 else if(s.A > 200) {
 if(s.R < 240 || s.G < 240 || s.B < 240) {
@@ -109,11 +109,11 @@ grid[n,p]=a;break;
 }
 }
 }
-// Every third floor swaps the placement cells to BTN_FIGHT_CANCEL, and floor 6 also clears all
+// Every third floor swaps the placement cells to block 68, and floor 6 also clears all
 // remaining terrain to 0.
 if(sub_zone % 3 == 0 && sub_zone > 0) {
-if(grid[n,p] == BTN_FIGHT_FLEE) {
-grid[n,p]=BTN_FIGHT_CANCEL;
+if(grid[n,p] == 65) {
+grid[n,p]=68;
 }
 else if(sub_zone == 6) {
 grid[n,p]=0;
@@ -158,20 +158,20 @@ b=pc[a].stat_cur[7];}
 // clamped to at least 60 and to a cap that depends on b.
 i=20 * ((b / 4 + 2));if(i < 60) {
 i=60;}
-else if(i >= 480 && b < BTN_FIGHT_AUTO) {
+else if(i >= 480 && b < 81) {
 i=480;}
-else if(i >= 600 && b >= BTN_FIGHT_AUTO) {
+else if(i >= 600 && b >= 81) {
 i=600;}
 if(admin == 2) {
 i=60;}
-if(random.Next(0,2) == 0 && b > BTN_FIGHT_USE_INV) {
+if(random.Next(0,2) == 0 && b > 70) {
 zone.env_source=TEXTURE_ENV_FIRE;
 }
-else if(random.Next(0,2) == 0 && b > BTN_INN_HOME) {
+else if(random.Next(0,2) == 0 && b > 47) {
 zone.env_source=TEXTURE_ENV_SNOW;
 }
 // i / 20 gives the arena size argument, so i = 140 yields 7 by 7.
-auto_zone(b,i / 20,i / 20);zone.dont_save=1;mobgroup[100].x2=TS_NPC_BODY_F;mobgroup[100].y2=TS_NPC_BODY_F;
+auto_zone(b,i / 20,i / 20);zone.dont_save=1;mobgroup[100].x2=900;mobgroup[100].y2=900;
 }
 // Six passes run in order: 0 places outer corners, 1 adds edge pieces, 2 joins edges into corners,
 // 3 and 4 pick tile graphics, 5 decorates. Each pass reads what the earlier one wrote, so the
@@ -207,11 +207,11 @@ if(p % 2 == 0 && grid_tile[e,h] == 1558 && grid_tile[e + 1,h] == 1558 && grid_ti
 grid_tile[e,h]=1635;grid_tile[e + 1,h]=1637;grid_tile[e,h + 1]=1641;grid_tile[e + 1,h + 1]=1643;p++;
 }
 if(zone.id == 21 || zone.id >= 44) {
-if(zone.id != BTN_BUY_ITEM && zone.id != BTN_SAVE_STATE) {
+if(zone.id != 51 && zone.id != 80) {
 if(grid_tile[e,h] == 1718) {
 grid_tile[e,h]=4624;grid_top[e,h - 1]=4625;
 }
-if(zone.id < BTN_CASINO_HOLD || zone.id > 140) {
+if(zone.id < 101 || zone.id > 140) {
 if(grid_tile[e,h] == 1716) {
 grid_tile[e,h]=5346;}
 if(grid_top[e,h] == 1717) {
@@ -374,7 +374,7 @@ grid_pass[e,h]=0;}
 }
 }
 if(z == 36) {
-grid_pass[BTN_CASINO_EXIT,22]=1;grid_pass[BTN_CASINO_EXIT,23]=1;grid_pass[BTN_CASINO_EXIT,24]=1;grid_pass[BTN_CASINO_EXIT,25]=1;grid_pass[107,BTN_SHOP_BUY]=1;grid_pass[107,BTN_SHOP_SELL]=1;grid_pass[107,BTN_SHOP_HOME]=1;grid_pass[107,44]=1;grid_pass[BTN_MAP,44]=1;grid_pass[BTN_CASINO_DOUBLE_DOWN,44]=1;grid_pass[BTN_CASINO_SURRENDER,44]=1;}
+grid_pass[97,22]=1;grid_pass[97,23]=1;grid_pass[97,24]=1;grid_pass[97,25]=1;grid_pass[107,41]=1;grid_pass[107,42]=1;grid_pass[107,43]=1;grid_pass[107,44]=1;grid_pass[106,44]=1;grid_pass[105,44]=1;grid_pass[104,44]=1;}
 dynamic_npcs();zone_npcs=0;for(a=npcs - 1;a >= 0;a--) {
 if(npc[a].zone == z && npc[a].active == 1) {
 zone_npcs++;}
@@ -402,19 +402,19 @@ potion_cooldown[b]=0;
 }
 }
 if(z == 2) {
-grid_top[10,BTN_SHOP_HOME]=4531;grid_top[22,BTN_CONTROLS]=4532;grid_top[9,21]=4533;grid_top[4,25]=4534;grid_top[4,33]=4535;grid_top[35,35]=4524;grid_top[44,36]=4524;grid_top[44,29]=4524;grid_top[34,24]=4524;grid_top[23,19]=4524;grid_top[21,19]=4524;grid_top[6,33]=4524;grid_top[8,BTN_SHOP_HOME]=4524;grid_top[26,BTN_CONTROLS]=4524;grid_top[21,36]=4524;
+grid_top[10,43]=4531;grid_top[22,40]=4532;grid_top[9,21]=4533;grid_top[4,25]=4534;grid_top[4,33]=4535;grid_top[35,35]=4524;grid_top[44,36]=4524;grid_top[44,29]=4524;grid_top[34,24]=4524;grid_top[23,19]=4524;grid_top[21,19]=4524;grid_top[6,33]=4524;grid_top[8,43]=4524;grid_top[26,40]=4524;grid_top[21,36]=4524;
 }
 else if(z == 4) {
 grid_top[21,11]=4532;grid_top[6,15]=4536;grid_top[18,11]=4524;
 }
 else if(z == 7) {
-grid_top[21,16]=4896;grid_top[29,16]=4531;grid_top[10,21]=4532;grid_top[36,25]=4533;grid_top[33,16]=4534;grid_top[BTN_DROP_CONFIRM,16]=4535;grid_top[27,22]=4536;grid_top[31,22]=4524;grid_top[35,21]=4524;grid_top[31,18]=4524;grid_top[36,18]=4524;grid_top[35,34]=4524;grid_top[19,BTN_SHOP_BUY]=4524;grid_top[12,BTN_DROP_CONFIRM]=4524;grid_top[13,44]=4524;grid_top[11,44]=4524;grid_top[8,21]=4524;grid_top[4,21]=4524;grid_top[8,16]=4524;grid_top[16,9]=4524;
+grid_top[21,16]=4896;grid_top[29,16]=4531;grid_top[10,21]=4532;grid_top[36,25]=4533;grid_top[33,16]=4534;grid_top[39,16]=4535;grid_top[27,22]=4536;grid_top[31,22]=4524;grid_top[35,21]=4524;grid_top[31,18]=4524;grid_top[36,18]=4524;grid_top[35,34]=4524;grid_top[19,41]=4524;grid_top[12,39]=4524;grid_top[13,44]=4524;grid_top[11,44]=4524;grid_top[8,21]=4524;grid_top[4,21]=4524;grid_top[8,16]=4524;grid_top[16,9]=4524;
 }
 else if(z == 14) {
-grid_top[34,23]=4896;grid_top[17,22]=4531;grid_top[21,5]=4532;grid_top[12,29]=4533;grid_top[8,22]=4534;grid_top[6,22]=4535;grid_top[35,11]=4524;grid_top[37,11]=4524;grid_top[BTN_SHOP_HOME,17]=4524;grid_top[BTN_INN_SAVE,17]=4524;grid_top[35,22]=4524;grid_top[BTN_INV_PREVIEW,35]=4524;grid_top[BTN_SHOP_SELL,35]=4524;grid_top[32,35]=4524;grid_top[21,35]=4524;grid_top[17,35]=4524;grid_top[23,BTN_CONTROLS]=4524;grid_top[27,BTN_CONTROLS]=4524;grid_top[14,22]=4524;grid_top[16,22]=4524;grid_top[10,22]=4524;grid_top[17,9]=4524;
+grid_top[34,23]=4896;grid_top[17,22]=4531;grid_top[21,5]=4532;grid_top[12,29]=4533;grid_top[8,22]=4534;grid_top[6,22]=4535;grid_top[35,11]=4524;grid_top[37,11]=4524;grid_top[43,17]=4524;grid_top[45,17]=4524;grid_top[35,22]=4524;grid_top[38,35]=4524;grid_top[42,35]=4524;grid_top[32,35]=4524;grid_top[21,35]=4524;grid_top[17,35]=4524;grid_top[23,40]=4524;grid_top[27,40]=4524;grid_top[14,22]=4524;grid_top[16,22]=4524;grid_top[10,22]=4524;grid_top[17,9]=4524;
 }
 else if(z == 22) {
-grid_top[34,27]=4896;grid_top[37,27]=4531;grid_top[13,16]=4532;grid_top[34,23]=4533;grid_top[29,23]=4534;grid_top[BTN_DROP_CONFIRM,23]=4535;grid_top[37,23]=4524;grid_top[31,23]=4524;grid_top[35,31]=4524;grid_top[27,37]=4524;grid_top[20,37]=4524;grid_top[22,BTN_SHOP_SELL]=4524;grid_top[26,BTN_SHOP_SELL]=4524;grid_top[12,BTN_SHOP_SELL]=4524;grid_top[12,34]=4524;grid_top[15,23]=4524;grid_top[21,21]=4524;grid_top[15,16]=4524;grid_top[9,23]=4524;grid_top[22,15]=4524;grid_top[27,15]=4524;grid_top[22,8]=4524;grid_top[26,8]=4524;grid_top[14,6]=4524;grid_top[34,6]=4524;
+grid_top[34,27]=4896;grid_top[37,27]=4531;grid_top[13,16]=4532;grid_top[34,23]=4533;grid_top[29,23]=4534;grid_top[39,23]=4535;grid_top[37,23]=4524;grid_top[31,23]=4524;grid_top[35,31]=4524;grid_top[27,37]=4524;grid_top[20,37]=4524;grid_top[22,42]=4524;grid_top[26,42]=4524;grid_top[12,42]=4524;grid_top[12,34]=4524;grid_top[15,23]=4524;grid_top[21,21]=4524;grid_top[15,16]=4524;grid_top[9,23]=4524;grid_top[22,15]=4524;grid_top[27,15]=4524;grid_top[22,8]=4524;grid_top[26,8]=4524;grid_top[14,6]=4524;grid_top[34,6]=4524;
 }
 else if(z == 23) {
 grid_top[6,4]=4531;grid_top[9,16]=4532;grid_top[15,5]=4533;grid_top[10,2]=4534;grid_top[13,2]=4535;grid_top[12,19]=4524;grid_top[8,16]=4524;grid_top[12,10]=4524;grid_top[14,10]=4524;grid_top[16,10]=4524;grid_top[18,10]=4524;grid_top[21,10]=4524;grid_top[14,5]=4524;grid_top[11,5]=4524;grid_top[6,9]=4524;grid_top[4,9]=4524;grid_top[15,15]=4524;grid_top[17,15]=4524;
@@ -425,7 +425,7 @@ grid_top[16,19]=4524;grid_top[8,11]=4524;grid_top[3,8]=4524;grid_top[7,12]=4524;
 else if(z == 44) {
 grid_top[21,12]=4531;grid_top[8,19]=4532;grid_top[5,12]=4533;grid_top[5,2]=5569;grid_top[8,5]=4524;grid_top[12,19]=4524;grid_top[9,19]=4524;grid_top[17,16]=4524;grid_top[16,12]=4524;grid_top[12,12]=4524;grid_top[17,5]=4524;grid_top[3,12]=4524;grid_top[19,6]=4524;
 }
-else if(z == BTN_INN_HOME) {
+else if(z == 47) {
 grid_top[13,5]=4531;grid_top[18,9]=4532;grid_top[8,2]=4533;grid_top[4,18]=5569;grid_top[9,4]=4524;grid_top[15,9]=4524;grid_top[17,9]=4524;grid_top[6,10]=4524;grid_top[2,10]=4524;grid_top[9,19]=4524;grid_top[4,2]=4524;grid_top[9,23]=4524;grid_top[13,24]=4896;grid_top[18,23]=4524;grid_top[12,32]=4524;
 }
 // r is the per-step falloff: with r = 0.45, light goes 255, 114, 51, 22, then stops once the level
@@ -440,7 +440,7 @@ x=i;for(h=0;h < zone.h;h++) {
 for(e=0;e < zone.w;e++) {
 if(grid_top[e,h] > 0 && tile[grid_top[e,h]].light > 0) {
 grid_light[e,h]=x;}
-if(grid[e,h] == BTN_FIGHT_USE) {
+if(grid[e,h] == 62) {
 grid_light[e,h]=x;if(h > 0) {
 grid_light[e,h - 1]=x;}
 }
@@ -480,7 +480,7 @@ x=((int)(x * r));
 if(zone.id == 1) {
 for(h=0;h < zone.h;h++) {
 for(e=0;e < zone.w;e++) {
-grid_env[e,h]=0;if(e > BTN_FIGHT_BUFF && e < 174 && h > 0 && h < BTN_NEWS) {
+grid_env[e,h]=0;if(e > 77 && e < 174 && h > 0 && h < 125) {
 grid_env[e,h]=TEXTURE_ENV_SNOW;}
 if(e > 165 && e < 200 && h > 0 && h < 64) {
 grid_env[e,h]=TEXTURE_ENV_SNOW;}
@@ -502,8 +502,8 @@ if(npc[1700 + zone.id].state == -1) {
 zone.map=1;
 return;}
 }
-else if(zone.id >= BTN_CASINO_HOLD) {
-if(npc[2850 + (zone.id - BTN_CASINO_HOLD)].state == -1) {
+else if(zone.id >= 101) {
+if(npc[2850 + (zone.id - 101)].state == -1) {
 zone.map=1;}
 }
 }

@@ -167,58 +167,57 @@ namespace db1
 			{
 				aa = "Cratos";
 			}
-			// These branches compare z with button-id constants, so the name a number gets depends
-			// on those constants' values. If two constants are equal, the later branch wins.
-			if (z == Game1.BTN_INN_SAVE)
+			// These branches name further zones by their zone ids.
+			if (z == 45)
 			{
 				aa = "Abandoned Village";
 			}
-			if (z == Game1.BTN_INN_PARTY)
+			if (z == 46)
 			{
 				aa = "Tainted Caverns";
 			}
-			if (z == Game1.BTN_INN_HOME)
+			if (z == 47)
 			{
 				aa = "Thundraka";
 			}
-			if (z == Game1.BTN_SELL_INV)
+			if (z == 48)
 			{
 				aa = "Thunderhead Mines";
 			}
-			if (z == Game1.BTN_BUY_INV)
+			if (z == 49)
 			{
 				aa = "Depths of Kalgor";
 			}
-			if (z == Game1.BTN_LOAD_SLOT)
+			if (z == 78)
 			{
 				aa = "Forge of the Ancients";
 			}
-			if (z == Game1.BTN_SAVE_STATE)
+			if (z == 80)
 			{
 				aa = "Zeffrin's Camp";
 			}
-			if (z == Game1.BTN_FIGHT_AUTO)
+			if (z == 81)
 			{
 				aa = "Crypt of the Dwarf King";
 			}
 			// From here on the name comes from zoneinfo[z], so z must be a valid index into
 			// zoneinfo.
-			if (z == Game1.BTN_CASINO_HOLD) {
+			if (z == 101) {
 				aa = zoneinfo[z].name;
 			}
-			if (z == Game1.BTN_CASINO_CARDS_START) {
+			if (z == 102) {
 				aa = zoneinfo[z].name;
 			}
-			if (z == Game1.BTN_CASINO_STAND) {
+			if (z == 103) {
 				aa = zoneinfo[z].name;
 			}
-			if (z == Game1.BTN_CASINO_SURRENDER) {
+			if (z == 104) {
 				aa = zoneinfo[z].name;
 			}
-			if (z == Game1.BTN_CASINO_DOUBLE_DOWN) {
+			if (z == 105) {
 				aa = zoneinfo[z].name;
 			}
-			if (z == Game1.BTN_MAP) {
+			if (z == 106) {
 				aa = zoneinfo[z].name;
 			}
 				

@@ -310,7 +310,7 @@ namespace db1
                 if (cur == 60)
                     grid_top[x, y - 1] = 1719;
 
-                if (cur == BTN_FIGHT_ATTACK)
+                if (cur == 61)
                 {
                     if (near[2] != cur)
                     {
@@ -326,7 +326,7 @@ namespace db1
                         grid_top[x, y - 1] = 1717;
                     // The piece on the right is 1737 by default, 1736 with an open top, and 1738
                     // with an open bottom. If both top and bottom are open, it goes back to 1737.
-                    if (near[6] != BTN_FIGHT_USE && near[6] != BTN_FIGHT_SPELL && near[6] != cur)
+                    if (near[6] != 62 && near[6] != 63 && near[6] != cur)
                     {
                         trail = 1737;
                         if (near[2] != cur)
@@ -336,7 +336,7 @@ namespace db1
                         grid_top[x + 1, y] = trail;
                     }
                 }
-                if (cur == BTN_FIGHT_SPELL)
+                if (cur == 63)
                 {
                     trail = 1725;
                     if (near[2] != cur && near[4] != cur && near[6] != cur)

@@ -12,7 +12,7 @@ namespace db1
     {
         /// <summary>
         /// Builds the drop table for zone i: 20 mold items, 23 scrolls, one metal, one essence and
-        /// one card, plus a dungeon key on BTN_MAP, so 46 entries or 47 on BTN_MAP. Any earlier
+        /// one card, plus a dungeon key on zone 106, so 46 entries or 47 on zone 106. Any earlier
         /// table for the zone is replaced.
         /// </summary>
         public void add_zonedrops_dr(int i)
@@ -22,7 +22,7 @@ namespace db1
 
             // The extra slot is kept for the dungeon key added at the end. Both checks must stay
             // in step or the array overflows or ends with a trailing zero entry.
-            if (i == BTN_MAP) { extra_items++; }
+            if (i == 106) { extra_items++; }
 
             // How many drops for this zone?
 
@@ -66,9 +66,9 @@ namespace db1
 
             // Essences
 
-            zoneinfo[i].zone_drop[next_item] = 5750 + (i - BTN_CASINO_CARDS_START);
-            // The essence id is offset from BTN_CASINO_CARDS_START, so zone i =
-            // BTN_CASINO_CARDS_START + 2 gets 5752. A zone below that start gives an id under
+            zoneinfo[i].zone_drop[next_item] = 5750 + (i - 102);
+            // The essence id is offset from 102, so zone i =
+            // 102 + 2 gets 5752. A zone below that start gives an id under
             // 5750.
             zoneinfo[i].zone_drop_chance[next_item] = chance_essence;
             next_item++;
@@ -78,11 +78,11 @@ namespace db1
             item_id_test = 5775;
  
             // Zones not in this list keep the 5775 default.
-            if (i == BTN_CASINO_CARDS_START) { item_id_test = 5775; } 
-                else if (i == BTN_CASINO_STAND) { item_id_test = 5775; } 
-                else if (i == BTN_CASINO_SURRENDER) { item_id_test = 5776; } 
-                else if (i == BTN_CASINO_DOUBLE_DOWN) { item_id_test = 5776; } 
-                else if (i == BTN_MAP) { item_id_test = 5777; }
+            if (i == 102) { item_id_test = 5775; } 
+                else if (i == 103) { item_id_test = 5775; } 
+                else if (i == 104) { item_id_test = 5776; } 
+                else if (i == 105) { item_id_test = 5776; } 
+                else if (i == 106) { item_id_test = 5777; }
                 
             // The card uses chance_metal, not a chance of its own.
             zoneinfo[i].zone_drop[next_item] = item_id_test;
@@ -91,7 +91,7 @@ namespace db1
 
             // Map exclusive items
 
-            if (i == BTN_MAP)
+            if (i == 106)
             {
                 // Dungeon key
 
@@ -106,7 +106,7 @@ namespace db1
 
         public void prepare_zone(int start_x, int start_y)
         {
-            // ignore_height starts at 1 and drops to 0 once any BTN_PARTY_DELETE tile is seen.
+            // ignore_height starts at 1 and drops to 0 once any block 57 tile is seen.
             // That flag decides whether the border pass further down runs.
             int count, ignore_height;
             int loop_x, loop_y, test_block;
@@ -159,12 +159,12 @@ namespace db1
                     // lookups below inside grid, and leaves the edge corners at their base height.
                     if (loop_x > 0 && loop_x < zone.w - 1 && loop_y > 0 && loop_y < zone.h - 1)
                     {
-                        if (grid[loop_x, loop_y] == BTN_BUY_ITEM || grid[loop_x, loop_y] == BTN_FIGHT_SEL || grid[loop_x, loop_y] == BTN_FIGHT_SELPC)
+                        if (grid[loop_x, loop_y] == 51 || grid[loop_x, loop_y] == 66 || grid[loop_x, loop_y] == 67)
                         {
                             // Gives a random height from 0.5 up to 0.99 in 0.005 steps. The two
                             // fight tiles get half of that, 0.25 to 0.495.
                             height = 0.5f + 0.5f * (((float)(random.Next() % 100)) / 100.0f);
-                            if (grid[loop_x, loop_y] == BTN_FIGHT_SEL || grid[loop_x, loop_y] == BTN_FIGHT_SELPC) { height = height / 2; }
+                            if (grid[loop_x, loop_y] == 66 || grid[loop_x, loop_y] == 67) { height = height / 2; }
 
                             // All four corners of the cell are raised, so the block is flat on top
                             // with cliffs on its sides. A later neighbour can still overwrite the
@@ -189,39 +189,39 @@ namespace db1
 
                         // These checks set only the cell's own corner, marking a plus-shaped area
                         // of neighbours. They run in order, so when several apply the last one
-                        // wins. BTN_PARTY_SWAP instead lowers by 0.15 on top of whatever is
+                        // wins. Block 56 instead lowers by 0.15 on top of whatever is
                         // already there.
-                        if (grid[loop_x, loop_y] == BTN_QUEST || grid[loop_x - 1, loop_y] == BTN_QUEST || grid[loop_x + 1, loop_y] == BTN_QUEST || grid[loop_x, loop_y - 1] == BTN_QUEST || grid[loop_x, loop_y + 1] == BTN_QUEST)
+                        if (grid[loop_x, loop_y] == 52 || grid[loop_x - 1, loop_y] == 52 || grid[loop_x + 1, loop_y] == 52 || grid[loop_x, loop_y - 1] == 52 || grid[loop_x, loop_y + 1] == 52)
                         {
                             grid_height[loop_x, loop_y] = -0.35f;
                         }
 
-                        if (grid[loop_x, loop_y] == BTN_QUEST_REWARD || grid[loop_x - 1, loop_y] == BTN_QUEST_REWARD || grid[loop_x + 1, loop_y] == BTN_QUEST_REWARD || grid[loop_x, loop_y - 1] == BTN_QUEST_REWARD || grid[loop_x, loop_y + 1] == BTN_QUEST_REWARD)
+                        if (grid[loop_x, loop_y] == 53 || grid[loop_x - 1, loop_y] == 53 || grid[loop_x + 1, loop_y] == 53 || grid[loop_x, loop_y - 1] == 53 || grid[loop_x, loop_y + 1] == 53)
                         {
                             grid_height[loop_x, loop_y] = -0.30f;
                         }
 
-                        if (grid[loop_x, loop_y] == BTN_SAVE_SLOT || grid[loop_x - 1, loop_y] == BTN_SAVE_SLOT || grid[loop_x + 1, loop_y] == BTN_SAVE_SLOT || grid[loop_x, loop_y - 1] == BTN_SAVE_SLOT || grid[loop_x, loop_y + 1] == BTN_SAVE_SLOT)
+                        if (grid[loop_x, loop_y] == 54 || grid[loop_x - 1, loop_y] == 54 || grid[loop_x + 1, loop_y] == 54 || grid[loop_x, loop_y - 1] == 54 || grid[loop_x, loop_y + 1] == 54)
                         {
                             grid_height[loop_x, loop_y] = -0.25f;
                         }
 
-                        if (grid[loop_x, loop_y] == BTN_PARTY_SLOT || grid[loop_x - 1, loop_y] == BTN_PARTY_SLOT || grid[loop_x + 1, loop_y] == BTN_PARTY_SLOT || grid[loop_x, loop_y - 1] == BTN_PARTY_SLOT || grid[loop_x, loop_y + 1] == BTN_PARTY_SLOT)
+                        if (grid[loop_x, loop_y] == 55 || grid[loop_x - 1, loop_y] == 55 || grid[loop_x + 1, loop_y] == 55 || grid[loop_x, loop_y - 1] == 55 || grid[loop_x, loop_y + 1] == 55)
                         {
                             grid_height[loop_x, loop_y] = -0.20f;
                         }
 
-                        if (grid[loop_x, loop_y] == BTN_PARTY_SWAP || grid[loop_x - 1, loop_y] == BTN_PARTY_SWAP || grid[loop_x + 1, loop_y] == BTN_PARTY_SWAP || grid[loop_x, loop_y - 1] == BTN_PARTY_SWAP || grid[loop_x, loop_y + 1] == BTN_PARTY_SWAP)
+                        if (grid[loop_x, loop_y] == 56 || grid[loop_x - 1, loop_y] == 56 || grid[loop_x + 1, loop_y] == 56 || grid[loop_x, loop_y - 1] == 56 || grid[loop_x, loop_y + 1] == 56)
                         {
                             grid_height[loop_x, loop_y] = grid_height[loop_x, loop_y] - 0.15f;
                         }
 
-                        if (grid[loop_x, loop_y] == BTN_PARTY_DELETE)
+                        if (grid[loop_x, loop_y] == 57)
                         {
                             // A pit is dug only where the left, right and lower neighbours are
-                            // also BTN_PARTY_DELETE. Its depth is random, from -0.85 down to about
+                            // also block 57. Its depth is random, from -0.85 down to about
                             // -1.15.
-                            if (grid[loop_x - 1, loop_y] == BTN_PARTY_DELETE && grid[loop_x + 1, loop_y] == BTN_PARTY_DELETE && grid[loop_x, loop_y + 1] == BTN_PARTY_DELETE)
+                            if (grid[loop_x - 1, loop_y] == 57 && grid[loop_x + 1, loop_y] == 57 && grid[loop_x, loop_y + 1] == 57)
                             {
                                 height = -(0.85f + 0.3f * (((float)(random.Next() % 100)) / 100.0f));
 
@@ -237,7 +237,7 @@ namespace db1
                 }
             }
 
-            // When the zone has no BTN_PARTY_DELETE tile, every cell that is tile 0 or touches one
+            // When the zone has no block 57 tile, every cell that is tile 0 or touches one
             // of its eight neighbours has its four corners set to -0.25. This overrides the
             // heights set above.
             if (ignore_height == 1)
@@ -307,10 +307,10 @@ namespace db1
             int test, test2;
             // These start inverted so the first in-grid vertex sets them. They end up as the
             // in-grid corner bounds that limit which NPCs get placed below.
-            int min_x = PART_COL_MIX;
-            int min_y = PART_COL_MIX;
-            int max_x = -PART_COL_MIX;
-            int max_y = -PART_COL_MIX;
+            int min_x = 9999;
+            int min_y = 9999;
+            int max_x = -9999;
+            int max_y = -9999;
 
             for (strip = 0; strip < 2; strip++)
             {
@@ -577,9 +577,9 @@ namespace db1
                         sheets = 0;
                         environment_id = 0;
 
-                        // With no background tile set for the zone, BTN_INN_SAVE is used and no
+                        // With no background tile set for the zone, tile 45 is used and no
                         // environment offset is applied.
-                        if (texture_source == 0) { texture_source = BTN_INN_SAVE; }
+                        if (texture_source == 0) { texture_source = 45; }
                         else
                         {
                             env_source = zone.env_source;

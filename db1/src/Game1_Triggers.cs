@@ -132,7 +132,7 @@ namespace db1 {
 
                     // The fight is started first, then every slot holding any of the four listed
                     // items is emptied, whatever its count.
-                    start_fight(BTN_OUT_MARKETPLACE);
+                    start_fight(134);
 
 
 
@@ -310,7 +310,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_CASINO_BID) {
+                if (n == 99) {
 
                     npc[n].state = NPC_STATE_OFF;
 
@@ -506,7 +506,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_QUEST) {
+                if (n == 52) {
 
                     loop = 1;
 
@@ -520,7 +520,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_BUY_ITEM) {
+                if (n == 51) {
 
                     loop = 1;
 
@@ -534,7 +534,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_SELL_INV) {
+                if (n == 48) {
 
                     loop = 1;
 
@@ -550,7 +550,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_FIGHT_SEL) {
+                if (n == 66) {
 
                     loop = 1;
 
@@ -562,7 +562,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_FIGHT_SELPC) {
+                if (n == 67) {
 
                     loop = 1;
 
@@ -576,7 +576,7 @@ namespace db1 {
 
                 // The death text shows only on the first kill, while 1834 is still present. The
                 // four follow-up NPCs at offsets 119, 120, 168 and 170 are set idle on every kill.
-                if (n == BTN_SPELL_SWAP) {
+                if (n == 120) {
 
                     loop = 1;
 
@@ -620,7 +620,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_SHOWDMG) {
+                if (n == 122) {
 
                     loop = 1;
 
@@ -636,7 +636,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_AUTOSAVE) {
+                if (n == 123) {
 
                     loop = 1;
 
@@ -668,7 +668,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_STOP_FIGHT) {
+                if (n == 126) {
 
                     loop = 1;
 
@@ -700,7 +700,7 @@ namespace db1 {
 
 
 
-                if (n == BTN_NEWS) {
+                if (n == 125) {
 
                     loop = 1;
 
@@ -842,7 +842,7 @@ namespace db1 {
 
                     npc[2741].state = NPC_STATE_OFF;
 
-                    if (zone.id == BTN_MAP) {// you are in the maze
+                    if (zone.id == 106) {// you are in the maze
 
                         dia = "The dragonlord falls to the ground, staring in bewilderment at the immortal blade you hold. Unable to speak, it gasps for air...|" +
 

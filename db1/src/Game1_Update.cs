@@ -173,7 +173,7 @@ namespace db1 {
                 add_zonedrops_dr(103);
                 add_zonedrops_dr(104);
                 add_zonedrops_dr(105);
-                add_zonedrops_dr(BTN_MAP);
+                add_zonedrops_dr(106);
 
                 // Entries whose id is "rate" or contains '-' or '.' are in-house links rather than
                 // ad-network units, and are marked mp_ad. no_ad_target ends on the last such slot,

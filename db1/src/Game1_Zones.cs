@@ -29,15 +29,13 @@ namespace db1
     {
         /// <summary>
         /// Fills the zone table by index. Each zone's index is what exits, death_zone and
-        /// npc[].to_zone refer to, so moving an entry breaks every link to it. Several indices are
-        /// written as BTN_ constants, so the table layout depends on those constants' integer
-        /// values.
+        /// npc[].to_zone refer to, so moving an entry breaks every link to it.
         /// </summary>
         public void load_zones()			//	init zones
         {
             int i, i2;
-            // Fixed at 150 slots. Any index assigned below, including those given by BTN_
-            // constants, must stay under 150 or the write throws IndexOutOfRangeException.
+            // Fixed at 150 slots. Any index assigned below must stay under 150 or the write
+            // throws IndexOutOfRangeException.
             zoneinfo = new zone_struct[150];
             // Every slot gets its own item array and empty strings, so zones never filled below
             // still have non-null name, message and item. Other fields keep the struct default of
@@ -60,16 +58,13 @@ namespace db1
             zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 50;
             zoneinfo[i].bg_tile = 1702;
-            // This exit point and safe_y below are written with BTN_ constants, so the coordinates
-            // are whatever integers those constants hold. Renumbering the buttons moves the town
-            // exit.
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_SAVE_SLOT; zoneinfo[i].out_y = BTN_INN_HOME;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 54; zoneinfo[i].out_y = 47;
             // This sets autosave on the shared zone object, not on zoneinfo[i]. Every later repeat
             // writes the same field again, so after loading it is 1 no matter which town set it.
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
-            zoneinfo[i].safe_x = 24; zoneinfo[i].safe_y = BTN_SHOP_HOME;
+            zoneinfo[i].safe_x = 24; zoneinfo[i].safe_y = 43;
             i = 3;
             zoneinfo[i].name = ("Larkwood Basement");
             zoneinfo[i].w = zoneinfo[i].h = 50;
@@ -85,7 +80,7 @@ namespace db1
             zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 25;
             zoneinfo[i].bg_tile = 1702;				//	flinton town
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 6; zoneinfo[i].out_y = BTN_SHOP_SELL;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 6; zoneinfo[i].out_y = 42;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = "town";
@@ -101,18 +96,18 @@ namespace db1
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 4;
             i = 6;
-            // This room is 11x11, not square by the shared w = h pattern. It uses the same BTN_
-            // constant for both exit x and y.
+            // This room is 11x11, not square by the shared w = h pattern. It uses the same
+            // value, 53, for both exit x and y.
             zoneinfo[i].name = (""); zoneinfo[i].safe=1; zoneinfo[i].w = 11; zoneinfo[i].h = 11;
             zoneinfo[i].bg_tile = 1702;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_QUEST_REWARD; zoneinfo[i].out_y = BTN_QUEST_REWARD;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 53; zoneinfo[i].out_y = 53;
             zoneinfo[i].music = "silence";
             i = 7;
             zoneinfo[i].name = ("Kanticle");
             zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 50;
             zoneinfo[i].bg_tile = 1702;  //	kanticle town
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 218; zoneinfo[i].out_y = BTN_BUY_INV;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 218; zoneinfo[i].out_y = 49;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
@@ -125,7 +120,7 @@ namespace db1
             zoneinfo[i].w = zoneinfo[i].h = 15;  // basement
             zoneinfo[i].bg_tile = 1702;
             zoneinfo[i].out_zone = 1;
-            zoneinfo[i].out_x = 215; zoneinfo[i].out_y = BTN_PARTY_SLOT;
+            zoneinfo[i].out_x = 215; zoneinfo[i].out_y = 55;
             zoneinfo[i].music = ("silence");
             zoneinfo[i].death_zone = 7;
             i = 9;
@@ -133,7 +128,7 @@ namespace db1
             zoneinfo[i].w = zoneinfo[i].h = 15;
             zoneinfo[i].bg_tile = 1702;
             zoneinfo[i].out_zone = 1;
-            zoneinfo[i].out_x = 217; zoneinfo[i].out_y = BTN_FIGHT_ATTACK;
+            zoneinfo[i].out_x = 217; zoneinfo[i].out_y = 61;
             zoneinfo[i].music = ("silence");
             zoneinfo[i].death_zone = 7;
             i = 10;
@@ -173,7 +168,7 @@ namespace db1
             zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 50;
             zoneinfo[i].bg_tile = 1702;  //	breckerton town
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 213; zoneinfo[i].out_y = BTN_FIGHT_PAUSE;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 213; zoneinfo[i].out_y = 74;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
@@ -199,14 +194,14 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 198; zoneinfo[i].out_y = BTN_FIGHT_SELPC;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 198; zoneinfo[i].out_y = 67;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 14;
             i = 18;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 184; zoneinfo[i].out_y = BTN_AD_INT_CUSTOM;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 184; zoneinfo[i].out_y = 142;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 14;
             i = 19;
@@ -220,7 +215,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 230; zoneinfo[i].out_y = BTN_TEMP;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 230; zoneinfo[i].out_y = 135;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 14;
             i = 21;
@@ -240,7 +235,7 @@ namespace db1
             // env_source picks the weather backdrop texture. The snow zones 22 through 33 all
             // share TEXTURE_ENV_SNOW.
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 107; zoneinfo[i].out_y = BTN_CASINO_STAND;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 107; zoneinfo[i].out_y = 103;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
@@ -252,7 +247,7 @@ namespace db1
             zoneinfo[i].w = zoneinfo[i].h = 25;
             zoneinfo[i].bg_tile = 1702;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_CASINO_BID; zoneinfo[i].out_y = 18;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 99; zoneinfo[i].out_y = 18;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
@@ -265,7 +260,7 @@ namespace db1
             zoneinfo[i].bg_tile = 1703;
             // The library shares Norwind's overworld exit, so leaving either one puts the party on
             // the same overworld tile.
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_CASINO_BID; zoneinfo[i].out_y = 18;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 99; zoneinfo[i].out_y = 18;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("town");
             zoneinfo[i].death_zone = 23;
@@ -282,7 +277,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	warbear		cold
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_AD_INT_CUSTOM; zoneinfo[i].out_y = BTN_FIGHT_AUTO;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 142; zoneinfo[i].out_y = 81;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 22;
@@ -290,7 +285,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	crimson night		cold
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 144; zoneinfo[i].out_y = BTN_FIGHT_PAUSE;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 144; zoneinfo[i].out_y = 74;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 22;
@@ -298,7 +293,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	orc		cold
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_CASINO; zoneinfo[i].out_y = BTN_SHOP_BUY;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 96; zoneinfo[i].out_y = 41;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 22;
@@ -314,7 +309,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	icefang		cold
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_AUTOREFRESH; zoneinfo[i].out_y = 17;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 119; zoneinfo[i].out_y = 17;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 22;
@@ -322,7 +317,7 @@ namespace db1
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	mage		cold
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_INV_CUR; zoneinfo[i].out_y = 7;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 93; zoneinfo[i].out_y = 7;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 22;
@@ -371,62 +366,62 @@ namespace db1
             zoneinfo[i].death_zone = 34;
             i = 37;
             zoneinfo[i].name = ("Smoldering Thicket");
-            // The square size of this zone comes from the integer value of BTN_FIGHT_RESUME.
-            zoneinfo[i].w = zoneinfo[i].h = BTN_FIGHT_RESUME;
+            // The square size of this zone is 75.
+            zoneinfo[i].w = zoneinfo[i].h = 75;
             zoneinfo[i].bg_tile = 1702;   //	dark roots in front of kraski's cave
-            // Zones from here through the BTN_SHOP_HOME entry exit into Cinderstorm (35), not the
+            // Zones from here through the zone 43 entry exit into Cinderstorm (35), not the
             // overworld. Their out_x and out_y are Cinderstorm coordinates.
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = BTN_FIGHT_CANCEL; zoneinfo[i].out_y = BTN_FIGHT_BUFF;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 68; zoneinfo[i].out_y = 77;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            // From here on, many zone indices are BTN_ constants. Two of them must never be equal,
+            // From here on, no two of the zone indices may be equal,
             // or the later block silently overwrites the earlier zone.
-            i = BTN_INV_PREVIEW;
+            i = 38;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	3rd type icefiend zone near kraski
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = BTN_QUEST_REWARD; zoneinfo[i].out_y = 130;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 53; zoneinfo[i].out_y = 130;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            i = BTN_DROP_CONFIRM;
+            i = 39;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	rarr zone near kraski
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = BTN_CASINO_DOUBLE_DOWN; zoneinfo[i].out_y = BTN_LINK_ITEM;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 105; zoneinfo[i].out_y = 112;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            i = BTN_CONTROLS;
+            i = 40;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	inside balazar's house		kraski
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 28; zoneinfo[i].out_y = BTN_SORT;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 28; zoneinfo[i].out_y = 83;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            i = BTN_SHOP_BUY;
+            i = 41;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	kraski interior
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = BTN_BATTLES; zoneinfo[i].out_y = BTN_FIGHT_CANCEL;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 116; zoneinfo[i].out_y = 68;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            i = BTN_SHOP_SELL;
+            i = 42;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	kraski - bent valley of the blazing dragon 
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 13; zoneinfo[i].out_y = BTN_DROP_CONFIRM;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 13; zoneinfo[i].out_y = 39;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
-            i = BTN_SHOP_HOME;
+            i = 43;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 0;
             zoneinfo[i].w = zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;   //	bent elemental
-            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = BTN_ITEM_PREVIEW; zoneinfo[i].out_y = 36;
+            zoneinfo[i].out_zone = 35; zoneinfo[i].out_x = 136; zoneinfo[i].out_y = 36;
             zoneinfo[i].env_source = TEXTURE_ENV_FIRE;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 34;
@@ -441,7 +436,7 @@ namespace db1
             zoneinfo[i].music = ("town");
             zoneinfo[i].safe_x = 10; zoneinfo[i].safe_y = 21;
             zoneinfo[i].death_zone = 44;
-            i = BTN_INN_SAVE;
+            i = 45;
             zoneinfo[i].name = ("Abandoned Village");
             zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 25;
@@ -452,42 +447,42 @@ namespace db1
             // already silent when loading ran, this zone's music stays null instead of "silence".
             if (last_music != "silence") zoneinfo[i].music = ("silence");
             zoneinfo[i].death_zone = 44;
-            i = BTN_INN_PARTY;
+            i = 46;
             zoneinfo[i].name = ("Tainted Caverns");
             zoneinfo[i].w = zoneinfo[i].h = 150;
             zoneinfo[i].bg_tile = 1703;
             zoneinfo[i].dark = 1;
             zoneinfo[i].music = ("dungeon");
             zoneinfo[i].death_zone = 44;
-            i = BTN_INN_HOME;
+            i = 47;
             zoneinfo[i].name = ("Thundraka");
             zoneinfo[i].safe = 1;
             // This zone is not square: width 25, height 35.
             zoneinfo[i].w = 25; zoneinfo[i].h = 35;
             zoneinfo[i].bg_tile = 1702;
-            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = BTN_WIN_REWARD; zoneinfo[i].out_y = 259;
+            zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 118; zoneinfo[i].out_y = 259;
             zone.autosave = 1;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = "town";
             zoneinfo[i].safe_x = 11; zoneinfo[i].safe_y = 12;
             // Thundraka respawns into itself. The mines, depths and the generated range below fall
             // back to it.
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_SELL_INV;
+            zoneinfo[i].death_zone = 47;
+            i = 48;
             zoneinfo[i].name = ("Thunderhead Mines");
             zoneinfo[i].w = zoneinfo[i].h = 100;
             zoneinfo[i].bg_tile = 1703;
             zoneinfo[i].dark = 1;
             zoneinfo[i].env_source = TEXTURE_ENV_SNOW;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_BUY_INV;
+            zoneinfo[i].death_zone = 47;
+            i = 49;
             zoneinfo[i].name = ("Depths of Kalgor");
             zoneinfo[i].w = zoneinfo[i].h = 250;
             zoneinfo[i].bg_tile = 1703;
             zoneinfo[i].dark = 1;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
+            zoneinfo[i].death_zone = 47;
             i = 50;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 25;
@@ -495,18 +490,18 @@ namespace db1
             zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 110; zoneinfo[i].out_y = 236;
             zoneinfo[i].map = 1;
             zoneinfo[i].music = ("silence");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_BUY_ITEM;
+            zoneinfo[i].death_zone = 47;
+            i = 51;
             zoneinfo[i].name = (""); zoneinfo[i].safe = 1;
             zoneinfo[i].w = zoneinfo[i].h = 25;
             zoneinfo[i].bg_tile = 1702;
             zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 225; zoneinfo[i].out_y = 293;
             zoneinfo[i].music = ("silence");
             zoneinfo[i].death_zone = 44;
-            // Slots from BTN_QUEST up to, but not including, BTN_LOAD_SLOT become generic 35x35
-            // side zones. If BTN_QUEST >= BTN_LOAD_SLOT, the loop never runs.
-            i = BTN_QUEST;
-            for (; i < BTN_LOAD_SLOT; i++)
+            // Slots from 52 up to, but not including, 78 become generic 35x35
+            // side zones.
+            i = 52;
+            for (; i < 78; i++)
             {
                 zoneinfo[i].name = ("");
                 zoneinfo[i].w = zoneinfo[i].h = 35;
@@ -521,28 +516,28 @@ namespace db1
                     {
                         zoneinfo[i].out_x = npc[i2].way[0].x; zoneinfo[i].out_y = npc[i2].way[0].y;
                         // Respawn is chosen by overworld position: an entrance with x below 168
-                        // respawns in Thundraka (BTN_INN_HOME), otherwise in Cratos (44). For
+                        // respawns in Thundraka (47), otherwise in Cratos (44). For
                         // example, an NPC at x = 110 gives Thundraka, and x = 225 keeps 44.
-                        if (zoneinfo[i].out_x < 168) zoneinfo[i].death_zone = BTN_INN_HOME;			//	make sure other zones such as sellinv are linked with sane npc locations
+                        if (zoneinfo[i].out_x < 168) zoneinfo[i].death_zone = 47;			//	make sure other zones such as sellinv are linked with sane npc locations
                     }
                 zoneinfo[i].music = ("dungeon");
             }
-            i = BTN_LOAD_SLOT;
+            i = 78;
             zoneinfo[i].name = ("Forge of the Ancients");
             zoneinfo[i].w = zoneinfo[i].h = 250;
             zoneinfo[i].bg_tile = 1703;
             zoneinfo[i].dark = 1;
             zoneinfo[i].env_source = TEXTURE_ENV_HALL;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_FIGHT_AUTO;
+            zoneinfo[i].death_zone = 47;
+            i = 81;
             zoneinfo[i].name = ("Crypt of the Dwarf King");
             zoneinfo[i].w = zoneinfo[i].h = 250;
             zoneinfo[i].bg_tile = 1703;
             zoneinfo[i].dark = 1;
             zoneinfo[i].env_source = TEXTURE_ENV_HALL;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
+            zoneinfo[i].death_zone = 47;
             i = 79;
             zoneinfo[i].name = ("Old Mine Tunnel");
             zoneinfo[i].w = 25;
@@ -553,58 +548,58 @@ namespace db1
             // 0.
             zoneinfo[i].safe = 1;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_SAVE_STATE;
+            zoneinfo[i].death_zone = 47;
+            i = 80;
             zoneinfo[i].name = ("Zeffrin's Tower");
             zoneinfo[i].w = 200; zoneinfo[i].h = 50;
             zoneinfo[i].bg_tile = 0;
             zoneinfo[i].out_zone = 1; zoneinfo[i].out_x = 110; zoneinfo[i].out_y = 236;
             zoneinfo[i].music = ("dungeon");
-            zoneinfo[i].death_zone = BTN_INN_HOME;
-            i = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 47;
+            i = 101;
             zoneinfo[i].name = ("Dragonreach");
             zoneinfo[i].safe = 1;
             zoneinfo[i].slow_bg = 1749;
             zoneinfo[i].w = zoneinfo[i].h = 50;
             // Dragonreach is the respawn point for all the dream zones below. It sets no exit and
             // no map.
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             zone.autosave = 1;
             zoneinfo[i].music = ("solace");
             zoneinfo[i].safe_x = 24; zoneinfo[i].safe_y = 23;
-            i = BTN_CASINO_CARDS_START;
+            i = 102;
             zoneinfo[i].name = ("Dream of the Wisp");
             zoneinfo[i].w = zoneinfo[i].h = 200;
             zoneinfo[i].slow_bg = 1749;
             zoneinfo[i].music = ("cinderstorm");
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             // Only this dream zone sets a safe point. The others keep safe_x and safe_y at 0.
             zoneinfo[i].safe_x = 24; zoneinfo[i].safe_y = 24;
             // Each dream zone must already have its name, size and other fields set when
             // add_zonedrops_dr is called. Its item array was allocated in the first loop.
             add_zonedrops_dr(i);
-            i = BTN_CASINO_STAND;
+            i = 103;
             zoneinfo[i].name = ("Abberation of the East");
             zoneinfo[i].w = 300; zoneinfo[i].h = 150;
             zoneinfo[i].slow_bg = 1749;
             zoneinfo[i].music = ("cinderstorm");
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             add_zonedrops_dr(i);
-            i = BTN_CASINO_SURRENDER;
+            i = 104;
             zoneinfo[i].name = ("Delusion of the West");
             zoneinfo[i].w = 300; zoneinfo[i].h = 150;
             zoneinfo[i].slow_bg = 1749;
             zoneinfo[i].music = ("cinderstorm");
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             add_zonedrops_dr(i);
-            i = BTN_CASINO_DOUBLE_DOWN;
+            i = 105;
             zoneinfo[i].name = ("Nightmare of Spinebreak");
             zoneinfo[i].w = 300; zoneinfo[i].h = 200;
             zoneinfo[i].slow_bg = 1749;
             zoneinfo[i].music = ("cinderstorm");
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             add_zonedrops_dr(i);
-            i = BTN_MAP;
+            i = 106;
             zoneinfo[i].name = ("Obsidia, Heart of Darkness");
             zoneinfo[i].w = zoneinfo[i].h = 300;
             zoneinfo[i].env_source = TEXTURE_ENV_OBSIDIA;
@@ -614,11 +609,11 @@ namespace db1
             // like slot 1.
             zoneinfo[i].fight_bg = 1749;
             zoneinfo[i].music = ("cinderstorm");
-            zoneinfo[i].death_zone = BTN_CASINO_HOLD;
+            zoneinfo[i].death_zone = 101;
             zoneinfo[i].map_texture = 6524;
             add_zonedrops_dr(i);
-            // This last zone is 512x192, flagged dynamic, and has its level taken from
-            // BTN_CASINO_DOUBLE_DOWN. After defeat the party respawns in Larkwood (2), not
+            // This last zone is 512x192, flagged dynamic, and has its level set to
+            // 105. After defeat the party respawns in Larkwood (2), not
             // Dragonreach.
             i = 107;
             zoneinfo[i].name = ("The Empyrean Ascent");
@@ -626,7 +621,7 @@ namespace db1
             zoneinfo[i].music = ("cinderstorm");
             zoneinfo[i].death_zone = 2;
             zoneinfo[i].dynamic = 1;
-            zoneinfo[i].level = BTN_CASINO_DOUBLE_DOWN;
+            zoneinfo[i].level = 105;
             zoneinfo[i].slow_bg = 6696;
         }
     }
