@@ -17,7 +17,7 @@ namespace db1
         public int prepare_arena(int a_lv, int a_round)
         {
             // A round of -1 asks for the boss setup. It fills group 166 with enemy slots from
-            // BTN_BATTLES. Any other round fills group 84 with slots from 111.
+            // 116. Any other round fills group 84 with slots from 111.
             int f1, f2, f3, f4, m, i, x, k, l, n, w, r, s;
             float fm;
 
@@ -25,7 +25,7 @@ namespace db1
             {
                 r = 166;
                 a_round = 0;
-                s = BTN_BATTLES;
+                s = 116;
             }
             else
             {
@@ -74,7 +74,7 @@ namespace db1
                     k = -1;
                     // A template must be active, not one of the excluded indices, not arena-only,
                     // have both names set, and have a level from 1 to a_lv + 2.
-                    if(mob[x].active == 1 && x != 22 && x != BTN_PARTY_SLOT && x != BTN_QUEST_REWARD && x != BTN_SAVE_SLOT && mob[x].arena == 0 && 
+                    if(mob[x].active == 1 && x != 22 && x != 55 && x != 53 && x != 54 && mob[x].arena == 0 && 
                         mob[x].name.Length > 1 && mob[x].type_name.Length > 1 && mob[x].stat_base[7] >= 1 && mob[x].stat_base[7] <= a_lv + 2)
                     {
                         // The second boss-round enemy is the boss itself. It needs a template with
@@ -281,11 +281,11 @@ namespace db1
 
                     if(i == 1)
                     {
-                        mobgroup[r].mob_chance[i] = BTN_CASINO_HOLD;
+                        mobgroup[r].mob_chance[i] = 101;
                     }
                     else
                     {
-                        mobgroup[r].mob_chance[i] = BTN_CASINO_CARDS_START;
+                        mobgroup[r].mob_chance[i] = 102;
                     }
                 }
                 else
@@ -559,7 +559,7 @@ namespace db1
                             // Portals to dynamic zones set i to 0, so no marker is drawn for them.
                             if(zoneinfo[npc[k].to_zone].dynamic == 1)
                             {
-                                col = new Color(BTN_TEMP, BTN_TEMP, BTN_TEMP, BTN_TEMP);
+                                col = new Color(135, 135, 135, 135);
                                 i = 1742;
                                 move = MathHelper.ToRadians((float)((mode_frame * 3) % 360));
                                 scale = 1.0f;
@@ -604,7 +604,7 @@ namespace db1
         {
             int i, k, n, j;
             string tt = "";
-            int iy = BTN_CONTROLS;
+            int iy = 40;
 
             //Check for extra enchanted Fists of the Colossus, shackle of damocles
             k = 0;
@@ -687,7 +687,7 @@ namespace db1
             if(npc[28].state == -2 && npc[27].state == -2) //Defeated 'Space - Evil Bird' battle
             {
                 npc[28].state = 0;
-                if(npc[BTN_FIGHT_ENEMY].state == -1)
+                if(npc[59].state == -1)
                 {
                     npc[28].state = -1;
                 }
@@ -718,7 +718,7 @@ namespace db1
             }
             // An item is given again only if no stack holds it and the story flags show it was
             // earned but not yet used up.
-            if(n == 0 && npc[028].state == -1 && npc[BTN_FIGHT_ENEMY].state == 0)
+            if(n == 0 && npc[028].state == -1 && npc[59].state == 0)
             {
                 add_inv(k, 1);
                 tt = item[k].name.ToUpper() + " recovered!";
@@ -922,7 +922,7 @@ namespace db1
                 window[i].done = 1;
                 window[i].opening = 0;
                 t = 5611;
-                y = add_button(0, 0, 0, null, (int)(VIEW_W / 2) - tile[t].cx, BTN_INV_PREVIEW, Color.White, t, 0, 1, 1.0f, null, null, i, 0);
+                y = add_button(0, 0, 0, null, (int)(VIEW_W / 2) - tile[t].cx, 38, Color.White, t, 0, 1, 1.0f, null, null, i, 0);
                 // The button is locked once it is added.
                 button[y].locked = 1;
             }

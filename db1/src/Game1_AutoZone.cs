@@ -291,14 +291,14 @@ namespace db1
                 set_npc(n, npc[n].way[0].x, npc[n].way[0].y);
             }
 
-            mob[22].proc = BTN_FIGHT_SELPC;
+            mob[22].proc = 67;
             // At levels 2 and below the guardian has no special attack.
             if (z_lv <= 2)
             {
                 mob[22].proc = 0;
             }
 
-            v = BTN_FIGHT_SELPC;
+            v = 67;
             effect[v].name = "Guardian's Wrath";
             // stat[7] indexes level_value, so z_lv must be a valid index there.
             effect[v].stat[7] = z_lv;
@@ -321,7 +321,7 @@ namespace db1
                 effect[v].dmg_high = (int)(level_value[2, effect[v].stat[7], 6] * 0.45f);
             }
 
-            mob[22].drop[0] = PART_COL_MIX;
+            mob[22].drop[0] = 9999;
             mob[22].drop_chance[0] = 100;
 
             n = 987;

@@ -161,9 +161,9 @@ namespace db1
                 // Any rank outside 2 to 10, including 0, 1, negative or 11 and up, ends here and
                 // gets one symbol at full size instead of 0.6.
                 scale = 1f;
-                // The vertical offset reuses BTN_SAVE_SLOT, so changing that constant also moves
-                // this symbol; the horizontal offset is a fixed 34 pixels right of x.
-                spriteBatch.Draw(texture[tile[num2].texture], new Vector2(x + 34, y + BTN_SAVE_SLOT), tile[num2].rect, Color.White, 0f, new Vector2(tile[num2].cx, tile[num2].cy), scale, SpriteEffects.None, 1f);
+                // The vertical offset is a fixed 54 pixels below y;
+                // the horizontal offset is a fixed 34 pixels right of x.
+                spriteBatch.Draw(texture[tile[num2].texture], new Vector2(x + 34, y + 54), tile[num2].rect, Color.White, 0f, new Vector2(tile[num2].cx, tile[num2].cy), scale, SpriteEffects.None, 1f);
             }
         }
     }

@@ -79,7 +79,7 @@ namespace db1
                 // When the win text shows, the result window opens at once with all its text
                 // revealed. Its own buttons are turned off so the payout cannot be cut short.
                 // casino_win_end is cleared so the OK button can be added later.
-                if (casino_winning == BTN_INN_SAVE)
+                if (casino_winning == 45)
                 {
                     int px;
                     int py;
@@ -105,7 +105,7 @@ namespace db1
 
                 // The payout is paid out over many frames. Smaller wins tick more slowly: every
                 // 4th frame under 15 gold, every 3rd under 40, and otherwise every 2nd.
-                if (casino_winning > BTN_INN_SAVE)
+                if (casino_winning > 45)
                 {
                     int speed;
                     if (casino_win_gold < 15)
@@ -153,7 +153,7 @@ namespace db1
                     else if (casino_win_end == 0 && casino_win_gold < 1 && casino_win_num < 1)
                     {
                         int i;
-                        i = add_button(1, 0, 0, null, window[w_win].w - BTN_SPELL_SWAP - 8, window[w_win].h - BTN_PARTY_FINISH - 8, Color.Green, 33, 0, 1, 1.0f, "OK", null, w_win, 0);
+                        i = add_button(1, 0, 0, null, window[w_win].w - 120 - 8, window[w_win].h - 58 - 8, Color.Green, 33, 0, 1, 1.0f, "OK", null, w_win, 0);
                         casino_hold = casino_win = casino_winning = 0;
                     }
 
@@ -169,16 +169,16 @@ namespace db1
                             int yy;
 
                             xx = VIEW_W / 2;
-                            yy = VIEW_H - BTN_SELL_INV - 32;
+                            yy = VIEW_H - 48 - 32;
                             if ((new_disp = add_disp(xx, yy, disp_tile, 1, 0)) > 0)
                             {
-                                disp[new_disp].loc.rot = -20 + random.Next(0, BTN_SHOP_BUY);
+                                disp[new_disp].loc.rot = -20 + random.Next(0, 41);
 
                                 disp[new_disp].loc.lock_rot = 1;
                                 disp[new_disp].loc.show_rot = 0;
                                 disp[new_disp].loc.dur = 90;
                                 disp[new_disp].loc.alpha = 200;
-                                disp[new_disp].loc.alpha_hold = BTN_FIGHT_USE_INV;
+                                disp[new_disp].loc.alpha_hold = 70;
                                 disp[new_disp].dest.alpha = 0;
                                 disp[new_disp].dest.scale = disp[new_disp].loc.scale = 2;
 
@@ -476,7 +476,7 @@ namespace db1
                     }
                 }
 
-                if (casino_winning == BTN_INN_SAVE)
+                if (casino_winning == 45)
                 {
                     k = 0;
 
@@ -602,16 +602,15 @@ namespace db1
                             int yy;
 
                             // A win sends the chips down past the bottom of the view and a loss
-                            // sends them up past the top. The random sideways spread uses levels
-                            // as its range.
+                            // sends them up past the top, spread at random over 400 pixels sideways.
                             if (casino_bid_result > 0)
                             {
-                                xx = VIEW_W / 2 - 200 + random.Next(0, levels);
+                                xx = VIEW_W / 2 - 200 + random.Next(0, 400);
                                 yy = VIEW_H + 50;
                             }
                             else
                             {
-                                xx = VIEW_W / 2 - 200 + random.Next(0, levels);
+                                xx = VIEW_W / 2 - 200 + random.Next(0, 400);
                                 yy = -50;
                             }
 
@@ -1049,7 +1048,7 @@ namespace db1
                 first = 0;
 
                 // casino_winning starts at 1 here. casino() acts on it again when it reaches
-                // BTN_INN_SAVE, so it must stay nonzero until the payout is done.
+                // 45, so it must stay nonzero until the payout is done.
                 casino_win = 1;
                 casino_winning = 1;
 

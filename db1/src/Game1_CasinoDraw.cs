@@ -331,7 +331,7 @@ namespace db1
 					
 
 			          spriteBatch.DrawString(
-					font, s, new Vector2(VIEW_W - BTN_SPELL_SWAP - 8,100), color, 0,
+					font, s, new Vector2(VIEW_W - 120 - 8,100), color, 0,
 					new Vector2(0, 0), 0.7f, SpriteEffects.None, 1);
 			
 			y = 24;
@@ -741,7 +741,7 @@ namespace db1
 
 				
 				x = -40;
-				y = VIEW_H - BTN_SPELL_SWAP - BTN_SAVE_STATE;
+				y = VIEW_H - 120 - 80;
 				
 				draw_window(x,y,192,32, 0, 255);
 
@@ -791,12 +791,12 @@ namespace db1
 				
 				i = 0;
 						x = card_hand[i].x - card_hand[i].spacing/2 - 13;
-						y = (card_hand[i].y) - BTN_SORT + 4;
+						y = (card_hand[i].y) - 83 + 4;
 				draw_window(x,y,64,64, 0, 255);
 				
 				i = 1;
 						x = VIEW_W - 32 - 32 - 16 + 6;
-						y = (card_hand[i].y) - BTN_SORT + 4;
+						y = (card_hand[i].y) - 83 + 4;
 				
 				draw_window(x,y,64,64, 0, 255);
 				}

@@ -132,7 +132,7 @@ namespace db1
                                 // Foes with mob.mod of 2.5 or more get a raised resist chance, but
                                 // only when the effect's own chance is above 5.
                                 if (enemy[i].mob.mod >= 2.5f && a > 5)
-                                    a = BTN_UI_EXIT;  // greater resist chance for bosses
+                                    a = 95;  // greater resist chance for bosses
 
                                 // The roll is 1..100, so a of 5 resists on 5 of 100 rolls.
                                 if (random.Next(0, 100) + 1 <= a)
@@ -732,10 +732,10 @@ namespace db1
                                     if (mode == 11)
                                         clear_results();
 
-                                    // BTN_CASINO_HOLD is used as the roll's range, and <= 3
+                                    // 101 is used as the roll's range, and <= 3
                                     // accepts 0..3, so this chance is not the 3% used on the
                                     // damage roll.
-                                    if (random.Next(0, BTN_CASINO_HOLD) <= 3)
+                                    if (random.Next(0, 101) <= 3)
                                     {
                                         w *= 2;
                                         if (mode == 11)
@@ -1009,12 +1009,12 @@ namespace db1
                     t = 1;
                     // Teleport specials don't load the zone here. They set hold_zone and its
                     // coordinates and start a fade-out, and the move happens later.
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 2;
                     hold_zone_x = 24;
-                    hold_zone_y = BTN_SHOP_HOME;
+                    hold_zone_y = 43;
                     bx = "You are teleported to Larkwood!";
                 }
 
@@ -1022,7 +1022,7 @@ namespace db1
                 if (effect[c].special == 5)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 4;
@@ -1035,7 +1035,7 @@ namespace db1
                 if (effect[c].special == 6)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 5;
@@ -1048,7 +1048,7 @@ namespace db1
                 if (effect[c].special == 7)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 7;
@@ -1061,7 +1061,7 @@ namespace db1
                 if (effect[c].special == 11)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 14;
@@ -1074,7 +1074,7 @@ namespace db1
                 if (effect[c].special == 12)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 21;
@@ -1122,12 +1122,12 @@ namespace db1
                 if (effect[c].special == 15)
                 {
                     t = 1;
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 22;
                     hold_zone_x = 24;
-                    hold_zone_y = BTN_INN_SAVE;
+                    hold_zone_y = 45;
                     bx = "You are teleported to Clarrow!";
                 }
 
@@ -1135,7 +1135,7 @@ namespace db1
                 if (effect[c].special == 16)
                 {
                     t = 1; // go to norwind code
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 23;
@@ -1150,7 +1150,7 @@ namespace db1
                 {
                     t = 1; // go to Solace
 
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 34;  // Solace's areaID
@@ -1245,7 +1245,7 @@ namespace db1
                 if (effect[c].special == 22)
                 {
                     t = 1; // go to Cratos
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
                     hold_zone = 44;  //Cratos' areaID
@@ -1259,10 +1259,10 @@ namespace db1
                 if (effect[c].special == 23)
                 {
                     t = 1; // go to Thundraka
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
-                    hold_zone = BTN_INN_HOME;  //Thundraka's areaID
+                    hold_zone = 47;  //Thundraka's areaID
                     hold_zone_x = 11;
                     hold_zone_y = 12;
 
@@ -1284,10 +1284,10 @@ namespace db1
                 {
                     t = 1; // go to Dragonreach
 
-                    hold = BTN_INN_SAVE;
+                    hold = 45;
                     hold_mode = 1;
                     mode_fade = FADE_OUT;
-                    hold_zone = BTN_CASINO_HOLD;  // Dragonreach's areaID
+                    hold_zone = 101;  // Dragonreach's areaID
                     hold_zone_x = 24;
                     hold_zone_y = 24;
 

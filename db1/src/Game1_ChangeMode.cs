@@ -133,7 +133,7 @@ namespace db1
 			}
 			else if(m == 7)
 			{
-				b = add_button(10,0,0,null,VIEW_W - BTN_SPELL_SWAP - 32,VIEW_H - BTN_PARTY_SWAP - 32,Color.Red,33,0,1,1f,"Continue",null,0,0);
+				b = add_button(10,0,0,null,VIEW_W - 120 - 32,VIEW_H - 56 - 32,Color.Red,33,0,1,1f,"Continue",null,0,0);
 			}
 			else if(m == 3)
 			{
@@ -206,7 +206,7 @@ namespace db1
 					e += k;
 					b = add_button(6,0,0,null,e,g,new Color(51,44,36),33,0,1,1f,"Help",null,0,0);
 					e += k;
-					e = VIEW_W - BTN_ITEM_PREVIEW;
+					e = VIEW_W - 136;
 					if(sf_news.Length > 1)
 					{
 						b = add_button(BTN_NEWS,0,0,null,e,g,new Color(69,59,48),33,0,1,1f,"News",null,0,0);
@@ -375,10 +375,10 @@ namespace db1
 				load_zone(hold_zone,hold_zone_x,hold_zone_y);
 				ok_autosave = 1;
 				target_block_size = 32;
-				block_size = BTN_FIGHT_SPELL_CAST;
+				block_size = 72;
 				if(zone.id != 1)
 				{
-					target_block_size = BTN_SELL_INV;
+					target_block_size = 48;
 					block_size = 16;
 				}
 				if(use_3d == 1)

@@ -99,7 +99,7 @@ namespace db1
                     if (n > 255)
                         n = 255;
                     
-                    spriteBatch.Draw(texture[TEXTURE_CUTSCENE], new Microsoft.Xna.Framework.Rectangle(0, BTN_SAVE_STATE, 800, 320), new Rectangle(i, j, q, r), new Color(n, n, n, n), 0f, new Vector2(0, 0), SpriteEffects.None, 1);
+                    spriteBatch.Draw(texture[TEXTURE_CUTSCENE], new Microsoft.Xna.Framework.Rectangle(0, 80, 800, 320), new Rectangle(i, j, q, r), new Color(n, n, n, n), 0f, new Vector2(0, 0), SpriteEffects.None, 1);
 
                     if (mode_frame > b)
                     {
@@ -117,7 +117,7 @@ namespace db1
                             
                             // s is reused here as the caption's x position. The world-view flag
                             // computed earlier is not read again in this mode.
-                            s = levels;
+                            s = 400;
                             p = 420;                            
                             temp = "This story has just begun...";
                             // White copy offset by one pixel, then tan on top, gives a light
@@ -142,7 +142,7 @@ namespace db1
             else if (mode == 7) // game over
             {
                 i = j = 0;
-                j = VIEW_H-BTN_CONTROLS;
+                j = VIEW_H-40;
 
                 temp = "Game Over";
                 center = font.MeasureString(temp) / 2;
@@ -193,9 +193,9 @@ namespace db1
                 GraphicsDevice.Clear(Color.Black);
                 color = Color.White;
                 // Darkens the fight background at night, but only in zones whose id is below
-                // BTN_CASINO_HOLD.
-                if (night == 1 && zone.id < BTN_CASINO_HOLD)
-                    color = new Color(60, 50, BTN_ARENA_REWARD);
+                // 101.
+                if (night == 1 && zone.id < 101)
+                    color = new Color(60, 50, 115);
                 
                 p = fight_scene;
                 i = 0;
@@ -239,7 +239,7 @@ namespace db1
                             center = font.MeasureString(temp) / 2;
                             // Label and torch icon sit near the bottom-left. They move up with
                             // arrow_y, and the icon is 32 pixels below the label.
-                            j = VIEW_H - 16 - BTN_SAVE_STATE + arrow_y;
+                            j = VIEW_H - 16 - 80 + arrow_y;
                             spriteBatch.DrawString(font, temp, new Vector2(60, j), Color.Gray, 0f, center, 0.4f, SpriteEffects.None, 1);
                             j += 32;
                             spriteBatch.Draw(texture[tile[p].texture], new Vector2(60, j), tile[p].rect, color, 0f, new Vector2(tile[p].cx, tile[p].cy), 1, SpriteEffects.None, 1);
@@ -259,7 +259,7 @@ namespace db1
                     if (controls == 1)
                     {
                         p = 1662; // control buttons
-                        color = new Color(BTN_FIGHT_FLEE, BTN_FIGHT_FLEE, BTN_FIGHT_FLEE, BTN_FIGHT_FLEE);
+                        color = new Color(65, 65, 65, 65);
                         spriteBatch.Draw(texture[tile[p].texture], new Rectangle(0, VIEW_H-1-tile[p].rect.Height + arrow_y, tile[p].rect.Width, tile[p].rect.Height), tile[p].rect, color);
                         k = 1663;
                         // The second tile is centred inside a pad-sized box at the bottom-right,
@@ -267,8 +267,8 @@ namespace db1
                         spriteBatch.Draw(texture[tile[k].texture], new Rectangle(VIEW_W-1-tile[p].rect.Width + (tile[p].rect.Width/2-tile[k].rect.Width/2), VIEW_H-1-tile[p].rect.Height + (tile[p].rect.Height/2-tile[k].rect.Height/2) + arrow_y, tile[k].rect.Width, tile[k].rect.Height), tile[k].rect, color);
                     }
 
-                    m = BTN_SPELL_SWAP;
-                    // The tip shows only during the first BTN_SPELL_SWAP frames of the mode, and
+                    m = 120;
+                    // The tip shows only during the first 120 frames of the mode, and
                     // only when the tip has more than one character.
                     if (mode_frame < m && focused == 0 && tip_text != null && tip_text.Length > 1)
                     {
@@ -285,15 +285,15 @@ namespace db1
                         // Box width is the text width plus 32, rounded down to a multiple of 32.
                         // For text 200 wide: (200+32)/32 = 7, so 224.
                         q = (int)(((center.X*2 + 32))/32)*32;
-                        r = BTN_CASINO;
+                        r = 96;
                         // The window alpha is 50 below the text alpha, so the box fades together
                         // with the tip, slightly more see-through.
                         draw_window(VIEW_W/2 - q/2, VIEW_H-r + arrow_y, q, r, 0, n-50);
                         color = new Color(0, 0, 0, n);
-                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2 -1, VIEW_H - BTN_SELL_INV-1 + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
-                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2 +1, VIEW_H - BTN_SELL_INV+1 + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
+                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2 -1, VIEW_H - 48-1 + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
+                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2 +1, VIEW_H - 48+1 + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
                         color = new Color(n, n, n, n);
-                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2, VIEW_H - BTN_SELL_INV + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
+                        spriteBatch.DrawString(font, temp, new Vector2(VIEW_W/2, VIEW_H - 48 + arrow_y), color, 0f, center, 0.8f, SpriteEffects.None, 1);
                     }
                     if (save_countdown > 0 && zone.dynamic != 1)
                     {
@@ -331,7 +331,7 @@ namespace db1
                 // The clock is drawn at 0.4 scale, so the origin is scaled first. The clock shows
                 // in world mode even when s is 0.
                 center = font.MeasureString(temp) * 0.4f / 2;
-                spriteBatch.DrawString(font, temp, new Vector2(VIEW_W - BTN_FIGHT_USE, 0), Color.White, 0.0f, center, 0.4f, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, temp, new Vector2(VIEW_W - 62, 0), Color.White, 0.0f, center, 0.4f, SpriteEffects.None, 1);
             }
                 
             if (mode == 1 || mode == 11)
@@ -504,15 +504,15 @@ namespace db1
                                     spriteBatch.DrawString(font, temp, new Vector2(window[i].x + 4, window[i].y + j), color, 0f, new Vector2(0, 0), w, SpriteEffects.None, 1);                                
                                 }
 
-                                // The input field is a black strip BTN_CONTROLS high, inset 11
+                                // The input field is a black strip 40 high, inset 11
                                 // pixels on each side. It sits below the prompt and moves 32
                                 // pixels further down when a title shows.
                                 if (window[i].input_len > 0)
                                 {
-                                    j = BTN_CONTROLS;
+                                    j = 40;
                                     if (window[i].show_title == 1)
                                         j += 32;
-                                    spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(window[i].x + 11, window[i].y + j, window[i].w - 22, BTN_CONTROLS), new Rectangle(0, 0, window[i].w - 22, BTN_CONTROLS), new Color(0, 0, 0, 255), 0f, new Vector2(0, 0), SpriteEffects.None, 1);
+                                    spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(window[i].x + 11, window[i].y + j, window[i].w - 22, 40), new Rectangle(0, 0, window[i].w - 22, 40), new Color(0, 0, 0, 255), 0f, new Vector2(0, 0), SpriteEffects.None, 1);
 
                                     if (window[i].input != null)
                                     {
@@ -622,10 +622,10 @@ namespace db1
                                     // bar
                                     if (button[j].bar_w > 0)
                                     {
-                                        // The bar background is BTN_FIGHT_RESUME less opaque than
+                                        // The bar background is 75 less opaque than
                                         // the window. The filled part is bar_pct of the width, so
                                         // bar_pct 0.5 on a 100-wide bar fills 50 pixels.
-                                        color = new Color(0, 0, 0, window[i].alpha-BTN_FIGHT_RESUME);
+                                        color = new Color(0, 0, 0, window[i].alpha-75);
                                         spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(g, h, button[j].bar_w, button[j].bar_h), new Rectangle(0, 0, button[j].bar_w, button[j].bar_h), color);
                                         
                                         k = 1651; // white
@@ -658,7 +658,7 @@ namespace db1
                                                 
                                                 color = button[j].color[l];
                                                 if (button[j].disabled == 1)
-                                                    color = new Color(BTN_INN_SAVE, BTN_INN_SAVE, BTN_INN_SAVE, BTN_INN_SAVE);
+                                                    color = new Color(45, 45, 45, 45);
                                                 
                                                 spriteBatch.Draw(texture[tile[p].texture], new Vector2(g + align.tx, h + align.ty), tile[p].rect, color, 0f, new Vector2(align.cx*w, align.cy*w), w, SpriteEffects.None, 1);
                                             }
@@ -678,7 +678,7 @@ namespace db1
                                         {
                                             // This flashing colour is overwritten before use, so
                                             // it has no visible effect.
-                                            n = 255 - (ani_frame % 2) * BTN_NEWS;
+                                            n = 255 - (ani_frame % 2) * 125;
                                             color = new Color(n, n, n, 255);
                                         }
                                         
@@ -703,7 +703,7 @@ namespace db1
                                         else
                                             color = button[j].color[0];
                                         if (button[j].disabled == 1)
-                                            color = new Color(BTN_FIGHT_USE_INV, BTN_FIGHT_USE_INV, BTN_FIGHT_USE_INV, BTN_FIGHT_USE_INV);
+                                            color = new Color(70, 70, 70, 70);
                                         
                                         spriteBatch.DrawString(font, temp, new Vector2(g + align.tx, h + align.ty), color, 0f, center, w, SpriteEffects.None, 1);
                                     }

@@ -107,7 +107,7 @@ namespace db1
                             scale = mode_frame % 32;
                             xx = enemy[pi].x - (int)(scale / 2);
                             y = enemy[pi].y - (int)(scale / 2);
-                            spriteBatch.Draw(renderTarget, new Rectangle(xx, y, tile[enemy[pi].tile].rect.Width + (int)scale, tile[enemy[pi].tile].rect.Height + (int)scale), tile[yy].rect, new Color(0, 0, 0, BTN_NEWS - (int)(scale * 4)));
+                            spriteBatch.Draw(renderTarget, new Rectangle(xx, y, tile[enemy[pi].tile].rect.Width + (int)scale, tile[enemy[pi].tile].rect.Height + (int)scale), tile[yy].rect, new Color(0, 0, 0, 125 - (int)(scale * 4)));
                             tid = 1685;
                             spriteBatch.Draw(texture[tile[tid].texture], new Rectangle(enemy[pi].x + tile[enemy[pi].tile].cx - tile[tid].cx, enemy[pi].y - tile[tid].rect.Height - 16 + (int)(scale / 2), tile[tid].rect.Width, tile[tid].rect.Height), tile[tid].rect, Color.White);
                         }
@@ -141,7 +141,7 @@ namespace db1
 							// under the body, which is then dimmed to 75%.
 							xx = enemy[pi].x - 4 + random.Next(0, 9);
 							y = enemy[pi].y - 4 + random.Next(0, 9);
-							spriteBatch.Draw(renderTarget, new Rectangle(xx, y, tile[enemy[pi].tile].rect.Width, tile[enemy[pi].tile].rect.Height), tile[yy].rect, new Color(255, 0, 0, BTN_NEWS));
+							spriteBatch.Draw(renderTarget, new Rectangle(xx, y, tile[enemy[pi].tile].rect.Width, tile[enemy[pi].tile].rect.Height), tile[yy].rect, new Color(255, 0, 0, 125));
 							col *= 0.75f;
 						}
 						spriteBatch.Draw(renderTarget, new Rectangle(enemy[pi].x, enemy[pi].y, tile[enemy[pi].tile].rect.Width, tile[enemy[pi].tile].rect.Height), tile[yy].rect, col);
@@ -418,7 +418,7 @@ namespace db1
 					if (fight_action[pi + 8] == 28)
 					{
 						yy = 4766;
-						spriteBatch.Draw(texture[tile[yy].texture], new Rectangle(fpc[pi].x + BTN_QUEST, fpc[pi].y, 48, 48), tile[yy].rect, Color.White);
+						spriteBatch.Draw(texture[tile[yy].texture], new Rectangle(fpc[pi].x + 52, fpc[pi].y, 48, 48), tile[yy].rect, Color.White);
 					}
 				}
 			}
@@ -427,7 +427,7 @@ namespace db1
             if (fight_mode == 15)
             {
                 xx = 544;
-                yy = BTN_CASINO;
+                yy = 96;
                 if (yoffset != 0) { yy = 64; }
                 x = VIEW_W - xx - 32;
                 y = VIEW_H - yy;

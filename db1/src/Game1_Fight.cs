@@ -168,7 +168,7 @@ namespace db1
 
                     for (k = 0; k < 4; k++)
                     {
-                        fpc[k].anchor_x = fpc[k].dest_x = BTN_NEWS - (k * 8);
+                        fpc[k].anchor_x = fpc[k].dest_x = 125 - (k * 8);
                         // The party stands in a column, stepping 8 px left and 64 px down per
                         // member. For example, member 1 with su = -80 gets y = 154 + 64 - 40 + 5 =
                         // 183.
@@ -345,11 +345,11 @@ namespace db1
                             button[n].align_label = 4; button[n].text_label_scale = 0.6f; button[n].locked = 1;
                             button[n].tile[2] = cls[pc[pc_turn].cls].tile_head + 3;
                         }
-                        if ((n = add_button(0, 0, 0, null, i + BTN_INN_PARTY, k, Color.Yellow, 0, 0, 1, 1.0f, pc[pc_turn].name, null, q, 0)) > 0)
+                        if ((n = add_button(0, 0, 0, null, i + 46, k, Color.Yellow, 0, 0, 1, 1.0f, pc[pc_turn].name, null, q, 0)) > 0)
                         {
                             button[n].align_label = 4; button[n].text_label_scale = 0.75f; button[n].locked = 1;
                         }
-                        if ((n = add_button(0, 0, 0, null, i + BTN_INN_PARTY, k + 24, Color.LightBlue, 0, 0, 1, 1.0f, "Lv. " + pc[pc_turn].stat_cur[7] + " " + cls[pc[pc_turn].cls].name, null, q, 0)) > 0)
+                        if ((n = add_button(0, 0, 0, null, i + 46, k + 24, Color.LightBlue, 0, 0, 1, 1.0f, "Lv. " + pc[pc_turn].stat_cur[7] + " " + cls[pc[pc_turn].cls].name, null, q, 0)) > 0)
                         {
                             button[n].align_label = 4; button[n].text_label_scale = 0.35f; button[n].locked = 1;
                         }
@@ -422,8 +422,8 @@ namespace db1
                         {
                             q = 50;
                             if (pc[h - 8].cls == 2) q = 100;
-                            if (pc[h - 8].cls == 6) q = BTN_SAVE_STATE;
-                            if (pc[h - 8].cls == 5 || pc[h - 8].cls == 4) q = BTN_FIGHT_FLEE;
+                            if (pc[h - 8].cls == 6) q = 80;
+                            if (pc[h - 8].cls == 5 || pc[h - 8].cls == 4) q = 65;
                         }
 
                         n = 1;
@@ -497,7 +497,7 @@ namespace db1
                                 clear_results();
                                 fight_res.move_x = fpc[pc_turn].anchor_x + 50;
                                 fight_res.move_y = fpc[pc_turn].anchor_y;
-                                fight_res.move_dur = TS_NPC_BODY_M;
+                                fight_res.move_dur = 500;
                                 add_fight_msg(target_tmp[ah], fight_action[pc_turn + 8], fight_choice[pc_turn + 8], fight_target[pc_turn + 8], -1, st);
                             }
                             else if (fight_action[pc_turn + 8] == 10)
@@ -525,7 +525,7 @@ namespace db1
                                 st = pc[pc_turn].name + " casts " + effect[pc[pc_turn].spell[fight_choice[pc_turn + 8]]].name + "..";
 
                                 clear_results();
-                                fight_res.move_x = fpc[pc_turn].anchor_x + 50; fight_res.move_y = fpc[pc_turn].anchor_y; fight_res.move_dur = TS_NPC_BODY_M;
+                                fight_res.move_x = fpc[pc_turn].anchor_x + 50; fight_res.move_y = fpc[pc_turn].anchor_y; fight_res.move_dur = 500;
                                 fight_res.sound = 3;
 
                                 // Special 15 on a spell announcement exempts it from the
@@ -543,7 +543,7 @@ namespace db1
                                     st = pc[pc_turn].name + " uses " + item[pc[pc_turn].equip[fight_choice[pc_turn + 8] - 88]].name + "..";
 
                                 clear_results();
-                                fight_res.move_x = fpc[pc_turn].anchor_x + 50; fight_res.move_y = fpc[pc_turn].anchor_y; fight_res.move_dur = TS_NPC_BODY_M;
+                                fight_res.move_x = fpc[pc_turn].anchor_x + 50; fight_res.move_y = fpc[pc_turn].anchor_y; fight_res.move_dur = 500;
                                 fight_res.sound = 3;
 
                                 m = 0;
@@ -564,8 +564,8 @@ namespace db1
                     else if (target_tmp[ah] < 8 && target_tmp[ah] >= 0)
                     {
                         // Monsters act unless the party ambushed them (fight_ambush 2). A group
-                        // whose slot-0 monster has mob_id BTN_PARTY_SLOT never acts.
-                        if (fight_ambush != 2 && enemy[0].mob_id != BTN_PARTY_SLOT)//monster
+                        // whose slot-0 monster has mob_id 55 never acts.
+                        if (fight_ambush != 2 && enemy[0].mob_id != 55)//monster
                         {
                             i = target_tmp[ah];
                             enemy[i].has_attacked = 0;
@@ -584,8 +584,8 @@ namespace db1
                                         if (mob[enemy[i].mob_id].buff_when[p] == -7)
                                         {//heal an injured ally
                                             // The heal triggers on a percent roll against the
-                                            // BTN_FIGHT_RESUME constant.
-                                            if (random.Next(0, 100) + 1 <= BTN_FIGHT_RESUME)
+                                            // value 75.
+                                            if (random.Next(0, 100) + 1 <= 75)
                                             {
                                                 for (n = 0; n < 8; n++)
                                                 {
@@ -683,7 +683,7 @@ namespace db1
                                         fight_res.sound = 17;
                                         // The monster moves up to stand near its target, with its
                                         // height and rise taken into account so its feet line up.
-                                        fight_res.move_x = fpc[fight_target[i] - 8].anchor_x + 64; fight_res.move_y = fpc[fight_target[i] - 8].anchor_y + BTN_SELL_INV - (enemy[i].mob.height + enemy[i].mob.rise);
+                                        fight_res.move_x = fpc[fight_target[i] - 8].anchor_x + 64; fight_res.move_y = fpc[fight_target[i] - 8].anchor_y + 48 - (enemy[i].mob.height + enemy[i].mob.rise);
                                     }
                                     else if (fight_action[i] == 12)
                                     {
@@ -711,10 +711,10 @@ namespace db1
 
                 // Pause and Continue are created at the same spot. Mode 15 moves whichever one is
                 // not wanted to x = 1000, off screen.
-                i = VIEW_W - BTN_SPELL_SWAP - 16 + TS_NPC_BODY_M; k = VIEW_H - BTN_PARTY_SWAP - 8 - BTN_FIGHT_SPELL_CAST;
+                i = VIEW_W - 120 - 16 + 500; k = VIEW_H - 56 - 8 - 72;
                 n = add_button(BTN_FIGHT_PAUSE, 0, 0, null, i, k, new Color(231, 221, 208), 33, 0, 1, 1.0f, "Pause", null, 0, 0);
 
-                k = VIEW_H - BTN_PARTY_SWAP - 8 - BTN_FIGHT_SPELL_CAST;
+                k = VIEW_H - 56 - 8 - 72;
                 n = add_button(BTN_FIGHT_RESUME, 0, 0, null, i, k, Color.LimeGreen, 33, 0, 1, 1.0f, "Continue", null, 0, 0);
 
                 fight_mode = 15;
@@ -731,7 +731,7 @@ namespace db1
                 }
                 else
                 {
-                    i = VIEW_W - BTN_SPELL_SWAP - 32 - 8 - BTN_SAVE_STATE;
+                    i = VIEW_W - 120 - 32 - 8 - 80;
                     // Continue is shown only while the current message has wait == 1, meaning it
                     // needs a tap. Pause is always moved off screen.
                     button[find_button(BTN_FIGHT_PAUSE, 0)].rect.X = 1000; if (fight_msg[fight_cur_msg].wait == 1) button[find_button(BTN_FIGHT_RESUME, 0)].rect.X = i; else button[find_button(BTN_FIGHT_RESUME, 0)].rect.X = 1000;
@@ -1066,7 +1066,7 @@ namespace db1
                                 if (fight_msg[i].action == 19)
                                 {
                                     loot_dropped = 2;
-                                    if ((n = bounce_tile(VIEW_W / 2, VIEW_H / 2 - BTN_FIGHT_SPELL_CAST, fight_msg[i].msg_res.msg_icon, 0)) > 0) disp[n].loc.gravity_base -= 24;
+                                    if ((n = bounce_tile(VIEW_W / 2, VIEW_H / 2 - 72, fight_msg[i].msg_res.msg_icon, 0)) > 0) disp[n].loc.gravity_base -= 24;
                                 }
                             }
                         }
@@ -1156,7 +1156,7 @@ namespace db1
                                             fight_msg[i].target = 8 + p;
                                             cf = pc[fight_msg[i].target - 8].name;
 
-                                            fpc[fight_msg[i].target - 8].dest_x = fpc[ak].x + BTN_SELL_INV;
+                                            fpc[fight_msg[i].target - 8].dest_x = fpc[ak].x + 48;
                                             fpc[fight_msg[i].target - 8].dest_y = fpc[ak].y;
 
                                             fight_msg[i].msg_res.dmg = (int)(((float)fight_msg[i].msg_res.dmg) * 0.9f);
@@ -1472,9 +1472,9 @@ namespace db1
 
                             if (fight_msg[i].action == 27)//escape
                             {
-                                // Escape chance starts at BTN_FIGHT_RESUME percent for class 2 and
+                                // Escape chance starts at 75 percent for class 2 and
                                 // 50% for everyone else.
-                                if (pc[fight_msg[i].who - 8].cls == 2) n = BTN_FIGHT_RESUME;
+                                if (pc[fight_msg[i].who - 8].cls == 2) n = 75;
                                 else n = 50;
 
                                 for (k = 0; k < 8; k++)
@@ -1499,13 +1499,13 @@ namespace db1
                                 // always fail and selects the "impossible" text.
                                 if (fight_boss >= 0 || arena_fight > 0) n = -1;
 
-                                // A group led by mob BTN_PARTY_SLOT can always be fled.
-                                if (random.Next(0, 100) + 1 <= n || enemy[0].mob_id == BTN_PARTY_SLOT)
+                                // A group led by mob 55 can always be fled.
+                                if (random.Next(0, 100) + 1 <= n || enemy[0].mob_id == 55)
                                 {
-                                    // Escaping costs gold / random(BTN_FIGHT_SEL to 99), at least
+                                    // Escaping costs gold / random(66 to 99), at least
                                     // 1, and nothing when the party has no gold. With 500 gold and
                                     // a divisor of 50, that is 10.
-                                    k = party.gold / random.Next(BTN_FIGHT_SEL, 100); if (k < 1) k = 1; if (party.gold < 1) k = 0;
+                                    k = party.gold / random.Next(66, 100); if (k < 1) k = 1; if (party.gold < 1) k = 0;
                                     party.gold -= k; if (party.gold < 0) party.gold = 0;
 
                                     if (k > 0)
@@ -1569,13 +1569,13 @@ namespace db1
                                 d = pc[fight_msg[i].who - 8].stat_cur[7] / 1.5f;
                                 if (pc[fight_msg[i].who - 8].stat_cur[7] >= 110) d *= 90.0f;
                                 else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 108) d *= 65.0f;
-                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= BTN_CASINO_HOLD) d *= 45.0f;
-                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= BTN_CASINO_BID) d *= 32.0f;
-                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= BTN_UI_EXIT) d *= 23.0f;
+                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 101) d *= 45.0f;
+                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 99) d *= 32.0f;
+                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 95) d *= 23.0f;
                                 else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 90) d *= 17.0f;
                                 else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 85) d *= 11.0f;
-                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= BTN_SAVE_STATE) d *= 6.0f;
-                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= BTN_FIGHT_USE_INV) d *= 3.0f;
+                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 80) d *= 6.0f;
+                                else if (pc[fight_msg[i].who - 8].stat_cur[7] >= 70) d *= 3.0f;
                             }
 
                             if (fight_msg[i].action == 12)//spell
@@ -2066,12 +2066,12 @@ namespace db1
                                                 }
                                                 else if (j < 10)//specific
                                                 {
-                                                    // A drop slot holding PART_COL_MIX becomes a random
+                                                    // A drop slot holding 9999 becomes a random
                                                     // zone drop in zones that have a drop list, and a
                                                     // tiered random item anywhere else.
-                                                    if (enemy[c].mob.drop[j] == PART_COL_MIX)
+                                                    if (enemy[c].mob.drop[j] == 9999)
                                                     {
-                                                        if (zone.id > BTN_CASINO_HOLD && zone.id <= BTN_MAP && zoneinfo[zone.id].zone_drops > 0)
+                                                        if (zone.id > 101 && zone.id <= 106 && zoneinfo[zone.id].zone_drops > 0)
                                                             aa = zoneinfo[zone.id].zone_drop[random.Next(0, zoneinfo[zone.id].zone_drops)];
                                                         else
                                                         {
@@ -2259,7 +2259,7 @@ namespace db1
 
                                 if (p >= 24) q = 2;
                                 if (p >= 36) q = 3;
-                                if (p >= BTN_SELL_INV) q = 4;
+                                if (p >= 48) q = 4;
                                 if (p >= 60) q = p / 12;
 
                                 y = 1;
@@ -2285,7 +2285,7 @@ namespace db1
                                                 fight_res.move_x = enemy[fight_msg[i].target].anchor_x - 64; fight_res.move_y = enemy[fight_msg[i].target].anchor_y + (enemy[fight_msg[i].target].mob.height - 32);
                                             }
                                         }
-                                        fight_res.move_dur = TS_NPC_BODY_M;
+                                        fight_res.move_dur = 500;
                                         fight_res.sound = 14;
                                         ins_fight_msg(fight_cur_msg + g);
                                         add_fight_msg(fight_msg[i].who, fight_msg[i].action, fight_msg[i].choice, k, 11, st);
@@ -2349,9 +2349,9 @@ namespace db1
 
                                 if (bb > 0 && fight_msg[i].who < 8 && fight_msg[i].who >= 0 && enemy[fight_msg[i].who].mob.proc > 0)//monster
                                 {
-                                    // A monster proc fires 30% of the time, or BTN_CONTROLS
+                                    // A monster proc fires 30% of the time, or 40
                                     // percent in boss fights.
-                                    q = 30; if (fight_boss > 0) q = BTN_CONTROLS;
+                                    q = 30; if (fight_boss > 0) q = 40;
                                     if (random.Next(0, 100) + 1 <= q)
                                     {
                                         m = enemy[fight_msg[i].who].mob.proc;
@@ -2440,9 +2440,9 @@ namespace db1
             s = 4;
             t = 24;
 
-            // Sprites move between s and t px per frame, which is 4-24, or 8 to BTN_CONTROLS in
+            // Sprites move between s and t px per frame, which is 4-24, or 8 to 40 in
             // fast battle.
-            if (fast_battle > 0) { s = 8; t = BTN_CONTROLS; }
+            if (fast_battle > 0) { s = 8; t = 40; }
             for (i = 0; i < 8; i++)
             {
                 if (enemy[i].active == 1)

@@ -426,9 +426,9 @@ namespace db1
                             show_ad = true;
 
                         // The leader's level above 1 changes the zoom target outside zone 1.
-                        // BTN_CONTROLS is reused here as the block size.
+                        // 40 is used here as the block size.
                         if (zone.id != 1 && hold_fight < 1)
-                            target_block_size = BTN_CONTROLS;
+                            target_block_size = 40;
                     }
                 }
 
@@ -500,8 +500,8 @@ namespace db1
                                 disp[d].loc.lock_rot = 1;
                                 disp[d].loc.show_rot = 0;
                                 disp[d].loc.spin_speed = -5 + random.Next(0, 11);
-                                // BTN_FIGHT_RESUME is reused as the base lifetime of a snowflake.
-                                disp[d].loc.dur = BTN_FIGHT_RESUME + random.Next(0, 60);
+                                // 75 is the base lifetime of a snowflake.
+                                disp[d].loc.dur = 75 + random.Next(0, 60);
                                 disp[d].loc.alpha = 150 + random.Next(0, 100);
                                 disp[d].loc.scale = disp[d].dest.scale = 0.3f + (float)(random.Next(0, 14)) / 10;
                                 disp[d].dest.alpha = 0;
@@ -689,7 +689,7 @@ namespace db1
                                 {
                                     // With on-screen controls, the action button in the
                                     // bottom-right corner targets the tile the leader faces. The
-                                    // tile beyond is used if the faced tile is BTN_FIGHT_SPELL,
+                                    // tile beyond is used if the faced tile is block 63,
                                     // which appears to act as a counter.
                                     if (click_x > VIEW_W - tile[1662].rect.Width && click_x < VIEW_W && click_y > VIEW_H - tile[1662].rect.Height + ad_offset && click_y < VIEW_H + ad_offset)
                                     {
@@ -710,7 +710,7 @@ namespace db1
                                                 y++;
                                                 break;
                                         }
-                                        if (grid[x, y] == BTN_FIGHT_SPELL)
+                                        if (grid[x, y] == 63)
                                         {
                                             switch (pc[a].face)
                                             {
@@ -781,18 +781,18 @@ namespace db1
                                                             {
                                                                 if (Math.Abs(x - pc[a].dest.x / 32) == 2 || Math.Abs(y - pc[a].dest.y / 32) == 2)
                                                                 {
-                                                                    if (x - pc[a].dest.x / 32 == -2 && grid[x + 1, y] == BTN_FIGHT_SPELL)
+                                                                    if (x - pc[a].dest.x / 32 == -2 && grid[x + 1, y] == 63)
                                                                         x2 = 1;
-                                                                    if (x - pc[a].dest.x / 32 == 2 && grid[x - 1, y] == BTN_FIGHT_SPELL)
+                                                                    if (x - pc[a].dest.x / 32 == 2 && grid[x - 1, y] == 63)
                                                                         x2 = 1;
-                                                                    if (y - pc[a].dest.y / 32 == -2 && grid[x, y + 1] == BTN_FIGHT_SPELL)
+                                                                    if (y - pc[a].dest.y / 32 == -2 && grid[x, y + 1] == 63)
                                                                         x2 = 1;
-                                                                    if (y - pc[a].dest.y / 32 == 2 && grid[x, y - 1] == BTN_FIGHT_SPELL)
+                                                                    if (y - pc[a].dest.y / 32 == 2 && grid[x, y - 1] == 63)
                                                                         x2 = 1;
                                                                 }
                                                             }
                                                             // Talking works when adjacent in a straight line, or
-                                                            // two tiles away across a BTN_FIGHT_SPELL tile.
+                                                            // two tiles away across a block 63 tile.
                                                             if (x2 == 1 || ((Math.Abs(x - pc[a].dest.x / 32) == 0 || Math.Abs(y - pc[a].dest.y / 32) == 0) && (Math.Abs(x - pc[a].dest.x / 32) <= 1 && Math.Abs(y - pc[a].dest.y / 32) <= 1)))
                                                             {
                                                                 if (npc[b].type != 5)
@@ -1174,8 +1174,8 @@ namespace db1
                 disp[d].dest.alpha = 0;
                 disp[d].dest.scale = 1.5f;
 
-                // BTN_SAVE_STATE is reused as the fade delay.
-                disp[d].loc.alpha_hold = BTN_SAVE_STATE;
+                // 80 is used as the fade delay.
+                disp[d].loc.alpha_hold = 80;
                 disp[d].loc.dur = 90f;
                 disp[d].color[0] = Color.White;
                 disp[d].loc.turn_speed = 0;

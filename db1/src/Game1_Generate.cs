@@ -185,8 +185,8 @@ namespace db1
             set_party((int)VPos.X, (int)VPos.Y);
             if (admin > 0) set_party(npc[2847].way[0].x, npc[2847].way[0].y);
 
-            prepare_arena(BTN_ARENA_BEGIN + sub_zone - 1, 0);
-            prepare_arena(BTN_ARENA_BEGIN + sub_zone - 1, -1);
+            prepare_arena(113 + sub_zone - 1, 0);
+            prepare_arena(113 + sub_zone - 1, -1);
 
             npc[2847].tile_monster = mobgroup[166].mob_active[1];
         }
@@ -572,7 +572,7 @@ namespace db1
                     level_mult = 2.25f;
                     heal_mult = 2.25f;
                 }
-                else if (id_lv > BTN_FIGHT_USE_INV)
+                else if (id_lv > 70)
                 {
                     level_mult = 1.75f;
                     heal_mult = 1.75f;
@@ -825,7 +825,7 @@ namespace db1
             range = 2;
             if (gg_lv <= 10)
                 range = 1;
-            if (arena_fight > 0 && (mg_lv >= BTN_QUEST && mg_lv <= BTN_FIGHT_USE))
+            if (arena_fight > 0 && (mg_lv >= 52 && mg_lv <= 62))
                 range = 1;
             if (gg_lv > 80)
                 range = 1;
@@ -892,22 +892,22 @@ namespace db1
             
             if (gm_mod < 2f && zone.id != 14)
             {
-                if (gm_lv >= BTN_CASINO_DOUBLE_DOWN)
+                if (gm_lv >= 105)
                 {
-                    core_bonus = 10 + ((gm_lv - BTN_MAP) / 24.0f * 48);
-                    mod_added = 1 + ((gm_lv - BTN_MAP) / 24.0f * 2);
+                    core_bonus = 10 + ((gm_lv - 106) / 24.0f * 48);
+                    mod_added = 1 + ((gm_lv - 106) / 24.0f * 2);
                     
                     exp_mod = log_bonus_max;
                 }
-                else if (gm_lv >= BTN_FIGHT_AUTO)
+                else if (gm_lv >= 81)
                 {
-                    core_bonus = 1.15f + ((gm_lv - BTN_FIGHT_AUTO) / 19.0f * 6);
+                    core_bonus = 1.15f + ((gm_lv - 81) / 19.0f * 6);
                     
                     exp_mod =   2.25f;
                 }
-                else if (gm_lv >= BTN_FIGHT_USE_INV)
+                else if (gm_lv >= 70)
                 {
-                    core_bonus = gm_mod * (0.1f + (gm_lv - BTN_FIGHT_USE_INV) / 100f * 4.5f);
+                    core_bonus = gm_mod * (0.1f + (gm_lv - 70) / 100f * 4.5f);
                     exp_mod = 0.1f;
                 }
             }
@@ -975,7 +975,7 @@ namespace db1
             if (zone.id == 14)
             {
                 float monMod = 0.75f;
-                if (arena_lv >= BTN_FIGHT_USE_INV)
+                if (arena_lv >= 70)
                 {
                     monMod = 0.55f;
                 }

@@ -240,7 +240,7 @@ namespace db1
 			} // BTN_WIN_REWARD	
 			else if (btn_type == BTN_START_TEST)
 			{
-				start_test(btn_val, BTN_CASINO_HOLD, 24, 24);
+				start_test(btn_val, 101, 24, 24);
 
 				//BTN_BATTLES
 			} // BTN_START_TEST
@@ -370,9 +370,9 @@ namespace db1
 					spinning = 0;
 					for (b = 0; b < 3; b++)
 					{
-						casino_slot_speed[b] = random.Next(BTN_SELL_INV, 92);
+						casino_slot_speed[b] = random.Next(48, 92);
 					}
-					spin_slow = random.Next(BTN_NEWS, 165) / 100.0f;
+					spin_slow = random.Next(125, 165) / 100.0f;
 					// Clears every win field from the previous spin.
 					casino_win = casino_winning = casino_win_end = casino_win_item = casino_win_num = 0;
 				}
@@ -486,8 +486,8 @@ namespace db1
 
 							// The chip lands at a random spot near the bet position, so stacked
 							// chips do not overlap exactly.
-							x = bets_x - BTN_CONTROLS + random.Next(0, BTN_SAVE_STATE);
-							y = bets_y - BTN_CONTROLS + random.Next(0, BTN_SAVE_STATE);
+							x = bets_x - 40 + random.Next(0, 80);
+							y = bets_y - 40 + random.Next(0, 80);
 							c = add_disp(button[find_button(BTN_CASINO_BID, btn_val)].rect.Center.X, button[find_button(BTN_CASINO_BID, btn_val)].rect.Center.Y, casino_chip[btn_val2].tile, 1, 0);
 							if (c >= 0)
 							{
@@ -1446,7 +1446,7 @@ namespace db1
 						button[h].align_label = 1;
 						button[h].text_label_scale = 1.5f;
 					}
-					x = window[t].w - BTN_SPELL_SWAP - 8;
+					x = window[t].w - 120 - 8;
 					y = 6;
 					if ((h = add_button(BTN_FIGHT_SEL, pc_turn, 0, null, x, y, Color.LimeGreen, 33, 0, 0, 1.0f, "Select", null, t, 0)) > 0)
 					{
@@ -1747,7 +1747,7 @@ namespace db1
 					window[t].focus = 1;
 					window[t].done = 1;
 					x = 64;
-					y = BTN_FIGHT_SPELL_CAST;
+					y = 72;
 					h = add_button(BTN_DROP, btn_val, btn_val2, null, x, y, Color.LightGreen, 33, 0, 0, 1.0f, "Yes, Drop", null, t, 0);
 					x += 232;
 					if ((h = add_button(BTN_OK, 0, 0, null, x, y, Color.LightCoral, 33, 0, 0, 1.0f, "Cancel", null, t, 0)) > 0)
@@ -1869,7 +1869,7 @@ namespace db1
 				h = 15;
 				if ((b = add_window(8, btn_val, 0, 0, "Class Descriptions", 12 - w / 2, 7 - h / 2, w, h, null, null, 0, 0.65f)) > 0)
 				{
-					add_button(BTN_OK, 0, 0, null, 32, VIEW_H - BTN_SHOP_SELL, Color.Green, 31, 0, 1, 1.0f, "OK", null, b, 2);
+					add_button(BTN_OK, 0, 0, null, 32, VIEW_H - 42, Color.Green, 31, 0, 1, 1.0f, "OK", null, b, 2);
 					window[b].focus = 1;
 					n = p = 0;
 					p = 32;
@@ -1881,7 +1881,7 @@ namespace db1
 						if ((j = add_button(BTN_NONE, 0, 0, null, n, p, Color.White, 0, i, 3, 1.0f, null, text, b, 2)) > 0)
 						{
 							// Class icons are resized to a square.
-							button[j].rect.Width = button[j].rect.Height = BTN_SELL_INV;
+							button[j].rect.Width = button[j].rect.Height = 48;
 							i = cls[c].tile_head + 3;
 							button[j].tile[2] = i;
 						}
@@ -2173,11 +2173,11 @@ namespace db1
 				if ((b = add_window(3, 0, 0, 0, "Settings", 12 - w / 2, 7 - h / 2, w, h, null, null, 0, 0.65f)) > 0)
 				{
 					window[b].focus = 1;
-					// Reuses constant values as pixel layout sizes: x is the row spacing and h the
+					// Pixel layout sizes: x (56) is the row spacing and h (22) the
 					// left margin.
-					x = BTN_PARTY_SWAP;
+					x = 56;
 					h = 22;
-					y = BTN_SHOP_SELL;
+					y = 42;
 					if (sound_off == 0)
 					{
 						add_button(BTN_SOUND, 0, 0, null, h, y, Color.Green, 31, 0, 1, AVATAR_SCALE, "Sound", "Sound is ON", b, 2);

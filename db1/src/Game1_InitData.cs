@@ -37,8 +37,8 @@ namespace db1
 
       level_cap = 110;
       stat_limit = 6000;
-      // Stat gains are damped using the TS_NPC_BODY_F constant rather than a literal value.
-      diminish_stats = TS_NPC_BODY_F;
+      // Stat gains are damped using a value of 900.
+      diminish_stats = 900;
       steps_per_round = 8;
 
       controls = 1;

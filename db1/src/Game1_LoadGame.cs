@@ -29,7 +29,7 @@ namespace db1
 
         /// <summary>
         /// Places a chest-like npc. Passing i == -1 takes the first free entry (zone &lt; 1) in the
-        /// range [TS_NPC_BODY_M, MAX_FIGHT_MSG), which is 500 to 749. Returns the index it used, or
+        /// range [500, 750), which is 500 to 749. Returns the index it used, or
         /// the caller's value when i &lt; 1 or no entry is free. In that case nothing is written.
         /// </summary>
         public int npc_chest(int i, int z, int x, int y, int item_id, int gold, int n_type)
@@ -39,7 +39,7 @@ namespace db1
 
             if (i == -1)
             {
-                for (y2 = TS_NPC_BODY_M; y2 < MAX_FIGHT_MSG; y2++)
+                for (y2 = 500; y2 < 750; y2++)
                 {
                     if (npc[y2].zone < 1)
                     {
@@ -123,11 +123,11 @@ namespace db1
             {
                 if (effect[e].mp_cost > 0)
                 {
-                    item[i].tile = BTN_COMBINE_CHOOSE;
+                    item[i].tile = 139;
                     item[i].effect = e;
 
                     // Classes other than 5, 1 and 4 get no name, and their tile stays
-                    // BTN_COMBINE_CHOOSE.
+                    // 139.
                     if (cl == 5)
                     {
                         item[i].name = "Tome: " + effect[e].name;
@@ -188,7 +188,7 @@ namespace db1
                     // below. The branch order matters because the ranges overlap. Example: level
                     // 88 takes the first branch and gets gem_cost_3 = 3 + 2 * 2 = 7. Level 85 gets
                     // gem_cost_2 = 9 + 14 * 3 = 51. Level 75 gets gem_cost_1 = 30 + 4 * 10 = 70.
-                    if (item[i].stat[7] >= BTN_FIGHT_USE_EQUIP && item[i].stat[7] <= 110)
+                    if (item[i].stat[7] >= 71 && item[i].stat[7] <= 110)
                     {
                         item[i].gem_cost_1 = 0;
                         item[i].gem_cost_2 = 0;
@@ -198,15 +198,15 @@ namespace db1
                         {
                             item[i].gem_cost_3 = 3 + (item[i].stat[7] - 86) * 2;
                         }
-                        else if (item[i].stat[7] >= BTN_CASINO_EXIT && item[i].stat[7] <= 100)
+                        else if (item[i].stat[7] >= 97 && item[i].stat[7] <= 100)
                         {
-                            item[i].gem_cost_3 = 3 + (item[i].stat[7] - BTN_CASINO) * 2;
+                            item[i].gem_cost_3 = 3 + (item[i].stat[7] - 96) * 2;
                         }
-                        else if (item[i].stat[7] >= BTN_CASINO_HOLD && item[i].stat[7] <= 110)
+                        else if (item[i].stat[7] >= 101 && item[i].stat[7] <= 110)
                         {
                             item[i].gem_cost_2 = 10;
                         }
-                        else if (item[i].stat[7] >= BTN_FIGHT_AUTO)
+                        else if (item[i].stat[7] >= 81)
                         {
                             item[i].gem_cost_2 = 9 + (item[i].stat[7] - 71) * 3;
                         }
@@ -218,7 +218,7 @@ namespace db1
                         item[i].value = 0;
 
                         // Only " II" books (not " III") at levels 81 to 100 are flagged unique.
-                        if (item[i].stat[7] >= BTN_FIGHT_AUTO && item[i].stat[7] <= 100 && !item[i].name.Contains(" III") && item[i].name.Contains(" II"))
+                        if (item[i].stat[7] >= 81 && item[i].stat[7] <= 100 && !item[i].name.Contains(" III") && item[i].name.Contains(" II"))
                         {
                             item[i].unique = 1;
                         }
@@ -460,7 +460,7 @@ namespace db1
                     npc[i].inv_num[e] = 1;
                     e++;
                 }
-                else if (npc[i].zone == BTN_INN_HOME)
+                else if (npc[i].zone == 47)
                 {
                     npc[i].inv_item[e] = 5588;
                     npc[i].inv_num[e] = 1;

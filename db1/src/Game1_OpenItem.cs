@@ -467,8 +467,8 @@ namespace db1
 						
 						if(s == 2 || s == 4 || s == 6)
 						{
-							w -= BTN_SELL_INV;
-							q += BTN_CASINO;
+							w -= 48;
+							q += 96;
 						}
 						
 						j = add_button(0,0,0,null,q,w,c,0,0,1,0.65f,s1,null,i,0);
@@ -485,7 +485,7 @@ namespace db1
 					}
 				}
 				// Continues below the class list, whatever number of class rows were drawn.
-				w = w_top + BTN_SELL_INV;
+				w = w_top + 48;
 				
 				if(x >= 1)
 				{
@@ -522,7 +522,7 @@ namespace db1
 
 				if(item[item_id].description != null && item[item_id].description.Length > 1)
 				{
-					q = BTN_BATTLES;
+					q = 116;
 					w -= 32;
 
 					string s2 = item[item_id].description;
@@ -534,7 +534,7 @@ namespace db1
 						button[j].locked = 1;
 						button[j].align_text = 1;
 					}
-					w += BTN_CASINO;
+					w += 96;
 					
 					// This item's description needs extra vertical room.
 					if(item_id == 5618)
@@ -612,7 +612,7 @@ namespace db1
 										}
 									}
 									
-									q += BTN_SELL_INV;
+									q += 48;
 
 									s1 = stat_info[a].name;
 										
@@ -772,7 +772,7 @@ namespace db1
 					if(j > 0)
 					{
 						button[j].rect.Width = 1;
-						button[j].rect.Height = BTN_SELL_INV;
+						button[j].rect.Height = 48;
 						button[j].locked = 1;
 						button[j].align_label = 1;
 					}
@@ -783,7 +783,7 @@ namespace db1
 					if(j > 0)
 					{
 						button[j].rect.Width = 1;
-						button[j].rect.Height = BTN_SELL_INV;
+						button[j].rect.Height = 48;
 						button[j].locked = 1;
 						button[j].align_label = 1;
 					}
@@ -916,7 +916,7 @@ namespace db1
 				{
 					j = add_button(1,0,0,null,y,x,new Color(231, 221, 208),33,0,1,1f,s1,null,i,0);
 				}
-				x += BTN_SAVE_STATE;
+				x += 80;
 				
 				if(ok_buy == 1)
 				{
@@ -934,7 +934,7 @@ namespace db1
 							{
 								button[j].text_label_scale = 0.8f;
 								button[j].val3 = 1;
-								x += BTN_SAVE_STATE;
+								x += 80;
 							}
 						}
 					}
@@ -976,7 +976,7 @@ namespace db1
 						{
 							button[j].text_label_scale = 0.8f;
 							button[j].val3 = 1;
-							x += BTN_SAVE_STATE;
+							x += 80;
 						}
 
 						s1 = "";
@@ -989,7 +989,7 @@ namespace db1
 							{
 								button[j].text_label_scale = 0.8f;
 								button[j].val3 = 10;
-								x += BTN_SAVE_STATE;
+								x += 80;
 							}
 						}
 
@@ -1003,7 +1003,7 @@ namespace db1
 							{
 								button[j].text_label_scale = 0.8f;
 								button[j].val3 = 20;
-								x += BTN_SAVE_STATE;
+								x += 80;
 							}
 						}
 					}
@@ -1020,7 +1020,7 @@ namespace db1
 						{
 							button[j].text_label_scale = 0.8f;
 							button[j].val3 = 1;
-							x += BTN_SAVE_STATE;
+							x += 80;
 						}
 					}
 					else
@@ -1039,7 +1039,7 @@ namespace db1
 						{
 							button[j].text_label_scale = 0.8f;
 							button[j].val3 = 1;
-							x += BTN_SAVE_STATE;
+							x += 80;
 						}
 						
 						// Sell Half needs at least 4 in the stack, so the half is 2 or more. With
@@ -1052,7 +1052,7 @@ namespace db1
 							{
 								button[j].text_label_scale = 0.8f;
 								button[j].val3 = party.inv_num[val]/2;
-								x += BTN_SAVE_STATE;
+								x += 80;
 							}
 						}
 						
@@ -1064,7 +1064,7 @@ namespace db1
 							{
 								button[j].text_label_scale = 0.8f;
 								button[j].val3 = party.inv_num[val];
-								x += BTN_SAVE_STATE;
+								x += 80;
 							}
 						}
 					}
@@ -1081,8 +1081,8 @@ namespace db1
 					j = add_button(0,s,val,null,y,x,Color.White,a,w,2,1f,pc[s].name + " ",null,i,0);
 					if(j > 0)
 					{
-						button[j].rect.Width = BTN_SPELL_SWAP;
-						button[j].rect.Height = BTN_PARTY_SWAP;
+						button[j].rect.Width = 120;
+						button[j].rect.Height = 56;
 						button[j].locked = 1;
 						button[j].align[0] = 4;
 						button[j].align[1] = 4;
@@ -1187,24 +1187,24 @@ namespace db1
 							j = add_button(37,p_id,val,null,y,x,Color.LimeGreen,33,0,1,1f,"Use",null,i,0);
 						}
 					}
-					x += BTN_SAVE_STATE;
+					x += 80;
 				}
 				
 				if(ok == 1)
 				{
 					j = add_button(30,p_id,val,null,y,x,Color.LimeGreen,33,0,1,1f,"Use",null,i,0);
-					x += BTN_SAVE_STATE;
+					x += 80;
 				}
 				
 				if(ok_equip == 1)
 				{
 					j = add_button(27,p_id,val,null,y,x,Color.LightBlue,33,0,1,1f,"Equip",null,i,0);
-					x += BTN_SAVE_STATE;
+					x += 80;
 				}
 				if(ok_equip2 == 1)
 				{
 					j = add_button(28,p_id,val,null,y,x,Color.LightBlue,33,0,1,1f,"Un-equip",null,i,0);
-					x += BTN_SAVE_STATE;
+					x += 80;
 				}
 				
 				if(ok_drop == 1)

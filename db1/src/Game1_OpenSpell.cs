@@ -49,7 +49,7 @@ namespace db1
                 window[ww].done = 1;
 
                 btn_inc = 32;
-                yy = BTN_SELL_INV;
+                yy = 48;
 
                 int stile = effect[id].tile;
                 string str;
@@ -64,11 +64,11 @@ namespace db1
                     // mana cost, so a spell the caster cannot afford stays listed but is flagged.
                     if (pc[avatar_id].stat_cur[10] < effect[id].mp_cost)
                         temp_color = Color.LightCoral;
-                    if ((xx = add_button(0, avatar_id, 0, null, BTN_CASINO, yy, temp_color, 0, 0, 2, AVATAR_SCALE, str, null, ww, 0)) > 0)
+                    if ((xx = add_button(0, avatar_id, 0, null, 96, yy, temp_color, 0, 0, 2, AVATAR_SCALE, str, null, ww, 0)) > 0)
                     {
                         button[xx].locked = 1; button[xx].align_text = 1;
                     }
-                    yy += BTN_SELL_INV;
+                    yy += 48;
                 }
 
                 str = "Description: " + effect[id].description;
@@ -89,7 +89,7 @@ namespace db1
 
                 // Action buttons sit a fixed distance above the bottom edge, and each extra action
                 // moves 160 to the right of the last.
-                yy = window[ww].h - BTN_SELL_INV - 64;
+                yy = window[ww].h - 48 - 64;
                 btn_inc = 32;
                 if (effect[id].bad == 0 && source == 4)
                     remove_flag = 1;
@@ -134,7 +134,7 @@ namespace db1
                     window[ww].h += 64; window[ww].y -= 32;
                     for (int i = 0; i < 8; i++)
                     {
-                        xx = add_button(BTN_SPELL_SWAP, avatar_id, val, null, 24 + (i * BTN_SAVE_STATE), window[ww].h - 38, Color.Green, 31, 0, 1, 1f, "Swap:" + (i + 1), null, ww, 0);
+                        xx = add_button(BTN_SPELL_SWAP, avatar_id, val, null, 24 + (i * 80), window[ww].h - 38, Color.Green, 31, 0, 1, 1f, "Swap:" + (i + 1), null, ww, 0);
                         // val3 carries the target slot, 0 to 7, while the label shows it as 1 to
                         // 8.
                         button[xx].val3 = i;

@@ -61,7 +61,7 @@ namespace db1
 					refy = enemy[ctarget].anchor_y + Convert.ToInt32(enemy[ctarget].mob.height / 2);
 				}
 				else if(ctarget >= 8 && ctarget < 12){
-					x = fpc[ctarget - 8].x + BTN_NEWS;
+					x = fpc[ctarget - 8].x + 125;
 					y = 0;
 					refx = fpc[ctarget - 8].anchor_x + 24;
 					refy = fpc[ctarget - 8].anchor_y + 24;
@@ -125,7 +125,7 @@ namespace db1
 
 				rot = 90;
 
-				x = fpc[id].anchor_x + BTN_SELL_INV + BTN_CONTROLS;
+				x = fpc[id].anchor_x + 48 + 40;
 				y = fpc[id].anchor_y + 20;
 				if((id = add_disp(x,y,ctile,1,0)) > 0){
 					disp[id].wait_fight_msg = cmsg;
@@ -209,7 +209,7 @@ namespace db1
 					rot = 270;
 				}
 				else if(ctarget >= 8 && ctarget < 12){
-					refx = fpc[ctarget - 8].anchor_x + BTN_SELL_INV + 50;
+					refx = fpc[ctarget - 8].anchor_x + 48 + 50;
 					refy = fpc[ctarget - 8].anchor_y + 24 - 16;
 					rot = 90;
 				}

@@ -90,8 +90,8 @@ namespace db1
                             36, m, 3, 1f, num , null , a, 0)) > 0)
                         {
                             button[e].tile[2] = n;
-                            button[e].rect.Width = BTN_SELL_INV;
-                            button[e].rect.Height = BTN_SELL_INV;
+                            button[e].rect.Width = 48;
+                            button[e].rect.Height = 48;
                             button[e].align_label = 8;
                             button[e].text_label_scale = 0.5f;
                         }
@@ -101,15 +101,15 @@ namespace db1
                         if ((e = add_button(BTN_SELL_INV, i, l, null, b, c, c1,
                             36, m, 2, 1f, num, null, a, 0)) > 0)
                         {
-                            button[e].rect.Width = BTN_SELL_INV;
-                            button[e].rect.Height = BTN_SELL_INV;
+                            button[e].rect.Width = 48;
+                            button[e].rect.Height = 48;
                             button[e].align_label = 8;
                             button[e].text_label_scale = 0.5f;
                         }
                     }
 
                     p++;
-                    b += BTN_SELL_INV;
+                    b += 48;
 
                     // After 12 cells the row wraps: b goes back to 4 and c moves down one cell.
                     // The 88 slots fill seven full rows of 12 and a last row of 4.
@@ -117,7 +117,7 @@ namespace db1
                     {
                         p = 0;
                         b = 4;
-                        c += BTN_SELL_INV;
+                        c += 48;
                     }
 
                 }//next~for
@@ -349,7 +349,7 @@ namespace db1
                     r = 2444;
                     if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                     {
-                        n = add_button(BTN_BATTLES, BTN_OUT_MARKETPLACE, 0, null, g, h,
+                        n = add_button(BTN_BATTLES, 134, 0, null, g, h,
                             new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e, 0);
                         h += 70;
                         s1 = 1; found_1 = 1;
@@ -384,7 +384,7 @@ namespace db1
                         r = 2444;
                         if (npc[r].state == -2 || admin > 0 || TEST_VERSION == 1)
                         {
-                            n = add_button(BTN_BATTLES, BTN_OUT_MARKETPLACE, 0, null, g, h,
+                            n = add_button(BTN_BATTLES, 134, 0, null, g, h,
                                 new Color(231, 221, 208), 33, 0, 1, 1f, "Virulen", null, e, 0);
                             h += 70;
                             s1 = 1; found_1 = 1;
@@ -516,7 +516,7 @@ namespace db1
                     window[e].done = 1;
                     
                     // The three buttons are spaced 152 pixels apart on one row.
-                    g = BTN_SELL_INV; h = 64;
+                    g = 48; h = 64;
                     n = add_button(BTN_SHOP_BUY, i, 0, null, g, h, new Color (231, 221, 208), 
                         33, 0, 1, 1f, "Buy", null, e, 0);
                     g+= 152;
@@ -752,7 +752,7 @@ namespace db1
                             if ((n = add_button(0, 0, 0, null, g, h,
                                 Color.White, 0, 0, 1, 1f, null, nn, e, 0)) > 0)
                             {
-                                button[n].rect.Height = BTN_PARTY_SWAP;
+                                button[n].rect.Height = 56;
                                 button[n].locked = 1;
                             }
                         }
@@ -800,7 +800,7 @@ namespace db1
                                 e, 0)) > 0)
                             {
                                 button[n].rect.Width = 10;
-                                button[n].rect.Height = BTN_SELL_INV;
+                                button[n].rect.Height = 48;
                                 button[n].locked = 1;
                                 g += 160;
                             }
@@ -874,7 +874,7 @@ namespace db1
                         if (n > 0)
                         {
                             button[n].rect.Width = 1;
-                            button[n].rect.Height = BTN_SELL_INV;
+                            button[n].rect.Height = 48;
                             button[n].locked = 1;
                         }
                     }

@@ -82,11 +82,11 @@ namespace db1
             n = 0;
 			mod_tot = 0;
 			k = 0;
-			// Slots whose mob_chance is at least BTN_CASINO_HOLD are fixed members that always
+			// Slots whose mob_chance is at least 101 are fixed members that always
 			// appear. Setting i to 1 here also rules out the rare variant for this fight.
 			for (m = 0; m < 8; m++)
 			{
-				if (mobgroup[sfmobs].mob_chance[m] >= BTN_CASINO_HOLD)
+				if (mobgroup[sfmobs].mob_chance[m] >= 101)
 				{
 					n++;
 					i = 1;
@@ -115,7 +115,7 @@ namespace db1
 				{
 					s = 1;
 				}
-				else if (p >= BTN_FIGHT_RESUME)
+				else if (p >= 75)
 				{
 					s = 2;
 				}
@@ -126,12 +126,12 @@ namespace db1
 
 				prefix = "";
 
-				if (mobgroup[sfmobs].mob_chance[n] >= BTN_CASINO_HOLD)
+				if (mobgroup[sfmobs].mob_chance[n] >= 101)
 				{
 					q = mobgroup[sfmobs].mob_chance[n];
 					r = mobgroup[sfmobs].mob_active[n];
 
-					if (mobgroup[sfmobs].mob_chance[n] == BTN_CASINO_CARDS_START)
+					if (mobgroup[sfmobs].mob_chance[n] == 102)
 					{
 						avatar_chance = 1;
 					}
@@ -149,7 +149,7 @@ namespace db1
 					do
 					{
 						p = random.Next(0, 100) + 1;
-						q = BTN_CASINO_HOLD;
+						q = 101;
 						r = -1;
 						if (admin > 0 && test_mob >= 0)
 						{
@@ -226,7 +226,7 @@ namespace db1
 				        }
 
 				        // drop_chance 100 makes this drop certain.
-				        mob[m].drop[0] = PART_COL_MIX; //special code for abilities to lookup and make hybrid colored items
+				        mob[m].drop[0] = 9999; //special code for abilities to lookup and make hybrid colored items
 				        mob[m].drop_chance[0] = 100;
 				        i = 1;
 						r = m;
@@ -254,7 +254,7 @@ namespace db1
 					aspect_w = 1.15f;
 				}
 
-				if (q == BTN_CASINO_CARDS_START)
+				if (q == 102)
 				{
 					fight_boss = n;
 				}
@@ -318,7 +318,7 @@ namespace db1
             fpc = new fight_pc_struct[4];
 			for (m = 0; m < 4; m++)
 			{
-				fpc[m].anchor_x = fpc[m].dest_x = BTN_NEWS - m * 8;
+				fpc[m].anchor_x = fpc[m].dest_x = 125 - m * 8;
 				fpc[m].anchor_y = fpc[m].dest_y = 154 + m * 64 +5;
 				fpc[m].x = fpc[m].dest_x - 210 - m * 200;
 				fpc[m].y = fpc[m].dest_y;
@@ -401,7 +401,7 @@ namespace db1
 			// centres the total row height.
 			if (chance < 4)
 			{
-				w = BTN_PARTY_SLOT + (VIEW_W / 2 - w / 2);
+				w = 55 + (VIEW_W / 2 - w / 2);
 			}
 			else
 			{
@@ -446,7 +446,7 @@ namespace db1
 
 			    // x and y here are start positions only. dest and anchor keep the final slot the
 			    // enemy moves to.
-			    enemy[n].x += TS_NPC_BODY_M + n * 150;
+			    enemy[n].x += 500 + n * 150;
 
 				enemy[n].y = random.Next(0, VIEW_H);
 
@@ -582,7 +582,7 @@ namespace db1
 					}
 					else
 					{
-                        hold_fight = BTN_INN_SAVE;
+                        hold_fight = 45;
 						hold_mode = 11;
 						mode_fade = FADE_OUT;
                         target_block_size = 128; // 256/2

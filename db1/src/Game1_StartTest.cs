@@ -30,7 +30,7 @@ namespace db1 {
 					lv=110;
 					hz=1;
 					hx=147;
-					hy=BTN_INN_HOME;
+					hy=47;
 					sub_zone=1;
 					add_inv(5873,1);
 					add_inv(5874,1);
@@ -116,7 +116,7 @@ namespace db1 {
 			npc[2002].state=0;
 
 			party.gold=75000;
-			add_inv(BTN_SHOWDMG,90);
+			add_inv(122,90);
 			add_inv(28,90);
 			add_inv(1400,9);
 			add_inv(1401,9);
@@ -134,9 +134,9 @@ namespace db1 {
 			add_inv(5588,9);
 			add_inv(2926,10);
 
-			add_inv(1406,BTN_CASINO_BID);
+			add_inv(1406,99);
 			add_inv(4099,2500);
-			add_inv(5000,TS_NPC_BODY_M);
+			add_inv(5000,500);
 			add_inv(5001,50);
 
 			add_inv(5618,1);

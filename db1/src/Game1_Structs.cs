@@ -238,8 +238,8 @@ namespace db1 {
 						if((b=add_window(18,0,0,0,"Exit to Main Menu?",12-wid_new/2,7-wh/2,wid_new,wh,null,"Any unsaved progress may be lost. Pressing Back again will exit to the main menu.",0,0.65f))>0) {
 							window[b].focus=1;
 							window[b].done=1;
-							cid1=BTN_SELL_INV;
-							cid2=BTN_CASINO;
+							cid1=48;
+							cid2=96;
 							// The Yes button passes a as its value; after the loop above, a is
 							// always 0 here.
 							cid=add_button(10,a,0,null,cid1,cid2,new Color(231,221,208),33,0,1,1f,"Yes, Exit",null,b,0);
@@ -268,19 +268,19 @@ namespace db1 {
 									if((b=add_window(5,0,0,0,"Pause Menu",12-wid_new/2,7-wh/2,wid_new,wh,null,null,0,0.65f))>0) {
 										window[b].focus=1;
 										cid2=64;
-										cid1=BTN_PARTY_SWAP;
+										cid1=56;
 										cid=add_button(1,0,0,null,cid1,cid2,Color.LimeGreen,33,0,1,1f,"Resume",null,b,0);
 										// The four pause buttons are laid out 160 units apart,
-										// starting at BTN_PARTY_SWAP, all on row 64.
+										// starting at 56, all on row 64.
 										cid1=cid1+160;
 										cid=add_button(6,0,0,null,cid1,cid2,new Color(150,0,0),33,0,1,1f,"Help",null,b,0);
 										cid1=cid1+160;
 										cid=add_button(5,0,0,null,cid1,cid2,new Color(150,0,0),33,0,1,1f,"Settings",null,b,0);
 										cid1=cid1+160;
-										// BTN_BUY_ITEM is used here as the red channel of the
+										// 51 is used here as the red channel of the
 										// button colour, so it must stay in 0..255 for the colour
 										// to come out as intended.
-										cid=add_button(10,0,0,null,cid1,cid2,new Color(BTN_BUY_ITEM,44,36),33,0,1,1f,"Main Menu",null,b,0);
+										cid=add_button(10,0,0,null,cid1,cid2,new Color(51,44,36),33,0,1,1f,"Main Menu",null,b,0);
 									}
 								}
 							}

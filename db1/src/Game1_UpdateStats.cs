@@ -78,10 +78,10 @@ namespace db1
 						if (npc [i].way [c].reached == 1) {
 							// oscilate
 							if (c <= npc [i].ways - 1 && npc [i].way [c].r > 0) {
-								// The NPC wanders only with a 1-in-BTN_SPELL_SWAP chance per tick
+								// The NPC wanders only with a 1-in-120 chance per tick
 								// at a reached waypoint. Otherwise dest_x and dest_y stay 0 and it
 								// idles.
-								if (random.Next(0, BTN_SPELL_SWAP) == 0) {
+								if (random.Next(0, 120) == 0) {
 									float a = random.Next(0, 360);
 									if (a >= 45 && a < 135) {
 										dest_x = 1;
@@ -424,7 +424,7 @@ namespace db1
 									enemy [p].buff [i].dur = 1;
 								}
 								// duration
-								if (enemy [p].buff [i].dur < BTN_CASINO_BID) {	// 99 = duration exactly 99
+								if (enemy [p].buff [i].dur < 99) {	// 99 = duration exactly 99
 									enemy [p].buff [i].dur--;	// reduce duration
 								}
 								if (enemy [p].buff [i].dur < 1) {
