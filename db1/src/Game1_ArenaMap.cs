@@ -151,17 +151,17 @@ namespace db1
                 {
                     if(r == 166)
                     {
-                        gen_mob(x, m, mob[k].cls, (float)(18 + sub_zone), 0.0f);
+                        gen_mob(x, m, mob[k].cls, 18 + sub_zone, 0.0f);
                         // Slot x + 1 is generated only so its gold value can be copied to the
                         // boss. In a boss round with 3 enemies the next iteration builds the third
                         // enemy in that same slot, so the copy must happen before the loop moves
                         // on.
-                        gen_mob(x + 1, m, 0, (float)(1500 * sub_zone), 0.0f); //backup mob for steal gold
+                        gen_mob(x + 1, m, 0, 1500 * sub_zone, 0.0f); //backup mob for steal gold
                     }
                     else
                     {
-                        gen_mob(x, m, mob[k].cls, (float)(5), 0.0f);
-                        gen_mob(x + 1, m, 0, (float)(22), 0.0f); //backup mob for steal gold
+                        gen_mob(x, m, mob[k].cls, 5, 0.0f);
+                        gen_mob(x + 1, m, 0, 22, 0.0f); //backup mob for steal gold
                     }
 
                     mob[x].stat_base[9] = mob[x + 1].stat_base[9]; //copy gold stolen to boss
@@ -325,23 +325,23 @@ namespace db1
 
                     // The player marker pulses with the frame counter. mode_frame % 10 gives 0..9,
                     // so the scale runs from 0.33 to about 0.60.
-                    scale = 0.33f + (float)(mode_frame % 10) / 33.0f;
+                    scale = 0.33f + (mode_frame % 10) / 33.0f;
 
-                    x = (int)(VIEW_W / 2);
-                    y = (int)((VIEW_H / 2) + 16);
+                    x = VIEW_W / 2;
+                    y = (VIEW_H / 2) + 16;
 
                     H = (VIEW_H - 64);
                     // The card is sized to the view height minus 64, and its width keeps the
                     // card's aspect ratio.
-                    ratio = (float)H / (float)tile[i].rect.Height;
+                    ratio = H / (float)tile[i].rect.Height;
                     W = (int)(ratio * tile[i].rect.Width);
-                    xx = (int)(x - (W / 2));
-                    yy = (int)(y - (H / 2));
+                    xx = x - (W / 2);
+                    yy = y - (H / 2);
 
                     //Background card
                     spriteBatch.Draw(texture[tile[i].texture], new Rectangle(x, y, W, H),
                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                        new Vector2((float)tile[i].cx, (float)tile[i].cy), SpriteEffects.None, 1.0f);
+                        new Vector2(tile[i].cx, tile[i].cy), SpriteEffects.None, 1.0f);
                 
                     // World positions are in pixels. Dividing by 32 gives tiles, and ratio turns
                     // tiles into screen pixels on the card.
@@ -349,14 +349,14 @@ namespace db1
                     y = (int)(yy + pc[0].loc.fy / 32.0f * ratio);
     
                     i = cls[pc[0].cls].tile_body + 3;
-                    spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                    spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                        new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                        new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                 
                     i = cls[pc[0].cls].tile_head + 3;
-                    spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                    spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                        new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                        new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                 }
                 else
                 {
@@ -364,20 +364,20 @@ namespace db1
                     // VIEW_H - 64.
                     if(zone.w > zone.h)
                     {
-                        W = (int)(VIEW_W);
-                        ratio = (float)W / (float)zone.w;
+                        W = VIEW_W;
+                        ratio = W / (float)zone.w;
                         H = (int)(ratio * zone.h);
                     }
                     else
                     {
-                        H = (int)(VIEW_H - 64);
-                        ratio = (float)H / (float)zone.h;
+                        H = VIEW_H - 64;
+                        ratio = H / (float)zone.h;
                         W = (int)(ratio * zone.w);
                     }
-                    x = (int)(VIEW_W / 2);
-                    y = (int)((VIEW_H / 2) + 16);
-                    xx = (int)(x - (W / 2));
-                    yy = (int)(y - (H / 2));
+                    x = VIEW_W / 2;
+                    y = (VIEW_H / 2) + 16;
+                    xx = x - (W / 2);
+                    yy = y - (H / 2);
 
                     scale = (0.75f / 24.0f) * ratio + 0.1f;
     
@@ -422,9 +422,9 @@ namespace db1
                             {
                                 ax = (int)(xx + x * ratio);
                                 ay = (int)(yy + y * ratio);
-                                spriteBatch.Draw(texture[TEXTURE_TEXTURES], new Vector2((float)ax, (float)ay),
+                                spriteBatch.Draw(texture[TEXTURE_TEXTURES], new Vector2(ax, ay),
                                     new Rectangle?(new Rectangle(tile[i].rect.X, tile[i].rect.Y + t, tile[i].rect.Width, tile[i].rect.Height)), Color.White, 0.0f, 
-                                    new Vector2((float)tt.cx, (float)tt.cy), scale, SpriteEffects.None, 1.0f);
+                                    new Vector2(tt.cx, tt.cy), scale, SpriteEffects.None, 1.0f);
 
                             }
 
@@ -433,9 +433,9 @@ namespace db1
                             {
                                 ax = (int)(xx + x * ratio);
                                 ay = (int)(yy + y * ratio);
-                                spriteBatch.Draw(texture[TEXTURE_TEXTURES], new Vector2((float)ax, (float)ay),
+                                spriteBatch.Draw(texture[TEXTURE_TEXTURES], new Vector2(ax, ay),
                                     new Rectangle?(new Rectangle(tile[i].rect.X, tile[i].rect.Y + t, tile[i].rect.Width, tile[i].rect.Height)), Color.White, 0.0f, 
-                                    new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                                    new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                             }
                         }
                     }
@@ -461,9 +461,9 @@ namespace db1
 
                                     ax = (int)(xx + x * ratio);
                                     ay = (int)(yy + y * ratio);
-                                    spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)ax, (float)ay),
+                                    spriteBatch.Draw(texture[tile[i].texture], new Vector2(ax, ay),
                                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                                        new Vector2((float)tile[i].cx, (float)tile[i].cy), ascale, SpriteEffects.None, 1.0f);
+                                        new Vector2(tile[i].cx, tile[i].cy), ascale, SpriteEffects.None, 1.0f);
                                 }
                             }
                         }
@@ -521,29 +521,29 @@ namespace db1
                                 }
                                 else
                                 {
-                                    spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                                    spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                                        new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                                        new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                                 }
                             }
                         }
                    }
 
                    //Player
-                   scale = 0.33f + (float)(mode_frame % 10) / 33.0f;
+                   scale = 0.33f + (mode_frame % 10) / 33.0f;
     
                    x = (int)(xx + pc[0].loc.fx / 32.0f * ratio);
                    y = (int)(yy + pc[0].loc.fy / 32.0f * ratio);
     
                    i = cls[pc[0].cls].tile_body + 3;
-                   spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                   spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                        new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                        new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                 
                    i = cls[pc[0].cls].tile_head + 3;
-                   spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                   spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                         new Rectangle?(tile[i].rect), Color.White, 0.0f, 
-                        new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                        new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                 }
     
                 //Draw portal text
@@ -561,7 +561,7 @@ namespace db1
                             {
                                 col = new Color(135, 135, 135, 135);
                                 i = 1742;
-                                move = MathHelper.ToRadians((float)((mode_frame * 3) % 360));
+                                move = MathHelper.ToRadians((mode_frame * 3) % 360);
                                 scale = 1.0f;
 	            
                                 s = zoneinfo[npc[k].to_zone].name + "(" + zoneinfo[npc[k].to_zone].level + ")";
@@ -581,9 +581,9 @@ namespace db1
                             if(i == 1669){i = 0;};
                             if(i > 0)
                             {
-                                spriteBatch.Draw(texture[tile[i].texture], new Vector2((float)x, (float)y),
+                                spriteBatch.Draw(texture[tile[i].texture], new Vector2(x, y),
                                     new Rectangle?(tile[i].rect), col, move, 
-                                    new Vector2((float)tile[i].cx, (float)tile[i].cy), scale, SpriteEffects.None, 1.0f);
+                                    new Vector2(tile[i].cx, tile[i].cy), scale, SpriteEffects.None, 1.0f);
                             }
                         }
                     }
@@ -922,7 +922,7 @@ namespace db1
                 window[i].done = 1;
                 window[i].opening = 0;
                 t = 5611;
-                y = add_button(0, 0, 0, null, (int)(VIEW_W / 2) - tile[t].cx, 38, Color.White, t, 0, 1, 1.0f, null, null, i, 0);
+                y = add_button(0, 0, 0, null, VIEW_W / 2 - tile[t].cx, 38, Color.White, t, 0, 1, 1.0f, null, null, i, 0);
                 // The button is locked once it is added.
                 button[y].locked = 1;
             }

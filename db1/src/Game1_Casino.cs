@@ -130,7 +130,7 @@ namespace db1
                         // Each tick pays a fifth of the remaining gold, kept between 1 and 30. For
                         // example, 100 gold pays 20, then 16, then 12, and so on, ending in 1-gold
                         // ticks.
-                        give_amount = (int)(casino_win_gold / 5);
+                        give_amount = casino_win_gold / 5;
                         if (give_amount > 30) give_amount = 30;
                         if (give_amount < 1) give_amount = 1;
 

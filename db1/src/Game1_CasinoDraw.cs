@@ -242,7 +242,7 @@ namespace db1
 					l = reel_tile[l];
 					
 					x = casino_slot_rect[i].X + casino_slot_rect[i].Width / 2;
-					y = (casino_slot_rect[i].Y + casino_slot_rect[i].Height / 2) - ((int)j - (int)casino_slot_spin[i]) + j % 64;
+					y = (casino_slot_rect[i].Y + casino_slot_rect[i].Height / 2) - (j - (int)casino_slot_spin[i]) + j % 64;
 					fzoom = 64 / (float)tile[l].rect.Height;
 					color = Color.White;
 					// Shrinks symbols away from the reel centre: scale 1 at the centre, 0.5 at the

@@ -406,8 +406,8 @@ namespace db1
                                 {
                                     // The combat caster is who - 8. A caster with stat_max 0 would
                                     // make the float ratio non-finite before the int cast.
-                                    fight_res.hp = (int)(pc[h].stat_max[9] * ((float)pc[fight_msg[fight_cur_msg].who - 8].stat_cur[9] / (float)pc[fight_msg[fight_cur_msg].who - 8].stat_max[9]));
-                                    fight_res.mp = (int)((pc[h].stat_max[10] / 2) * ((float)pc[fight_msg[fight_cur_msg].who - 8].stat_cur[10] / (float)pc[fight_msg[fight_cur_msg].who - 8].stat_max[10]));
+                                    fight_res.hp = (int)(pc[h].stat_max[9] * (pc[fight_msg[fight_cur_msg].who - 8].stat_cur[9] / (float)pc[fight_msg[fight_cur_msg].who - 8].stat_max[9]));
+                                    fight_res.mp = (int)((pc[h].stat_max[10] / 2) * (pc[fight_msg[fight_cur_msg].who - 8].stat_cur[10] / (float)pc[fight_msg[fight_cur_msg].who - 8].stat_max[10]));
                                 }
                                 else if (effect[c].rez == 4)
                                 {
@@ -443,8 +443,8 @@ namespace db1
                                 {
                                     // Out of combat, the caster comes from last_caster instead of
                                     // the fight message.
-                                    pc[h].stat_cur[9] = (int)(pc[h].stat_max[9] * ((float)pc[last_caster].stat_cur[9] / (float)pc[last_caster].stat_max[9]));
-                                    pc[h].stat_cur[10] = (int)((pc[h].stat_max[10] / 2) * ((float)pc[last_caster].stat_cur[10] / (float)pc[last_caster].stat_max[10]));
+                                    pc[h].stat_cur[9] = (int)(pc[h].stat_max[9] * (pc[last_caster].stat_cur[9] / (float)pc[last_caster].stat_max[9]));
+                                    pc[h].stat_cur[10] = (int)((pc[h].stat_max[10] / 2) * (pc[last_caster].stat_cur[10] / (float)pc[last_caster].stat_max[10]));
                                 }
                                 else if (effect[c].rez == 4)
                                 {

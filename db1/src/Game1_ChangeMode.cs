@@ -294,7 +294,7 @@ namespace db1
 								}
 								// Example: mod 1.5 at level 20 gives a cap of 300; a stat of 340
 								// is cut to 300 and 40 is carried over.
-								c = (int)(cls[pc[a].cls].mod[b] * (float)pc[a].stat_base[7] * 10f);
+								c = (int)(cls[pc[a].cls].mod[b] * pc[a].stat_base[7] * 10f);
 								if(c < diminish_stats)
 								{
 									c = diminish_stats;
@@ -349,7 +349,7 @@ namespace db1
 						// cap is dropped.
 						pc[a].stat_base[x] += w;
 						w = 0;
-						c = (int)(cls[pc[a].cls].mod[x] * (float)pc[a].stat_base[7] * 10f);
+						c = (int)(cls[pc[a].cls].mod[x] * pc[a].stat_base[7] * 10f);
 						if(c < diminish_stats)
 						{
 							c = diminish_stats;
@@ -360,7 +360,7 @@ namespace db1
 							pc[a].stat_base[x] = c;
 						}
 						pc[a].stat_base[y] += w / 2;
-						c = (int)(cls[pc[a].cls].mod[y] * (float)pc[a].stat_base[7] * 10f);
+						c = (int)(cls[pc[a].cls].mod[y] * pc[a].stat_base[7] * 10f);
 						if(c < diminish_stats)
 						{
 							c = diminish_stats;
@@ -385,7 +385,7 @@ namespace db1
 				{
 					effect_3d.DirectionalLight0.Direction = new Vector3(1f,-1f,1f);
 					effect_3d.DirectionalLight0.DiffuseColor = new Vector3(1f,1f,1f);
-					reload_terrain(new Vector3((float)pc[0].loc.x / 32f + 0.5f,0f,(float)pc[0].loc.y / 32f + 0.5f));
+					reload_terrain(new Vector3(pc[0].loc.x / 32f + 0.5f,0f, pc[0].loc.y / 32f + 0.5f));
 				}
 				set_ui(1,-1);
 				hold = 30;
@@ -942,7 +942,7 @@ namespace db1
 				source.y = (int)source.fy;
 				if(source.alpha_hold == 0 && source.alpha != dest.alpha)
 				{
-					diff = (float)(dest.alpha - source.alpha);
+					diff = dest.alpha - source.alpha;
 					// Fades spread the remaining difference over dur frames, or take a tenth of it
 					// per frame when dur is -1. The int cast drops differences smaller than one
 					// step, so a fade can stall short of the target alpha.

@@ -90,11 +90,11 @@ namespace db1
                         // Source width and height scale linearly with mode_frame. At frame 525,
                         // about 400x160 texels are stretched over the full 800x320 destination, so
                         // the image appears to zoom out.
-                        q = (int)((float)q * ((float)mode_frame / (float)m));
-                        r = (int)((float)r * ((float)mode_frame / (float)m));
+                        q = (int)(q * (mode_frame / (float)m));
+                        r = (int)(r * (mode_frame / (float)m));
                         // Brightness reaches full at a quarter of the slide time (frame 262) and
                         // is clamped to 255 after that.
-                        n = (int)(255f * ((float)mode_frame / (float)(m/4)));
+                        n = (int)(255f * (mode_frame / (float)(m/4)));
                     }
                     if (n > 255)
                         n = 255;
@@ -126,7 +126,7 @@ namespace db1
                             spriteBatch.DrawString(font, temp, new Vector2(s, p), Color.Tan, 0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 1);
                         }
                         else
-                            t = (float)(mode_frame - b) / (float)l;
+                            t = (mode_frame - b) / (float)l;
 
                         x = -80;
                         // At t = 1, j = -Width/2 + VIEW_H - 10, so the sprite ends 10 pixels above
@@ -275,7 +275,7 @@ namespace db1
                         temp = tip_text;
                         center = font.MeasureString(temp) / 2;
                         
-                        t = (float)(m - mode_frame);
+                        t = m - mode_frame;
                         // Fades out over the last 30 frames. Fifteen frames before the end, alpha
                         // is 255 x 15/30 = 127.
                         if (t <= 30f)
@@ -313,7 +313,7 @@ namespace db1
                 // A full day is 54000 clock ticks. The hour is the fraction of the day times 24,
                 // offset so tick 0 is 6 am. For example, clock 27000 gives 12 + 6 = 18, shown as 6
                 // pm.
-                t = (float)clock / 54000f;
+                t = clock / 54000f;
                 m = (int)(t * 24f) + 6; // clock starts at 6am
                 if (m >= 24)
                     m -= 24;
@@ -391,7 +391,7 @@ namespace db1
                         {
                             // opening counts down from 6, so t grows from 0 to 1 as the window
                             // expands from its centre.
-                            t = (6f - (float)window[i].opening) / 6f;
+                            t = (6f - window[i].opening) / 6f;
                             
                             if (window[i].focus == 1)
                             {
@@ -400,10 +400,10 @@ namespace db1
                             }
                             
                             n = window[i].alpha;
-                            q = (int)((float)window[i].w * t);
-                            r = (int)((float)window[i].h * t);
-                            m = window[i].x + window[i].w/2-(int)((float)window[i].w * t/2f);
-                            j = window[i].y + window[i].h/2-(int)((float)window[i].h * t/2f);
+                            q = (int)(window[i].w * t);
+                            r = (int)(window[i].h * t);
+                            m = window[i].x + window[i].w/2-(int)(window[i].w * t/2f);
+                            j = window[i].y + window[i].h/2-(int)(window[i].h * t/2f);
                             // Keeps the destination at least one pixel wide and tall while t is
                             // near 0.
                             if (q < 1)
@@ -629,7 +629,7 @@ namespace db1
                                         spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(g, h, button[j].bar_w, button[j].bar_h), new Rectangle(0, 0, button[j].bar_w, button[j].bar_h), color);
                                         
                                         k = 1651; // white
-                                        q = (int)((float)button[j].bar_w * button[j].bar_pct);
+                                        q = (int)(button[j].bar_w * button[j].bar_pct);
                                         spriteBatch.Draw(texture[tile[k].texture], new Rectangle(g, h, q, button[j].bar_h), tile[k].rect, button[j].bar_color);
                                     }
                                     
@@ -763,7 +763,7 @@ namespace db1
                     {
                         j = hold_rest - 90;
                     
-                        t = (float)j / (float)m;
+                        t = j / (float)m;
                         
                         // This clamp only matters when hold_rest is below 90, which makes t
                         // negative and n above 255.
@@ -773,7 +773,7 @@ namespace db1
                         
                         i = j = 0;
                         color = new Color(0, 0, 0, n);
-                        r = (int)((float)(VIEW_H/2) * (1f - t));
+                        r = (int)(VIEW_H / 2 * (1f - t));
                         spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(i, j, VIEW_W, r), new Rectangle(i, j, VIEW_W, r), color, 0f, new Vector2(0, 0), SpriteEffects.None, 1);
                         spriteBatch.Draw(texture[TEXTURE_OVERLAY], new Rectangle(i, VIEW_H-1 - r, VIEW_W, r), new Rectangle(i, j, VIEW_W, r), color, 0f, new Vector2(0, 0), SpriteEffects.None, 1);
                     }
@@ -790,7 +790,7 @@ namespace db1
                         {
                             n = 0;
                             t = (m - mode_frame);
-                            n = (int)(255f * (t / (float)m));
+                            n = (int)(255f * (t / m));
                         }
                     }
                     // Fade-out runs over the last 20 hold frames; it is applied after fade-in, so
@@ -801,7 +801,7 @@ namespace db1
                         {
                             n = 255;
                             t = hold;
-                            n = 255 - (int)(255f * (t / (float)m));
+                            n = 255 - (int)(255f * (t / m));
                         }
                     }
                     

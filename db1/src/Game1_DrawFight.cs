@@ -160,7 +160,7 @@ namespace db1
                         yy = 1651;
                         // Bar width is tile width times the health fraction, e.g. width 96 at 30
                         // of 60 health gives 48.
-                        no = (int)(tile[enemy[pi].tile].rect.Width * ((float)enemy[pi].stat_cur[9] / (float)enemy[pi].mob.stat_base[9]));
+                        no = (int)(tile[enemy[pi].tile].rect.Width * (enemy[pi].stat_cur[9] / (float)enemy[pi].mob.stat_base[9]));
                         fcol = Color.Red;
 
                         spriteBatch.Draw(texture[tile[yy].texture], new Rectangle(xx, y, no, yo), tile[yy].rect, fcol);
@@ -305,7 +305,7 @@ namespace db1
 				{
 					// Share of all enemy damage dealt by this hero, e.g. 150 of 600 shows "DMG:
 					// 25%" and "150" beneath.
-					String dmg = "DMG: " + (int)(((float)fpc[pi].total_damage / (float)enemy_damage) * 100.0f) + "%\n" + fpc[pi].total_damage;
+					String dmg = "DMG: " + (int)((fpc[pi].total_damage / (float)enemy_damage) * 100.0f) + "%\n" + fpc[pi].total_damage;
 					Vector2 ms = font.MeasureString(dmg) / 5;
 					fcol = Color.Gold;
 					// After 60 drawn frames the label turns grey.

@@ -1123,7 +1123,7 @@ namespace db1
                                                         // has action 28. For example, 20 becomes 30.
                                                         if (fight_msg[8 + k].action == 28) su += (int)(su * 0.5f);
 
-                                                        if (pc[ak].stat_cur[9] <= (int)((float)pc[ak].stat_max[9] * 0.25f))
+                                                        if (pc[ak].stat_cur[9] <= (int)(pc[ak].stat_max[9] * 0.25f))
                                                         {
                                                             if (pc[k].cls == 0) su = 30;
                                                             if (pc[k].cls == 1) su = 20;
@@ -1159,7 +1159,7 @@ namespace db1
                                             fpc[fight_msg[i].target - 8].dest_x = fpc[ak].x + 48;
                                             fpc[fight_msg[i].target - 8].dest_y = fpc[ak].y;
 
-                                            fight_msg[i].msg_res.dmg = (int)(((float)fight_msg[i].msg_res.dmg) * 0.9f);
+                                            fight_msg[i].msg_res.dmg = (int)(fight_msg[i].msg_res.dmg * 0.9f);
                                             if (fight_msg[i].msg_res.dmg < 1) fight_msg[i].msg_res.dmg = 1;
                                         }
                                     }
@@ -1230,7 +1230,7 @@ namespace db1
                                 {
                                     // For all other attackers q = 1 and smod = 0, so the share is
                                     // 1.0.
-                                    target_tmp_mod[k] = (1.0f + smod) / ((float)q);
+                                    target_tmp_mod[k] = (1.0f + smod) / q;
                                 }
 
                                 for (k = 0; k < 12; k++)
@@ -1319,8 +1319,8 @@ namespace db1
                                                     // A defending member (action 28) takes half, and a
                                                     // class 0 member takes 90%, each with at least 1.
                                                     // For example, 25 becomes 12 and then 10.
-                                                    if (fight_action[q] == 28) { m = (int)(((float)m) * 0.5); if (m < 1) m = 1; }
-                                                    if (pc[q - 8].cls == 0) { m = (int)(((float)m) * 0.9); if (m < 1) m = 1; }
+                                                    if (fight_action[q] == 28) { m = (int)(m * 0.5); if (m < 1) m = 1; }
+                                                    if (pc[q - 8].cls == 0) { m = (int)(m * 0.9); if (m < 1) m = 1; }
                                                 }
 
                                                 st = cf + " is hit for " + m + " damage by " + who_name + ".";
@@ -1485,8 +1485,8 @@ namespace db1
                                         // stat_cur[3] and 0.75 × AVATAR_SCALE × its stat_cur[3].
                                         // The first roll that reaches the member's stat_cur[3]
                                         // takes 15 off the chance, once only.
-                                        su = (int)((float)enemy[k].stat_cur[3] * 0.75f * 0.75f);
-                                        su_self = (int)((float)enemy[k].stat_cur[3] * 0.75f * AVATAR_SCALE);
+                                        su = (int)(enemy[k].stat_cur[3] * 0.75f * 0.75f);
+                                        su_self = (int)(enemy[k].stat_cur[3] * 0.75f * AVATAR_SCALE);
                                         h = su + random.Next(0, su_self - su + 1);
                                         if (h >= pc[fight_msg[i].who - 8].stat_cur[3])
                                         {
@@ -1959,7 +1959,7 @@ namespace db1
                                             }
 
                                             if (m <= 0) m = 1;
-                                            o = pc[k].stat_cur[7] / ((float)m / 4.0f);
+                                            o = pc[k].stat_cur[7] / (m / 4.0f);
                                             if (o < 0.75f) o = 0.75f;
                                             if (o > 1.0f) o = 1.0f;
                                             // The final factor o is 1, so each member gains f
@@ -2471,7 +2471,7 @@ namespace db1
                                 // [s, t]. For example, 64 px away gives 12 per frame. Once within
                                 // s px the step is 1, so the sprite stops exactly on its
                                 // destination without overshooting.
-                                q = (int)(t * ((float)q / 128f));
+                                q = (int)(t * (q / 128f));
 
                                 if (q > t) q = t;
                                 if (q < s) q = s;
@@ -2485,7 +2485,7 @@ namespace db1
                             q = Math.Abs(button[enemy[i].btn].rect.Y - enemy[i].dest_y);
                             if (q > (s))
                             {
-                                q = (int)(t * ((float)q / 128f));
+                                q = (int)(t * (q / 128f));
                                 if (q > t) q = t;
                                 if (q < s) q = s;
                             }
@@ -2524,7 +2524,7 @@ namespace db1
                     q = Math.Abs(button[fpc[i].btn].rect.X - fpc[i].dest_x);
                     if (q > (s))
                     {
-                        q = (int)(t * ((float)q / 128f));
+                        q = (int)(t * (q / 128f));
 
                         if (q > t) q = t;
                         if (q < s) q = s;
@@ -2542,7 +2542,7 @@ namespace db1
                     {
                         // Party vertical moves divide by 200, so they are slower than horizontal
                         // ones. For example, 100 px away gives 12 per frame.
-                        q = (int)(t * ((float)q / 200f));
+                        q = (int)(t * (q / 200f));
 
                         if (q > t) q = t;
                         if (q < s) q = s;

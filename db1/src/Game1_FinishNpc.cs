@@ -544,7 +544,7 @@ namespace db1
                 // next level's requirement is then scaled: times 3 from level 70, and times 2.33
                 // from level 81.
                 if (pc[lupc].stat_cur[8]>=pc[lupc].stat_base[8]) pc[lupc].stat_cur[8]-=pc[lupc].stat_base[8]; else pc[lupc].stat_cur[8]=0;
-                if (a>=81) pc[lupc].stat_base[8]=(int)((float)level_up[pc[lupc].cls,pc[lupc].stat_base[7],8]*2.33f);
+                if (a>=81) pc[lupc].stat_base[8]=(int)(level_up[pc[lupc].cls, pc[lupc].stat_base[7], 8] * 2.33f);
                 else if (a>=70) pc[lupc].stat_base[8]=level_up[pc[lupc].cls,pc[lupc].stat_base[7],8]*3;
                 else pc[lupc].stat_base[8]=level_up[pc[lupc].cls,pc[lupc].stat_base[7],8];
                 pc[lupc].stat_base[9]+=level_up[pc[lupc].cls,pc[lupc].stat_base[7],9]-level_up[pc[lupc].cls,pc[lupc].stat_base[7]-1,9];

@@ -52,11 +52,11 @@ namespace db1
                     // their own texture. The same source rect and origin are still used.
                     if (t >= TS_ENEMY && t < TS_ENEMY + 8)
                     {
-                        spriteBatch.Draw(renderTarget, new Vector2((float)disp[i].loc.x, (float)disp[i].loc.y), tile[t].rect, col, MathHelper.ToRadians(cr), new Vector2((float)disp[i].cx[a], (float)disp[i].cy[a]), disp[i].loc.scale, SpriteEffects.None, 1);
+                        spriteBatch.Draw(renderTarget, new Vector2(disp[i].loc.x, disp[i].loc.y), tile[t].rect, col, MathHelper.ToRadians(cr), new Vector2(disp[i].cx[a], disp[i].cy[a]), disp[i].loc.scale, SpriteEffects.None, 1);
                     }
                     else
                     {
-                        spriteBatch.Draw(texture[tile[t].texture], new Vector2((float)disp[i].loc.x, (float)disp[i].loc.y), tile[t].rect, col, MathHelper.ToRadians(cr), new Vector2((float)disp[i].cx[a], (float)disp[i].cy[a]), disp[i].loc.scale, SpriteEffects.None, 1);
+                        spriteBatch.Draw(texture[tile[t].texture], new Vector2(disp[i].loc.x, disp[i].loc.y), tile[t].rect, col, MathHelper.ToRadians(cr), new Vector2(disp[i].cx[a], disp[i].cy[a]), disp[i].loc.scale, SpriteEffects.None, 1);
                     }
                 }
             }
@@ -75,12 +75,12 @@ namespace db1
                 // Two black copies, one offset +2,+2 and one -1,-1, give a shadow and outline.
                 // They are drawn before the colored text so the text sits on top.
                 col = new Color(0, 0, 0, b);
-                spriteBatch.DrawString(font, disp[i].text, new Vector2((float)(disp[i].loc.x + 2), (float)(disp[i].loc.y + 2)), col, 0f, pos, scale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, disp[i].text, new Vector2((float)(disp[i].loc.x - 1), (float)(disp[i].loc.y - 1)), col, 0f, pos, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, disp[i].text, new Vector2(disp[i].loc.x + 2, disp[i].loc.y + 2), col, 0f, pos, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, disp[i].text, new Vector2(disp[i].loc.x - 1, disp[i].loc.y - 1), col, 0f, pos, scale, SpriteEffects.None, 1);
 
                 // Text always takes its color from slot 0, faded by alpha the same way tiles are.
                 col = new Color(disp[i].color[a].R - (255 - b), disp[i].color[a].G - (255 - b), disp[i].color[a].B - (255 - b), b);
-                spriteBatch.DrawString(font, disp[i].text, new Vector2((float)disp[i].loc.x, (float)disp[i].loc.y), col, 0f, pos, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, disp[i].text, new Vector2(disp[i].loc.x, disp[i].loc.y), col, 0f, pos, scale, SpriteEffects.None, 1);
             }
         }
 
@@ -167,7 +167,7 @@ namespace db1
                     // effect's duration, then raised by level percent, with a floor of 1. For
                     // example, a table value 100, dur 30 and level 20 gives 2.5 * 1.2 = 3.
                     regen = level_value[0, pc[0].stat_cur[7], 6] * 0.75f / effect[i].dur;
-                    regen = regen + (regen * ((float)pc[0].stat_cur[7] / 100f));
+                    regen = regen + (regen * (pc[0].stat_cur[7] / 100f));
                     if (regen < 1f)
                         regen = 1f;
                     cast_spell(13, i, regen);
@@ -233,7 +233,7 @@ namespace db1
                 // 24. At 800 px or more it drifts down toward 16.
                 if (p < 800)
                 {
-                    target_block_size = 32 - (int)(16f * ((float)p / 800f));
+                    target_block_size = 32 - (int)(16f * (p / 800f));
                 }
                 else
                 {
@@ -1059,7 +1059,7 @@ namespace db1
                     e = 210;
                     if (d < e)
                     {
-                        clock_dim = (float)d / (float)(e);
+                        clock_dim = d / (float)(e);
                     }
                     else
                         clock_dim = 1;

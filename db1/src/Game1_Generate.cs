@@ -506,7 +506,7 @@ namespace db1
             const float pow_max = 2.5f;
             int lv = effect[sp_effect].stat[7];
 
-            float pct = (float)pc[sp_pc].stat_cur[5] / (float)level_up[pc[sp_pc].cls, lv, 5];
+            float pct = pc[sp_pc].stat_cur[5] / (float)level_up[pc[sp_pc].cls, lv, 5];
             if (pct <= 1) pct = 1;
 
             float pow = pow_max;
@@ -583,20 +583,20 @@ namespace db1
                 if (mc_type == 2)
                 {
                     effect[id].tile = 1356;
-                    effect[id].hp_high = (int)((float)level_value[2, id_lv, 6] * 0.75f * level_mult);
+                    effect[id].hp_high = (int)(level_value[2, id_lv, 6] * 0.75f * level_mult);
                     pct = 0.75f * heal_mult;
                     if (party > 0)
                     {
                         pct *= 1.5f * 1.5f;
                         effect[id].tile = 1366;
-                        effect[id].hp_high = (int)((float)level_value[2, id_lv, 6] * 0.45f * level_mult);
+                        effect[id].hp_high = (int)(level_value[2, id_lv, 6] * 0.45f * level_mult);
                     }
                 }
                 else if (mc_type == 13)
                 {
                     effect[id].tile = 1381;
                     effect[id].stat[6] = (int)((float)((level_up[5, id_lv, 6] + level_up[4, id_lv, 6]) / 2.0f) * 0.25f);
-                    effect[id].dur_mp = (int)((float)level_value[5, id_lv, 7] / (float)90 * level_mult);
+                    effect[id].dur_mp = (int)(level_value[5, id_lv, 7] / 90 * level_mult);
                     if (effect[id].dur_mp < 1) effect[id].dur_mp = 1;
                     effect[id].dur = 13;
                     pct = AVATAR_SCALE * heal_mult;
@@ -640,7 +640,7 @@ namespace db1
                 else if (mc_type == 11)
                 {
                     effect[id].tile = 1383;
-                    effect[id].stat[2] = (int)((float)(level_up[3, id_lv, 2]) * 0.1f);
+                    effect[id].stat[2] = (int)(level_up[3, id_lv, 2] * 0.1f);
                     effect[id].dur = 13;
 
                     pct = 0.66f;
@@ -650,7 +650,7 @@ namespace db1
                 else if (mc_type == 12)
                 {
                     effect[id].tile = 1384;
-                    effect[id].stat[3] = (int)((float)(level_up[2, id_lv, 3]) * 0.1f);
+                    effect[id].stat[3] = (int)(level_up[2, id_lv, 3] * 0.1f);
                     effect[id].dur = 13;
 
                     pct = 0.66f;
@@ -662,7 +662,7 @@ namespace db1
                     effect[id].tile = 1364;
                     effect[id].stat[1] = (int)(level_value[2, id_lv, 8] * 0.25f * (level_mult / 2.0f));
                     effect[id].stat[4] = (int)(level_up[0, id_lv, 4] * 0.25f * (level_mult / 2.0f));
-                    effect[id].ds = (int)((float)level_value[2, id_lv, 5] / 10 * (level_mult / 2.0f));
+                    effect[id].ds = (int)(level_value[2, id_lv, 5] / 10 * (level_mult / 2.0f));
                     effect[id].dur = 10;
                     effect[id].particle_tile = 1692;
                     effect[id].particle_type = 1;
@@ -676,9 +676,9 @@ namespace db1
                     effect[id].tile = 1353;
                     effect[id].when = 1;
                     effect[id].bad = 1;
-                    effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.75f * level_mult);
-                    effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 1.25f * level_mult);
-                    effect[id].dur_dmg = (int)((float)level_value[2, id_lv, 5] * 0.66f * level_mult);
+                    effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.75f * level_mult);
+                    effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 1.25f * level_mult);
+                    effect[id].dur_dmg = (int)(level_value[2, id_lv, 5] * 0.66f * level_mult);
                     effect[id].stat[2] = -(int)((float)((level_up[3, id_lv, 2] + level_up[2, id_lv, 2]) / 2.0f) * 0.1);
                     effect[id].dur = 4;
                     effect[id].counters = 1;
@@ -690,9 +690,9 @@ namespace db1
                     {
                         effect[id].tile = 5363;
                         pct *= 2.5f;
-                        effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.5f * level_mult);
-                        effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 1d * level_mult);
-                        effect[id].dur_dmg = (int)((float)level_value[2, id_lv, 5] * 0.45f * level_mult);
+                        effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.5f * level_mult);
+                        effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 1d * level_mult);
+                        effect[id].dur_dmg = (int)(level_value[2, id_lv, 5] * 0.45f * level_mult);
                         effect[id].stat[2] = -(int)((float)((level_up[3, id_lv, 2] + level_up[2, id_lv, 2]) / 2.0f) * 0.15);
                     }
                 }
@@ -701,18 +701,18 @@ namespace db1
                     effect[id].when = 1;
                     effect[id].bad = 1;
                     effect[id].tile = 1362;
-                    effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.9f * level_mult);
-                    effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 1.1f * level_mult);
-                    effect[id].drain = (int)((float)level_value[2, id_lv, 5] * 0.4f * level_mult);
+                    effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.9f * level_mult);
+                    effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 1.1f * level_mult);
+                    effect[id].drain = (int)(level_value[2, id_lv, 5] * 0.4f * level_mult);
                     effect[id].drain_all = 0;
 
                     pct = 0.8f * heal_mult;
                     if (party > 0)
                     {
                         effect[id].tile = 1367;
-                        effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.6f * level_mult);
-                        effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 0.9f * level_mult);
-                        effect[id].drain_all = (int)((float)level_value[2, id_lv, 5] * 0.25f * level_mult);
+                        effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.6f * level_mult);
+                        effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 0.9f * level_mult);
+                        effect[id].drain_all = (int)(level_value[2, id_lv, 5] * 0.25f * level_mult);
                         effect[id].drain = 0;
                         effect[id].particle_tile = 1695;
                         effect[id].particle_type = 0;
@@ -722,7 +722,7 @@ namespace db1
                 else if (mc_type == 9)
                 {
                     effect[id].tile = TS_SPELLS;
-                    effect[id].dur_hp = (int)((float)level_value[2, id_lv, 6] * 0.75f * 0.1 * level_mult);
+                    effect[id].dur_hp = (int)(level_value[2, id_lv, 6] * 0.75f * 0.1 * level_mult);
                     effect[id].dur = 15;
                     pct = 0.75f * heal_mult;
                     effect[id].stacking = 1;
@@ -730,13 +730,13 @@ namespace db1
                     {
                         effect[id].tile = 1373;
                         pct *= 2.5f;
-                        effect[id].dur_hp = (int)((float)level_value[2, id_lv, 6] * 0.6f * 0.1 * level_mult);
+                        effect[id].dur_hp = (int)(level_value[2, id_lv, 6] * 0.6f * 0.1 * level_mult);
                     }
                 }
                 else if (mc_type == 3)
                 {
                     effect[id].tile = 1350;
-                    effect[id].dur_hp = (int)((float)level_value[2, id_lv, 6] * 0.3f * level_mult);
+                    effect[id].dur_hp = (int)(level_value[2, id_lv, 6] * 0.3f * level_mult);
                     effect[id].dur = 4;
                     effect[id].tile = 1373;
                     pct = 0.9f * heal_mult;
@@ -745,13 +745,13 @@ namespace db1
                     {
                         pct *= 2.5f;
                         effect[id].tile = 1350;
-                        effect[id].dur_hp = (int)((float)level_value[2, id_lv, 6] * 0.19f * level_mult);
+                        effect[id].dur_hp = (int)(level_value[2, id_lv, 6] * 0.19f * level_mult);
                     }
                 }
                 else if (mc_type == 7)
                 {
                     effect[id].tile = 1365;
-                    effect[id].ds = (int)((float)level_value[2, id_lv, 5] / 6f * level_mult);
+                    effect[id].ds = (int)(level_value[2, id_lv, 5] / 6f * level_mult);
                     effect[id].particle_tile = 1694;
                     effect[id].particle_type = 1;
                     effect[id].dur = 8;
@@ -763,37 +763,37 @@ namespace db1
                     if (party > 0)
                     {
                         pct *= 2.5f;
-                        effect[id].ds = (int)((float)level_value[2, id_lv, 5] / 4.5f * level_mult);
+                        effect[id].ds = (int)(level_value[2, id_lv, 5] / 4.5f * level_mult);
                     }
                 }
                 else if (mc_type == 1)
                 {
                     effect[id].when = 1;
                     effect[id].bad = 1;
-                    effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 1.35f * level_mult);
-                    effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 1.85f * level_mult);
+                    effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 1.35f * level_mult);
+                    effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 1.85f * level_mult);
 
                     pct = 0.66f * heal_mult;
                     if (party > 0)
                     {
                         pct *= 3.25f;
-                        effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.65f * level_mult);
-                        effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 0.95f * level_mult);
+                        effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.65f * level_mult);
+                        effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 0.95f * level_mult);
                     }
                 }
                 else if (mc_type == 16)
                 {
                     effect[id].when = 1;
                     effect[id].bad = 1;
-                    effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.65f * level_mult);
-                    effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 1.05f * level_mult);
+                    effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.65f * level_mult);
+                    effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 1.05f * level_mult);
 
                     pct = AVATAR_SCALE * heal_mult;
                     if (party > 0)
                     {
                         pct *= 3.75f;
-                        effect[id].dmg_low = (int)((float)level_value[2, id_lv, 5] * 0.3f * level_mult);
-                        effect[id].dmg_high = (int)((float)level_value[2, id_lv, 5] * 0.5f * level_mult);
+                        effect[id].dmg_low = (int)(level_value[2, id_lv, 5] * 0.3f * level_mult);
+                        effect[id].dmg_high = (int)(level_value[2, id_lv, 5] * 0.5f * level_mult);
                     }
                 }
             }
@@ -1026,12 +1026,12 @@ namespace db1
             mob[gm_id].level_value[1] = new_hit2;
 
             mob[gm_id].level_value[2] = mob[gm_id].level_value[0] + mob[gm_id].level_value[1];
-            mob[gm_id].level_value[3] = mob[gm_id].level_value[2] + mob[gm_id].level_value[2] * ((float)mob[gm_id].stat_base[2] / stat_mult);
-            mob[gm_id].level_value[5] = mob[gm_id].level_value[3] + mob[gm_id].level_value[3] * ((float)mob[gm_id].level_value[4]);
+            mob[gm_id].level_value[3] = mob[gm_id].level_value[2] + mob[gm_id].level_value[2] * (mob[gm_id].stat_base[2] / stat_mult);
+            mob[gm_id].level_value[5] = mob[gm_id].level_value[3] + mob[gm_id].level_value[3] * mob[gm_id].level_value[4];
 
 
-            mob[gm_id].level_value[6] = (float)mob[gm_id].stat_base[9] + (float)mob[gm_id].stat_base[9] * ((float)mob[gm_id].stat_base[4] / (float)stat_mult);
-            mob[gm_id].level_value[7] = (float)mob[gm_id].stat_base[10] + (float)mob[gm_id].stat_base[10] * ((float)mob[gm_id].stat_base[6] / (float)stat_mult);
+            mob[gm_id].level_value[6] = mob[gm_id].stat_base[9] + mob[gm_id].stat_base[9] * (mob[gm_id].stat_base[4] / (float)stat_mult);
+            mob[gm_id].level_value[7] = mob[gm_id].stat_base[10] + mob[gm_id].stat_base[10] * (mob[gm_id].stat_base[6] / (float)stat_mult);
 
 
             mob[gm_id].stat_base[9] = (int)(mob[gm_id].stat_base[9] * mod_added);

@@ -341,7 +341,7 @@ namespace db1
                                     // 0.5.
                                     if (visual[i].obj.fade_start > 0 && visual[i].obj.dur >= visual[i].obj.fade_start)
                                     {
-                                        visual[i].obj.faded = ((float)(visual[i].obj.dur - visual[i].obj.fade_start) / (float)(visual[i].obj.expires - visual[i].obj.fade_start));
+                                        visual[i].obj.faded = ((visual[i].obj.dur - visual[i].obj.fade_start) / (float)(visual[i].obj.expires - visual[i].obj.fade_start));
                                     }
 
 
@@ -374,7 +374,7 @@ namespace db1
                                             // sink/16 * 2. Sink 8 gives 0.2 per frame.
                                             if (pc[0].sink > 5)
                                             {
-                                                visual[me.vid].obj.wloc.Y -= 0.2f * ((float)pc[0].sink / 16.0f) * 2f;
+                                                visual[me.vid].obj.wloc.Y -= 0.2f * (pc[0].sink / 16.0f) * 2f;
                                             }
 
                                             // Body and head tiles are offset by facing (0..3).
@@ -803,7 +803,7 @@ namespace db1
                 var fieldOfViewInRadians = MathHelper.ToRadians(fieldOfViewInDegrees);
                 // Aspect ratio comes from the preferred back buffer size. 800/480 gives about
                 // 1.667.
-                var aspectRatio = ((float)graphics.PreferredBackBufferWidth) / ((float)graphics.PreferredBackBufferHeight);
+                var aspectRatio = graphics.PreferredBackBufferWidth / ((float)graphics.PreferredBackBufferHeight);
 
 
                 // A placeholder view looking from +X toward the origin, until the camera is

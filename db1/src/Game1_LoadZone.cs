@@ -103,7 +103,7 @@ tower_place[n,p]=3;grid[n,p]=65;
 else if(s.A > 200) {
 if(s.R < 240 || s.G < 240 || s.B < 240) {
 for(a=0;a < 100;a++) {
-if(Math.Abs(((int)(s.R))-block[a].color.R) < 13 && Math.Abs(((int)(s.G))-block[a].color.G) < 13 && Math.Abs(((int)(s.B))-block[a].color.B) < 13) {
+if(Math.Abs(s.R - block[a].color.R) < 13 && Math.Abs(s.G - block[a].color.G) < 13 && Math.Abs(s.B - block[a].color.B) < 13) {
 grid[n,p]=a;break;
 }
 }
@@ -139,7 +139,7 @@ for(e=0;e < zone.w;e++) {
 grid[e,h]=0;s=w[e,h];if(s.A > 200) {
 if(s.R < 240 || s.G < 240 || s.B < 240) {
 for(a=0;a < 100;a++) {
-if(Math.Abs(((int)(s.R))-block[a].color.R) < 13 && Math.Abs(((int)(s.G))-block[a].color.G) < 13 && Math.Abs(((int)(s.B))-block[a].color.B) < 13) {
+if(Math.Abs(s.R - block[a].color.R) < 13 && Math.Abs(s.G - block[a].color.G) < 13 && Math.Abs(s.B - block[a].color.B) < 13) {
 grid[e,h]=a;break;
 }
 }

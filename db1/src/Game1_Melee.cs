@@ -453,7 +453,7 @@ namespace db1
             var var_max = 3f;
             float cur = mod;
             if (a_stat[2] + t_stat[1] != 0)
-                cur += (float) (a_stat[2] - t_stat[1]) / (float) (a_stat[2] + t_stat[1]);
+                cur += (a_stat[2] - t_stat[1]) / (float) (a_stat[2] + t_stat[1]);
             var_max = (cur * var_max) + var_max;
             // Flat 2% crit for any attacker. It doubles the result with a minimum of 2.
             if (random.Next(0, 100) + 1 <= 2 && fight_melee == 0)
@@ -484,7 +484,7 @@ namespace db1
             var_max = 3f;
             cur = mod;
             if (t_stat[3] + a_stat[3] != 0)
-                cur += (float) (t_stat[3] - a_stat[3]) / (float) (t_stat[3] + a_stat[3]);
+                cur += (t_stat[3] - a_stat[3]) / (float) (t_stat[3] + a_stat[3]);
             var_max = (cur * var_max) + var_max;
             // Flat 2% dodge. It applies only if nothing has triggered yet, so a crit is never
             // dodged.
@@ -496,7 +496,7 @@ namespace db1
             var_max = 3f;
             cur = mod;
             if (t_stat[1] + a_stat[2] != 0)
-                cur += (float) (t_stat[1] - a_stat[2]) / (float) (t_stat[1] + a_stat[2]);
+                cur += (t_stat[1] - a_stat[2]) / (float) (t_stat[1] + a_stat[2]);
             var_max = (cur * var_max) + var_max;
             // Block is rolled out of 1000, so it is 0.2% and runs after crit and dodge.
             if (random.Next(0, 1000) + 1 <= 2 && fight_melee == 0)

@@ -247,18 +247,18 @@ namespace db1
 				window[b].done = 1;
 				c = 8;
 
-				n = (int)pc_turn;
+				n = pc_turn;
 
 				// Characters with no base mana (stat_base[10] <= 0) get no spell buttons and no
 				// Cancel. The window still opens and only has its title.
-				if (pc[(int)n].stat_base[10] > 0)
+				if (pc[n].stat_base[10] > 0)
 				{
 					for (w = 0; w < 8; w++)
 					{
 						// Empty slots (eff 0) still get a button with effect 0's tile, but their
 						// tooltip text is empty.
-						eff = (int)pc[(int)n].spell[w];
-						tl = (int)effect[eff].tile;
+						eff = pc[n].spell[w];
+						tl = effect[eff].tile;
 						string tt="";
 						if (eff > 0)
 						{
@@ -267,14 +267,14 @@ namespace db1
 						int bb;
 						if ((bb = add_button(23, n, w, null, c, p, Color.White, 37, tl, 2, 1f, null, tt, b, 0)) > 0)
 						{
-							button[(int)bb].rect.Width = 48;
-							button[(int)bb].rect.Height = 48;
+							button[bb].rect.Width = 48;
+							button[bb].rect.Height = 48;
 							// When current mana is below the cost, the button is tinted LightCoral
 							// and " / mana" is appended to its text. For example, "Fireball\nMP:
 							// 8" with 5 mana becomes "Fireball\nMP: 8 / 5".
 							if (pc[pc_turn].stat_cur[10] < effect[eff].mp_cost)
 							{
-								button[(int)bb].color[0] = Color.LightCoral;
+								button[bb].color[0] = Color.LightCoral;
 								button[bb].text_tile += " / " + (pc[pc_turn].stat_cur[10]);
 							}
 						}
@@ -282,7 +282,7 @@ namespace db1
 						// After the fifth spell (w == 4), layout moves to a second column 220 px
 						// to the right and goes back to y=34. Slots 0-4 go on the left and 5-7 on
 						// the right.
-						if ((int)w == 4)
+						if (w == 4)
 						{
 							c += 220;
 							p = 34;
@@ -317,7 +317,7 @@ namespace db1
 				n=0;
 				for (g=0; g<88; g++)
 				{
-					inv=(int)(party.inv_item[g]);
+					inv=party.inv_item[g];
 					// A slot whose count is below 1 is drawn as item 0, even if an item id is
 					// still stored there.
 					if (party.inv_num[g] < 1)
@@ -332,7 +332,7 @@ namespace db1
 					{
 						st = "" + (party.inv_num[g]) + "  ";
 					}
-					tl = (int)item[(int)inv].tile;
+					tl = item[inv].tile;
 
 					Color use_color = new Color(212, 196, 176);
 					// The colour check reads party.inv_item[g] directly rather than the zeroed
@@ -361,37 +361,37 @@ namespace db1
 					{
 						if ((item[inv].effect_type == -2) || (item[inv].name.Contains("Scroll: ")))
 						{
-							tt = effect[(int)(item[(int)inv].effect)].tile;
+							tt = effect[item[inv].effect].tile;
 						}
 					}
 					if (tt > 0)
 					{
 						int bb;
-						if ((bb = add_button(Game1.BTN_FIGHT_USE_INV, (int)pc_turn, g, null, c, p, use_color, 36, tl, 3, 1f, st, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_FIGHT_USE_INV, pc_turn, g, null, c, p, use_color, 36, tl, 3, 1f, st, null, b, 0)) > 0)
 						{
-							button[(int)bb].tile[2] = tt;
-							button[(int)bb].rect.Width = 48;
-							button[(int)bb].rect.Height = 48;
-							button[(int)bb].align_label = 8;
-							button[(int)bb].text_label_scale = 0.5f;
+							button[bb].tile[2] = tt;
+							button[bb].rect.Width = 48;
+							button[bb].rect.Height = 48;
+							button[bb].align_label = 8;
+							button[bb].text_label_scale = 0.5f;
 						}
 					}
 					else
 					{
 						int bb;
-						if ((bb = add_button(Game1.BTN_FIGHT_USE_INV, (int)pc_turn, g, null, c, p, use_color, 36, tl, 2, 1f, st, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_FIGHT_USE_INV, pc_turn, g, null, c, p, use_color, 36, tl, 2, 1f, st, null, b, 0)) > 0)
 						{
-							button[(int)bb].rect.Width = 48;
-							button[(int)bb].rect.Height = 48;
-							button[(int)bb].align_label = 8;
-							button[(int)bb].text_label_scale = 0.5f;
+							button[bb].rect.Width = 48;
+							button[bb].rect.Height = 48;
+							button[bb].align_label = 8;
+							button[bb].text_label_scale = 0.5f;
 						}
 					}
 					n++;
 					c += 48;
 					// 12 buttons per row at 48 px each: x steps 4, 52, ... 532, then wraps to the
 					// next row 48 px down.
-					if ((int)n >= 12)
+					if (n >= 12)
 					{
 						n=0;
 						c = 4;
@@ -412,17 +412,17 @@ namespace db1
 				// to y=144 and shifts 52 px right, so slots 0-3 and 4-5 form two columns.
 				for (w = 0; w < 6; w++)
 				{
-					inv = (int)(pc[(int)pc_turn].equip[w]);
-					tl = (int)item[(int)inv].tile;
+					inv = pc[pc_turn].equip[w];
+					tl = item[inv].tile;
 					int bb;
-					if ((bb = add_button(22, (int)pc_turn, w, null, c, p, Color.White, 38 + w, tl, 2, 1f, null, null, b, 0)) > 0)
+					if ((bb = add_button(22, pc_turn, w, null, c, p, Color.White, 38 + w, tl, 2, 1f, null, null, b, 0)) > 0)
 					{
-						button[(int)bb].rect.Width = 48;
-						button[(int)bb].rect.Height = 48;
-						button[(int)bb].align_label = 8;
+						button[bb].rect.Width = 48;
+						button[bb].rect.Height = 48;
+						button[bb].align_label = 8;
 					}
 					p += 52;
-					if ((int)w == 3)
+					if (w == 3)
 					{
 						p = 80 + 64;
 						c += 52;
@@ -449,41 +449,41 @@ namespace db1
 
 
 				bb = c = 0;
-				pc[(int)p].name = "Player "+(p + 1);
+				pc[p].name = "Player "+(p + 1);
 				// Random.Next upper bound is exclusive, so the class is 0-6, matching the 7 class
 				// buttons below.
-				pc[(int)p].cls = random.Next(0, 7);
+				pc[p].cls = random.Next(0, 7);
 				bb = (20) / 2;
 				c += 64;
 				save_y = c - 8;
 				// The preview uses the body tile +3 with the head tile +3 as the third layer.
 				// tile[0] is cleared so only those layers remain.
-				if ((w = add_button(13, (int)p, 0, null, (int)bb, (int)save_y, Color.White, 30, cls[(int)(pc[(int)p].cls)].tile_body + 3, 3, 2f, null, pc[(int)p].name + "\n(" + cls[(int)(pc[(int)p].cls)].name + ")", b, 2)) > 0)
+				if ((w = add_button(13, p, 0, null, bb, save_y, Color.White, 30, cls[pc[p].cls].tile_body + 3, 3, 2f, null, pc[p].name + "\n(" + cls[pc[p].cls].name + ")", b, 2)) > 0)
 				{
-					button[(int)w].tile[0] = 0;
-					button[(int)w].tile[2] = cls[(int)(pc[(int)p].cls)].tile_head + 3;
+					button[w].tile[0] = 0;
+					button[w].tile[2] = cls[pc[p].cls].tile_head + 3;
 				}
 				bb += 244;
 				save_y = c + 8;
-				w = add_button(14, (int)p, 0, null, (int)bb, (int)save_y, Color.Blue, 31, 0, 1, 1f, "Name", null, b, 2);
+				w = add_button(14, p, 0, null, bb, save_y, Color.Blue, 31, 0, 1, 1f, "Name", null, b, 2);
 				bb += 72;
 				for (int k = 0; k < 7; k++)
 				{
 					save_y = c;
-					if ((w = add_button(11, (int)p, k, null, (int)bb, (int)save_y, Color.Green, 0, cls[k].tile_body, 3, 1f, null, null, b, 2)) > 0)
+					if ((w = add_button(11, p, k, null, bb, save_y, Color.Green, 0, cls[k].tile_body, 3, 1f, null, null, b, 2)) > 0)
 					{
-						button[(int)w].rect.Width = button[(int)w].rect.Height = 48;
-						button[(int)w].tile[2] = cls[k].tile_head;
+						button[w].rect.Width = button[w].rect.Height = 48;
+						button[w].tile[2] = cls[k].tile_head;
 						// Marks the class button that matches the rolled class as selected.
-						if (((int)pc[(int)p].cls) == k)
+						if (pc[p].cls == k)
 						{
-							button[(int)w].selected = 1;
+							button[w].selected = 1;
 						}
 					}
 					bb += 48;
 				}
-				w = add_button(Game1.BTN_PARTY_FINISH, (int)n, (int)p, null, 32, window[b].h - 88, Color.LimeGreen, 33, 0, 1, 1f, "Create", null, b, 0);
-				w = add_button(15, (int)n, (int)p, null, 192, window[b].h - 88, Color.Yellow, 33, 0, 1, 1f, "Class Info", null, b, 0);
+				w = add_button(Game1.BTN_PARTY_FINISH, n, p, null, 32, window[b].h - 88, Color.LimeGreen, 33, 0, 1, 1f, "Create", null, b, 0);
+				w = add_button(15, n, p, null, 192, window[b].h - 88, Color.Yellow, 33, 0, 1, 1f, "Class Info", null, b, 0);
 				w = add_button(1, 0, 0, null, window[b].w - 152, window[b].h - 88, Color.LightCoral, 33, 0, 1, 1f, "Cancel", null, b, 0);
 			}
 		}
@@ -500,60 +500,60 @@ namespace db1
 
 			c = 32;
 			j = 64;
-			if ((b = add_window(14, 0, 0, (cls[(int)(pc[(int)p].cls)].tile_head), "Manage: " + pc[p].name, (12 - (wid / 2)), (7 - (hei / 2)), wid, hei, null, "Swap with which character slot?", 0, 0.65f)) > 0)
+			if ((b = add_window(14, 0, 0, (cls[pc[p].cls].tile_head), "Manage: " + pc[p].name, (12 - (wid / 2)), (7 - (hei / 2)), wid, hei, null, "Swap with which character slot?", 0, 0.65f)) > 0)
 			{
 				window[b].focus = 1;
 				window[b].done = 1;
-				if ((w = add_button(0, 0, 0, null, (int)c, (int)j, Color.Yellow, 0, 0, 1, 1f, "In Party:", null, b, 0)) > 0)
+				if ((w = add_button(0, 0, 0, null, c, j, Color.Yellow, 0, 0, 1, 1f, "In Party:", null, b, 0)) > 0)
 				{
-					button[(int)w].locked = 1;
-					button[(int)w].align_label = 1;
+					button[w].locked = 1;
+					button[w].align_label = 1;
 					j += 24;
 				}
 				for (w = 0; w < PLAYERS; w++)
 				{
-					if (pc[(int)w].active == 0)
+					if (pc[w].active == 0)
 					{
 						// Empty slots get a locked button and can't be swapped.
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, new Color(31, 21, -992), 33, 0, 1, 1f, "(empty)", null, b, 0)) >= 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, new Color(31, 21, -992), 33, 0, 1, 1f, "(empty)", null, b, 0)) >= 0)
 						{
-							button[(int)bb].locked = 1;
+							button[bb].locked = 1;
 							j += 64;
 						}
 					}
-					else if (((int)w) == ((int)p))
+					else if (w == p)
 					{
 
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, new Color(81, 71, 58), 33, 0, 1, 1f, "(current)", null, b, 0)) >= 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, new Color(81, 71, 58), 33, 0, 1, 1f, "(current)", null, b, 0)) >= 0)
 						{
-							button[(int)bb].locked = 1;
+							button[bb].locked = 1;
 							j += 64;
 						}
 						
 					}
-					else if ((bb = add_button(Game1.BTN_PARTY_SWAP, (int)n, (int)p, null, (int)c, (int)j, new Color(231, 221, 208), 33, 0, 1, 1f, "Swap with\n" + pc[(int)w].name, null, b, 0)) >= 0)
+					else if ((bb = add_button(Game1.BTN_PARTY_SWAP, n, p, null, c, j, new Color(231, 221, 208), 33, 0, 1, 1f, "Swap with\n" + pc[w].name, null, b, 0)) >= 0)
 					{
 						// val3 carries the swap target; val1 and val2 stay n and p.
-						button[(int)bb].val3 = w;
+						button[bb].val3 = w;
 						j += 64;
 					}
 					// After the fourth slot (index 3), layout moves to the right half of the
 					// window and restarts at the top for the out-of-party list.
 					if (w == 3)
 					{
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.LightBlue, 0, 0, 1, 0.75f, "NOTE: You cannot swap characters with empty character slots.\nNOTE: You may only delete characters outside of the party.", null, b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.LightBlue, 0, 0, 1, 0.75f, "NOTE: You cannot swap characters with empty character slots.\nNOTE: You may only delete characters outside of the party.", null, b, 0)) > 0)
 						{
-							button[(int)bb].locked = 1;
-							button[(int)bb].align_label = 1;
+							button[bb].locked = 1;
+							button[bb].align_label = 1;
 							j += 24;
 						}
 						c = window[b].w / 2;
 						j = 64;
 
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.Gray, 0, 0, 1, 1f, "Out of Party:", null, b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.Gray, 0, 0, 1, 1f, "Out of Party:", null, b, 0)) > 0)
 						{
-							button[(int)bb].locked = 1;
-							button[(int)bb].align_label = 1;
+							button[bb].locked = 1;
+							button[bb].align_label = 1;
 							j += 24;
 						}
 						
@@ -561,17 +561,17 @@ namespace db1
 				}
 
 				// Rename is offered only when the character is active.
-				if (pc[(int)p].active == 1)
+				if (pc[p].active == 1)
 				{
-					bb = add_button(14, (int)p, 0, null, window[b].w - 136, window[b].h - 72 - 56, Color.Blue, 33, 0, 1, 1f, "Rename", null, b, 0);
+					bb = add_button(14, p, 0, null, window[b].w - 136, window[b].h - 72 - 56, Color.Blue, 33, 0, 1, 1f, "Rename", null, b, 0);
 				}
 
 				bb = add_button(1, 0, 0, null, window[b].w - 136, window[b].h - 72, Color.LightGreen, 33, 0, 1, 1f, "Done", null, b, 0);
 
 				// Delete appears only for slots 4 and above, which are outside the party.
-				if (((int)p) >= 4)
+				if (p >= 4)
 				{
-					bb = add_button(Game1.BTN_PARTY_DELETE, (int)n, (int)p, null, window[b].w - 80, 48, Color.Red, 31, 0, 1, 1f, "Delete", null, b, 0);
+					bb = add_button(Game1.BTN_PARTY_DELETE, n, p, null, window[b].w - 80, 48, Color.Red, 31, 0, 1, 1f, "Delete", null, b, 0);
 				}
 			}
 		}
@@ -594,51 +594,51 @@ namespace db1
 			{
 				window[b].focus = 1;
 				window[b].done = 1;
-				if ((w = add_button(0, 0, 0, null, (int)c, (int)j, Color.Yellow, 0, 0, 1, 1f, "Currently in Party:", null, (int)b, 0)) > 0)
+				if ((w = add_button(0, 0, 0, null, c, j, Color.Yellow, 0, 0, 1, 1f, "Currently in Party:", null, b, 0)) > 0)
 				{
-					button[(int)w].locked = 1;
-					button[(int)w].align_label = 1;
+					button[w].locked = 1;
+					button[w].align_label = 1;
 					j += 24;
 				}
 				for (w = 0; w < PLAYERS; w++)
 				{
 					ss="";
-					if (pc[(int)w].active > 0)
+					if (pc[w].active > 0)
 					{
 						ss=pc[w].name+"\nLevel "+pc[w].stat_cur[7]+" "+cls[pc[w].cls].name;
-						tl = (int)cls[(int)(pc[(int)w].cls)].tile_body + 3;
-						if ((bb = add_button(Game1.BTN_PARTY_SLOT, (int)n, (int)w, null, (int)c, (int)j, new Color(231, 221, 208), 33, tl, 3, 1f, null, ss, b, 0)) > 0)
+						tl = cls[pc[w].cls].tile_body + 3;
+						if ((bb = add_button(Game1.BTN_PARTY_SLOT, n, w, null, c, j, new Color(231, 221, 208), 33, tl, 3, 1f, null, ss, b, 0)) > 0)
 						{
-							button[(int)bb].tile[2] = cls[(int)(pc[(int)w].cls)].tile_head + 3;
+							button[bb].tile[2] = cls[pc[w].cls].tile_head + 3;
 							j += 72;
 						}
 					}
-					else if ((bb = add_button(Game1.BTN_PARTY_SLOT, (int)n, (int)w, null, (int)c, (int)j, Color.FromNonPremultiplied(156, 146, 133, 255), 33, 0, 1, 1f, "(empty)", "Create New Character", b, 0)) > 0)
+					else if ((bb = add_button(Game1.BTN_PARTY_SLOT, n, w, null, c, j, Color.FromNonPremultiplied(156, 146, 133, 255), 33, 0, 1, 1f, "(empty)", "Create New Character", b, 0)) > 0)
 					{
 						j += 72;
 					}
 					if (w == 3)
 					{
 
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.LightBlue, 0, 0, 1, 1f, "NOTE: Characters closer to the top will be attacked more often.", null, b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.LightBlue, 0, 0, 1, 1f, "NOTE: Characters closer to the top will be attacked more often.", null, b, 0)) > 0)
 						{
-							button[(int)bb].locked = 1;
-							button[(int)bb].align_label = 1;
+							button[bb].locked = 1;
+							button[bb].align_label = 1;
 							j += 24;
 						}
 						// Second column starts at the window's horizontal middle plus 32. The Done
 						// button then follows the last right-column row.
-						c = (int)(((int)(window[b].w)) / 2) + 32;
+						c = window[b].w / 2 + 32;
 						j = 48;
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.Gray, 0, 0, 1, 1f, "Out of Party:", null, b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.Gray, 0, 0, 1, 1f, "Out of Party:", null, b, 0)) > 0)
 						{
-							button[(int)bb].locked = 1;
-							button[(int)bb].align_label = 1;
+							button[bb].locked = 1;
+							button[bb].align_label = 1;
 							j += 24;
 						}
 					}
 				}
-				bb = add_button(1, 0, 0, null, (int)c, (int)j, Color.LightCoral, 33, 0, 1, 1f, "Done", null, b, 0);
+				bb = add_button(1, 0, 0, null, c, j, Color.LightCoral, 33, 0, 1, 1f, "Done", null, b, 0);
 			}
 		}
 
@@ -660,8 +660,8 @@ namespace db1
 				window[b].done = 1;
 				for (w = 0; w < MAX_SLOTS; w++)
 				{
-					string txt = slot_text[(int)w];
-					if ((bb = add_button(Game1.BTN_SAVE_SLOT, (int)w, 0, null, c, j, Color.FromNonPremultiplied(231, 221, 208, 255), 33, 0, 1, 1f, "Save Slot " + (w + 1), txt, b, 0)) > 0)
+					string txt = slot_text[w];
+					if ((bb = add_button(Game1.BTN_SAVE_SLOT, w, 0, null, c, j, Color.FromNonPremultiplied(231, 221, 208, 255), 33, 0, 1, 1f, "Save Slot " + (w + 1), txt, b, 0)) > 0)
 					{
 						j += 88;
 					}
@@ -687,24 +687,24 @@ namespace db1
 				c = 16;
 				j = 42;
 				// This header uses the BTN_QUEST_REWARD id but is locked.
-				if ((bb = add_button(Game1.BTN_QUEST_REWARD, (int)n, (int)q, null, (int)c, (int)j, Color.LightBlue, 0, 0, 1, 1f, "Item(s) Required:", null, b, 0)) > 0)
+				if ((bb = add_button(Game1.BTN_QUEST_REWARD, n, q, null, c, j, Color.LightBlue, 0, 0, 1, 1f, "Item(s) Required:", null, b, 0)) > 0)
 				{
-					button[(int)bb].locked = 1;
-					button[(int)bb].align_label = 1;
+					button[bb].locked = 1;
+					button[bb].align_label = 1;
 					j += 24;
 				}
 				for (w = 0; w < 10; w++)
 				{
-					int in_ = (int)(quest[q].collect_item[w]);
-					int num = (int)(quest[q].collect_num[w]);
+					int in_ = quest[q].collect_item[w];
+					int num = quest[q].collect_num[w];
 					// Entries with a zero item or a zero count are skipped, so unused entries in
 					// the 10-slot arrays show nothing.
 					if (in_ > 0 && num > 0)
 					{
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.LightBlue, 0, (int)(item[(int)in_].tile), 1, 1f, null, item[(int)in_].name + " (" + num + ")", b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.LightBlue, 0, item[in_].tile, 1, 1f, null, item[in_].name + " (" + num + ")", b, 0)) > 0)
 						{
-							button[(int)bb].locked = 1;
-							button[(int)bb].align_text = 6;
+							button[bb].locked = 1;
+							button[bb].align_text = 6;
 							j += 32;
 						}
 					}
@@ -712,62 +712,62 @@ namespace db1
 				
 				j += 24;
 				string str_n = "";
-				if ((bb = add_button(0, (int)n, (int)q, null, (int)c, (int)j, Color.Orange, 0, 0, 1, 1f, "Quest Level: " + quest[q].level + str_n, null, b, 0)) > 0)
+				if ((bb = add_button(0, n, q, null, c, j, Color.Orange, 0, 0, 1, 1f, "Quest Level: " + quest[q].level + str_n, null, b, 0)) > 0)
 				{
-					button[(int)bb].locked = 1;
-					button[(int)bb].align_label = 1;
+					button[bb].locked = 1;
+					button[bb].align_label = 1;
 					j += 24;
 				}
 				
 				
-				if ((bb = add_button(0, (int)n, (int)q, null, (int)c, (int)j, Color.Gray, 0, 0, 1, 0.6f, "Experience awarded may be reduced if party members are above level " + quest[q].level + ".", null, b, 0)) > 0)
+				if ((bb = add_button(0, n, q, null, c, j, Color.Gray, 0, 0, 1, 0.6f, "Experience awarded may be reduced if party members are above level " + quest[q].level + ".", null, b, 0)) > 0)
 				{
-					button[(int)bb].locked = 1;
-					button[(int)bb].align_label = 1;
+					button[bb].locked = 1;
+					button[bb].align_label = 1;
 					j += 24;
 				}
-				if ((bb = add_button(0, (int)n, (int)q, null, (int)c, (int)j, Color.Yellow, 0, 0, 1, 1f, "Reward:", null, b, 0)) > 0)
+				if ((bb = add_button(0, n, q, null, c, j, Color.Yellow, 0, 0, 1, 1f, "Reward:", null, b, 0)) > 0)
 				{
-					button[(int)bb].locked = 1;
-					button[(int)bb].align_label = 1;
+					button[bb].locked = 1;
+					button[bb].align_label = 1;
 					j += 24;
 				}
 				for (w = 0; w < 10; w++)
 				{
-					int in_ = (int)(quest[q].reward_item[w]);
-					int num = (int)(quest[q].reward_num[w]);
+					int in_ = quest[q].reward_item[w];
+					int num = quest[q].reward_num[w];
 					if ((in_ > 0) && (num > 0))
 					{
-						if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.White, 0, (int)(item[(int)in_].tile), 1, 1f, null, item[(int)in_].name + " (" + num + ")", b, 0)) > 0)
+						if ((bb = add_button(0, 0, 0, null, c, j, Color.White, 0, item[in_].tile, 1, 1f, null, item[in_].name + " (" + num + ")", b, 0)) > 0)
 						{
-							button[(int)bb].align_text = 6;
-							button[(int)bb].locked = 1;
+							button[bb].align_text = 6;
+							button[bb].locked = 1;
 							j += 32;
 						}
 					}
 				}
 				if ((quest[q].coins > 0))
 				{
-					if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.White, 0, 0, 1, 1f, "Gold: " + quest[q].coins, null, b, 0)) > 0)
+					if ((bb = add_button(0, 0, 0, null, c, j, Color.White, 0, 0, 1, 1f, "Gold: " + quest[q].coins, null, b, 0)) > 0)
 					{
-						button[(int)bb].align_label = 4;
-						button[(int)bb].locked = 1;
+						button[bb].align_label = 4;
+						button[bb].locked = 1;
 						j += 24;
 					}
 				}
 				if ((quest[q].exp > 0))
 				{
-					if ((bb = add_button(0, 0, 0, null, (int)c, (int)j, Color.White, 0, 0, 1, 1f, "Experience: " + quest[q].exp, null, b, 0)) > 0)
+					if ((bb = add_button(0, 0, 0, null, c, j, Color.White, 0, 0, 1, 1f, "Experience: " + quest[q].exp, null, b, 0)) > 0)
 					{
-						button[(int)bb].align_label = 4;
-						button[(int)bb].locked = 1;
+						button[bb].align_label = 4;
+						button[bb].locked = 1;
 						j += 24;
 					}
 				}
 				j += 24;
 
-				bb = add_button(Game1.BTN_QUEST_REWARD, (int)n, (int)q, null, (int)c, (int)j, Color.LimeGreen, 33, 0, 1, 1f, "Complete", null, b, 0);
-				bb = add_button(1, 0, 0, null, (int)c + 120 + 48, (int)j, Color.FromNonPremultiplied(231, 221, 208, 255), 33, 0, 1, 1f, "Cancel", null, b, 0);
+				bb = add_button(Game1.BTN_QUEST_REWARD, n, q, null, c, j, Color.LimeGreen, 33, 0, 1, 1f, "Complete", null, b, 0);
+				bb = add_button(1, 0, 0, null, c + 120 + 48, j, Color.FromNonPremultiplied(231, 221, 208, 255), 33, 0, 1, 1f, "Cancel", null, b, 0);
 				
 			}
 		}
@@ -794,17 +794,17 @@ namespace db1
 			// positive count. Gem kinds are identified by item ids 4099, 5000 and 5001.
 			for (l=0; l<88; l++)
 			{
-				if (((int)party.inv_item[l]) == 4099 && ((int)party.inv_num[l]) > 0)
+				if (party.inv_item[l] == 4099 && party.inv_num[l] > 0)
 				{
 					gems += party.inv_num[l];
 				}
 
 
-				if (((int)party.inv_item[l]) == 5000 && ((int)party.inv_num[l]) > 0)
+				if (party.inv_item[l] == 5000 && party.inv_num[l] > 0)
 				{
 					gems2 += party.inv_num[l];
 				}
-				if (((int)party.inv_item[l]) == 5001 && ((int)party.inv_num[l]) > 0)
+				if (party.inv_item[l] == 5001 && party.inv_num[l] > 0)
 				{
 					gems3 += party.inv_num[l];
 				}
@@ -827,28 +827,28 @@ namespace db1
 				window[b].focus = 1;
 				window[b].done = 1;
 				
-				bb = add_button(Game1.BTN_SHOP_HOME, (int)i, 0, null, (int)window[b].w - 152, (int)j, Color.LightCoral, 33, 0, 1, 1f, "Done", null, b, 0);
+				bb = add_button(Game1.BTN_SHOP_HOME, i, 0, null, window[b].w - 152, j, Color.LightCoral, 33, 0, 1, 1f, "Done", null, b, 0);
 				
 				
 				if (npc[i].gem_shop == 1)
 				{
 					if ((bb = add_button(0, 0, 0, null, window[b].w - 152, j + 96 + c, Color.White, 5170, 0, 1, 1f, null, gems.ToString(), b, 0)) > 0)
 					{
-						button[(int)bb].locked = 1;
-						button[(int)bb].align_label = 4;
+						button[bb].locked = 1;
+						button[bb].align_label = 4;
 						c += 40;
 					}
 
 					if ((bb = add_button(0, 0, 0, null, window[b].w - 152, j + 96 + c, Color.White, 5171, 0, 1, 1f, null, gems2.ToString(), b, 0)) > 0)
 					{
-						button[(int)bb].locked = 1;
-						button[(int)bb].align_label = 4;
+						button[bb].locked = 1;
+						button[bb].align_label = 4;
 						c += 40;
 					}
 					if ((bb = add_button(0, 0, 0, null, window[b].w - 152, j + 96 + c, Color.White, 5172, 0, 1, 1f, null, gems3.ToString(), b, 0)) > 0)
 					{
-						button[(int)bb].locked = 1;
-						button[(int)bb].align_label = 4;
+						button[bb].locked = 1;
+						button[bb].align_label = 4;
 						c += 40;
 					}
 					
@@ -860,9 +860,9 @@ namespace db1
 
 					if ((bb = add_button(0, 0, 0, null, window[b].w - 152, j + 96 + c, Color.Orange, 0, 0, 1, 1f, "Gold: " + party.gold, null, b, 0)) > 0)
 					{
-						button[(int)bb].rect.Height = 12;
-						button[(int)bb].locked = 1;
-						button[(int)bb].align_label = 4;
+						button[bb].rect.Height = 12;
+						button[bb].locked = 1;
+						button[bb].align_label = 4;
 					}
 				}
 
@@ -870,7 +870,7 @@ namespace db1
 				// Lists all 49 NPC slots in a 7-wide grid, 48 px per cell.
 				for (m=0; m<49; m++)
 				{
-					l=(int)(npc[i].inv_item[m]);
+					l=npc[i].inv_item[m];
 
 					
 					gm = "";
@@ -882,26 +882,26 @@ namespace db1
 						gem_type = 1;
 						// If an item has more than one gem cost set, the last one checked (cost 3,
 						// then 2, then 1) decides the price and tile shown.
-						if (item[(int)(npc[i].inv_item[m])].gem_cost_1 > 0)
+						if (item[npc[i].inv_item[m]].gem_cost_1 > 0)
 						{
-							gm = "     " + item[(int)(npc[i].inv_item[m])].gem_cost_1;
+							gm = "     " + item[npc[i].inv_item[m]].gem_cost_1;
 							gem_tile = 5179;
 						}
-						if (item[(int)(npc[i].inv_item[m])].gem_cost_2 > 0)
+						if (item[npc[i].inv_item[m]].gem_cost_2 > 0)
 						{
-							gm = "     " + item[(int)(npc[i].inv_item[m])].gem_cost_2;
+							gm = "     " + item[npc[i].inv_item[m]].gem_cost_2;
 							gem_tile = 5180;
 						}
-						if (item[(int)(npc[i].inv_item[m])].gem_cost_3 > 0)
+						if (item[npc[i].inv_item[m]].gem_cost_3 > 0)
 						{
-							gm = "     " + item[(int)(npc[i].inv_item[m])].gem_cost_3;
+							gm = "     " + item[npc[i].inv_item[m]].gem_cost_3;
 							gem_tile = 5181;
 						}
 						
 					}
 					else
 					{
-						int val = (int)item[(int)l].value;
+						int val = item[l].value;
 
 						if (val > 0)
 						{
@@ -909,16 +909,16 @@ namespace db1
 						}
 					}
 
-					nums = (int)(item[(int)l].tile);
+					nums = item[l].tile;
 
 					Color redby_col = new Color(212, 196, 176);
 					
 					desc = 0;
-					if (l > 0 && item[(int)l].effect > 0)
+					if (l > 0 && item[l].effect > 0)
 					{
 						if (item[l].name.Contains("Scroll: ") || item[l].effect_type == -2)
 						{
-							desc = (int)(effect[(int)(item[(int)l].effect)].tile);
+							desc = effect[item[l].effect].tile;
 						}
 					}
 					
@@ -927,7 +927,7 @@ namespace db1
 					{
 						// gem_type adds one tile layer so the gem icon can go in the last tile
 						// slot below.
-						if ((bb = add_button(Game1.BTN_BUY_INV, (int)i, m, null, bx, j + c, redby_col, 36, nums, 3 + gem_type, 1f, gm, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_BUY_INV, i, m, null, bx, j + c, redby_col, 36, nums, 3 + gem_type, 1f, gm, null, b, 0)) > 0)
 						{
 							button[bb].tile[2] = desc;
 							button[bb].rect.Width = 48;
@@ -938,7 +938,7 @@ namespace db1
 					}
 					else
 					{
-						if ((bb = add_button(Game1.BTN_BUY_INV, (int)i, m, null, bx, j + c, redby_col, 36, nums, 2 + gem_type, 1f, gm, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_BUY_INV, i, m, null, bx, j + c, redby_col, 36, nums, 2 + gem_type, 1f, gm, null, b, 0)) > 0)
 						{
 							button[bb].rect.Width = 48;
 							button[bb].rect.Height = 48;
@@ -951,12 +951,12 @@ namespace db1
 					// the button was created and a gem cost was found.
 					if ((bb >= 0) && (gem_tile > 0))
 					{
-						button[(int)bb].tile[((int)(button[(int)bb].tiles)) - 1] = gem_tile;
+						button[bb].tile[button[bb].tiles - 1] = gem_tile;
 					}
 
 					r++;
 					bx += 48;
-					if ((int)r >= 7)
+					if (r >= 7)
 					{
 						r = 0;
 						bx = 4;
@@ -991,15 +991,15 @@ namespace db1
 
 				// Cancel sends val1 -1. Clear sends val2 -1 for the given slot.
 				bb = add_button(Game1.BTN_COMBINE_CHOOSE, -1, 0, null, window[b].w - 152, p, Color.LightCoral, 33, 0, 1, 1f, "Cancel", null, b, 0);
-				button[(int)bb].val3 = i;
+				button[bb].val3 = i;
 
 				bb = add_button(Game1.BTN_COMBINE_CHOOSE, slot, -1, null, window[b].w - 152, p + 120, Color.LightBlue, 33, 0, 1, 1f, "Clear", null, b, 0);
-				button[(int)bb].val3 = i;
+				button[bb].val3 = i;
 
 				n = 0;
 				for (m = 0; m < 88; m++)
 				{
-					inv = (int)(party.inv_item[m]);
+					inv = party.inv_item[m];
 					if (party.inv_num[m] < 1)
 					{
 						inv = 0;
@@ -1010,40 +1010,40 @@ namespace db1
 					{
 						st = "" + (party.inv_num[m]) + "  ";
 					}
-					tl = (int)item[(int)inv].tile;
+					tl = item[inv].tile;
 
 					Color use_color = new Color(212, 196, 176);
 
 					int tt = 0;
 					if ((inv > 0) && item[inv].effect > 0)
 					{
-						if ((item[inv].name.Contains("Scroll: ")) || (((int)(item[(int)inv].effect_type)) == -2))
+						if ((item[inv].name.Contains("Scroll: ")) || (item[inv].effect_type == -2))
 						{
-							tt = effect[(int)(item[(int)inv].effect)].tile;
+							tt = effect[item[inv].effect].tile;
 						}
 					}
 					if (tt > 0)
 					{
-						if ((bb = add_button(Game1.BTN_COMBINE_CHOOSE, slot, (int)m, null, c, p, use_color, 36, tl, 3, 1, st, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_COMBINE_CHOOSE, slot, m, null, c, p, use_color, 36, tl, 3, 1, st, null, b, 0)) > 0)
 						{
-							button[(int)bb].tile[2] = tt;
-							button[(int)bb].rect.Width = 48;
-							button[(int)bb].rect.Height = 48;
-							button[(int)bb].align_label = 8;
-							button[(int)bb].text_label_scale = 0.5f;
-							button[(int)bb].val3 = i;
+							button[bb].tile[2] = tt;
+							button[bb].rect.Width = 48;
+							button[bb].rect.Height = 48;
+							button[bb].align_label = 8;
+							button[bb].text_label_scale = 0.5f;
+							button[bb].val3 = i;
 						}
 					}
 					else
 					{
 						
-						if ((bb = add_button(Game1.BTN_COMBINE_CHOOSE, slot, (int)m, null, c, p, use_color, 36, tl, 2, 1, st, null, b, 0)) > 0)
+						if ((bb = add_button(Game1.BTN_COMBINE_CHOOSE, slot, m, null, c, p, use_color, 36, tl, 2, 1, st, null, b, 0)) > 0)
 						{
-							button[(int)bb].rect.Width = 48;
-							button[(int)bb].rect.Height = 48;
-							button[(int)bb].align_label = 8;
-							button[(int)bb].text_label_scale = 0.5f;
-							button[(int)bb].val3 = i;
+							button[bb].rect.Width = 48;
+							button[bb].rect.Height = 48;
+							button[bb].align_label = 8;
+							button[bb].text_label_scale = 0.5f;
+							button[bb].val3 = i;
 						}
 					}
 
@@ -1055,14 +1055,14 @@ namespace db1
 						{
 							if (combine[w] == m)
 							{
-								button[(int)bb].disabled = 1;
+								button[bb].disabled = 1;
 							}
 						}
 					}
 
 					n++;
 					c += 48;
-					if ((int)n >= 12)
+					if (n >= 12)
 					{
 						n=0;
 						c = 4;

@@ -141,7 +141,7 @@ namespace db1
 							
 					// Duration is horizontal distance over speed, e.g. 240 px at speed 24 gives 10
 					// frames. It goes negative if the target lies left of the start.
-					disp[id].loc.dur = ratio = (Single)(disp[id].dest.fx - disp[id].loc.fx) / (Single)disp[id].loc.speed;
+					disp[id].loc.dur = ratio = (Single)(disp[id].dest.fx - disp[id].loc.fx) / disp[id].loc.speed;
 				}
 
 				// Impact lands at a random spot in the middle half of the enemy sprite;

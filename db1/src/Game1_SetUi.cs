@@ -836,14 +836,14 @@ namespace db1
                         this.button[btn].bar_color = Color.Red;
                         // A stat_max of zero makes this division produce NaN or infinity, because
                         // float division does not throw.
-                        this.button[btn].bar_pct = (float)this.pc[member].stat_cur[9] / (float)this.pc[member].stat_max[9];
+                        this.button[btn].bar_pct = this.pc[member].stat_cur[9] / (float)this.pc[member].stat_max[9];
                         this.button[btn].bar_w = 66;
                         this.button[btn].bar_h = 12;
                         // A living member's bar always shows at least one pixel of its 66-pixel
                         // width.
-                        if (this.pc[member].stat_cur[9] > 0 && this.button[btn].bar_pct < 1f / (float)this.button[btn].bar_w)
+                        if (this.pc[member].stat_cur[9] > 0 && this.button[btn].bar_pct < 1f / button[btn].bar_w)
                         {
-                            this.button[btn].bar_pct = 1f / (float)this.button[btn].bar_w;
+                            this.button[btn].bar_pct = 1f / button[btn].bar_w;
                         }
                     }
                     py += 8;
@@ -856,12 +856,12 @@ namespace db1
                             this.button[btn].rect.Height = 12;
                             this.button[btn].locked = 1;
                             this.button[btn].bar_color = Color.Blue;
-                            this.button[btn].bar_pct = (float)this.pc[member].stat_cur[10] / (float)this.pc[member].stat_max[10];
+                            this.button[btn].bar_pct = this.pc[member].stat_cur[10] / (float)this.pc[member].stat_max[10];
                             this.button[btn].bar_w = 66;
                             this.button[btn].bar_h = 12;
-                            if (this.pc[member].stat_cur[9] > 0 && this.pc[member].stat_cur[10] > 0 && this.button[btn].bar_pct < 1f / (float)this.button[btn].bar_w)
+                            if (this.pc[member].stat_cur[9] > 0 && this.pc[member].stat_cur[10] > 0 && this.button[btn].bar_pct < 1f / button[btn].bar_w)
                             {
-                                this.button[btn].bar_pct = 1f / (float)this.button[btn].bar_w;
+                                this.button[btn].bar_pct = 1f / button[btn].bar_w;
                             }
                         }
                     }

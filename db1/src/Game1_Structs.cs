@@ -358,13 +358,13 @@ namespace db1 {
 			// offset inside its cell proportional; a size_mod of 0 draws nothing.
 			w = (int)(source.Width * size_mod);
 			h = (int)(source.Height * size_mod);
-			dx = (int)((float)source_offset.X * (float)size_mod);
-			dy = (int)((float)source_offset.Y * (float)size_mod);
+			dx = (int)(source_offset.X * (float)size_mod);
+			dy = (int)(source_offset.Y * (float)size_mod);
 			// Enemy slots sit on a grid four columns wide with 256-pixel cells: index 5 lands at
 			// column 1, row 1, so the tile starts at (256+dx, 256+dy).
 			c=enemy_index;
 				spriteBatch.Draw(texture[source_texture]
-					, new Rectangle(((c%4)*256)+dx,(((int)(c/4))*256)+dy,w,h)
+					, new Rectangle(((c%4)*256)+dx,(c / 4 * 256)+dy,w,h)
 					, new Rectangle?(source)
 					, col
 					, 0, new Vector2(0, 0), SpriteEffects.None, 1);

@@ -163,7 +163,7 @@ namespace db1
                         {
                             // Gives a random height from 0.5 up to 0.99 in 0.005 steps. The two
                             // fight tiles get half of that, 0.25 to 0.495.
-                            height = 0.5f + 0.5f * (((float)(random.Next() % 100)) / 100.0f);
+                            height = 0.5f + 0.5f * ((random.Next() % 100) / 100.0f);
                             if (grid[loop_x, loop_y] == 66 || grid[loop_x, loop_y] == 67) { height = height / 2; }
 
                             // All four corners of the cell are raised, so the block is flat on top
@@ -223,7 +223,7 @@ namespace db1
                             // -1.15.
                             if (grid[loop_x - 1, loop_y] == 57 && grid[loop_x + 1, loop_y] == 57 && grid[loop_x, loop_y + 1] == 57)
                             {
-                                height = -(0.85f + 0.3f * (((float)(random.Next() % 100)) / 100.0f));
+                                height = -(0.85f + 0.3f * ((random.Next() % 100) / 100.0f));
 
                                 grid_height[loop_x, loop_y] = height;
                                 grid_height[loop_x, loop_y + 1] = height;
@@ -400,8 +400,8 @@ namespace db1
                       grid_strip[strip].vertices[count].Normal = Vector3.Up;
                       // The texture spans the whole strip, 0 to 1, matching the one render-target
                       // image drawn by texture_terrain over the same window.
-                      grid_strip[strip].vertices[count].TextureCoordinate.X = (float) loop_x / (float) (width - 1);
-                      grid_strip[strip].vertices[count].TextureCoordinate.Y = (float) loop_y / (float) (height4 - 1);
+                      grid_strip[strip].vertices[count].TextureCoordinate.X = loop_x / (float) (width - 1);
+                      grid_strip[strip].vertices[count].TextureCoordinate.Y = loop_y / (float) (height4 - 1);
                       count++;
                       offset_x = offset_x + 1;
                   }
@@ -796,7 +796,7 @@ namespace db1
             // that drop, along the axis of the corner pair that was found.
             if (height1 > 1)
             {
-                select = (float)height1 / (float)1;
+                select = (float)height1 / 1;
 
                 if (test == 3 && ch == 1) { ret.Z -= select; }
                 else if (test == 4 && ch == 2) { ret.Z -= select; }

@@ -339,8 +339,8 @@ namespace db1
 			{
 				// Maps screen pixels to render-target pixels; with the view at x=100, 1000 wide
 				// over an 800-wide target, a touch at x=600 becomes 400.
-				float x = (float)((loc.Position.X - vscreen_x) / (vscreen_w / (float)_renderTarget.Width));
-				float y = (float)((loc.Position.Y - vscreen_y) / (vscreen_h / (float)_renderTarget.Height));
+				float x = (float)((loc.Position.X - vscreen_x) / (vscreen_w / _renderTarget.Width));
+				float y = (float)((loc.Position.Y - vscreen_y) / (vscreen_h / _renderTarget.Height));
 				if (loc.State == TouchLocationState.Pressed && click != -1)
 				{
 					click_x = (int)x;
