@@ -62,10 +62,16 @@ public class forge_tests
     /// (or Clear for item 0).</summary>
     static void choose(game_session s, int n, int item)
     {
+        choose_slot(s, n, item == 0 ? -1 : s.call(g => slot_of(g, item)));
+    }
+
+    /// <summary>Taps material slot n and, in the list of the inventory, inventory slot k (or
+    /// Clear for -1).</summary>
+    static void choose_slot(game_session s, int n, int k)
+    {
         s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_ITEM, n, 0)));
         s.until(g => game_session.shown(g, "Choose an item to combine.."), 60, "the list of the inventory");
-        if (item == 0) s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_CHOOSE, n, -1)));
-        else s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_CHOOSE, n, slot_of(g, item))));
+        s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_CHOOSE, n, k)));
         s.until(g => game_session.shown(g, "Magical Forge"), 60, "the forge");
     }
 
@@ -121,10 +127,7 @@ public class forge_tests
             // A second stack of one material doesn't stand in for another.
             s.run(g => { g.party.inv_item[87] = HILT; g.party.inv_num[87] = 1; });
             choose(s, 0, HILT);
-            s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_ITEM, 1, 0)));
-            s.until(g => game_session.shown(g, "Choose an item to combine.."), 60, "the list of the inventory");
-            s.press(s.call(g => game_session.find3(g, Game1.BTN_COMBINE_CHOOSE, 1, 87)));
-            s.until(g => game_session.shown(g, "Magical Forge"), 60, "the forge");
+            choose_slot(s, 1, 87);
             choose(s, 2, WISP);
             Assert.Equal("(no result)", s.call(result));
             Assert.False(s.call(combine_on));
