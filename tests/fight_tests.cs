@@ -251,6 +251,9 @@ public class fight_tests
             int found = won.Split('\n').Count(l => l == "You found: Potion of Light Healing!");
             Assert.True(found > 0, won);
             Assert.Equal(1 + found, s.call(g => g.check_inv(273)));
+            // A monster's part to collect is the first item naming it: the serpent (94) and the
+            // snowman (89) each keep their own.
+            Assert.Equal(new[] { "Frigid Serpent Head", "Abominable Snowman Chunk" }, s.call(g => new[] { 94, 89 }.Select(m => g.item.First(i => i.collect == m).name).ToArray()));
             Assert.Contains("Player 2 has gained a level and is now level " + (before[5] + 1) + "!", won);
             Assert.Equal(before[5] + 1, s.call(g => g.pc[1].stat_base[7]));
 

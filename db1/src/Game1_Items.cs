@@ -4200,7 +4200,7 @@ public partial class Game1 : Microsoft.Xna.Framework.Game
 		item[n].value = 0;
 		item[n].stack = 100;
 
-		n = 4094;
+		n = 4100;
 		item[n].name = "Abominable Snowman Chunk";
 		item[n].collect = 89;
 		item[n].tile = 5037;
